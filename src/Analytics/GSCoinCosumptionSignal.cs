@@ -1,0 +1,10 @@
+using strange.extensions.signal.impl;
+
+namespace Welravia.Analytics{
+	/// <summary>
+	/// Signal with no payload.
+	/// </summary>
+	public class GSCoinCosumptionSignal : Signal{
+		public GSCoinCosumptionSignal (){}
+	}
+}

@@ -1,0 +1,14 @@
+using strange.extensions.mediation.impl;
+
+using strange.extensions.signal.impl;
+using WelraVia.JB.Models;
+using Welravia.Analytics.Models;
+
+namespace Welravia.Analytics {
+	/// <summary>
+	/// Carries any BaseAnalyticsDO, such as AppViewHit or EventHit.
+	/// </summary>
+	public class SendAnalyticsSignal : Signal<BaseAnalyticsDO> {
+
+	}
+}

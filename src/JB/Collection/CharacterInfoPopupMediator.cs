@@ -1,0 +1,50 @@
+using UnityEngine.UI;
+using UnityEngine;
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using WelraVia.Atlas;
+using WelraVia.JB;
+
+namespace WelraVia.JB.Collection
+{
+	/// <summary>
+	/// Fills the shared character info popup for whichever card was clicked.
+	/// </summary>
+	public class CharacterInfoPopupMediator : Mediator
+	{
+		[Inject]
+		public CharacterInfoPopupView CharacterInfoPopupView { get; set; }
+
+		[Inject]
+		public SetCharacterForInfoSignal SetCharacterForInfoSignal { get; set; }
+
+		public override void OnRegister ()
+		{
+			CharacterInfoPopupView.Initialize ();
+			// Never removed in OnRemove, so the signal keeps this listener.
+			this.SetCharacterForInfoSignal.AddListener (SetCharacter);
+			CharacterInfoPopupView.CloseClickedSignal.AddListener(OnCloseClick);
+		}	
+
+		public override void OnRemove()
+		{
+			CharacterInfoPopupView.CloseClickedSignal.RemoveListener (OnCloseClick);
+		}
+
+		private void OnCloseClick()
+		{
+			CharacterInfoPopupView.CharacterInfoPopup.SetActive(false);
+		}
+
+		private void SetCharacter(CharacterCardView CharacterCardView)
+		{
+			Character character = CharacterCardView.Character;
+			CharacterInfoPopupView.CharacterName.text = character.Name;
+
+            CharacterInfoPopupView.LongDescription.text = character.LongDescription;
+            // Takes the larger "Card" atlas art, not the "Shop" list art.
+            CharacterInfoPopupView.CharacterImage.sprite = AtlasManager.GetInstance().GetSprite("Card", character.Name);
+		}
+
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+using WelraVia.Atlas;
+using strange.extensions.mediation.impl;
+using WelraVia.JB;
+using strange.extensions.signal.impl;
+
+namespace WelraVia.JB.Collection
+{
+	/// <summary>
+	/// Exposes the popup's widgets and a close signal.
+	/// </summary>
+	public class CharacterInfoPopupView : View
+	{
+		internal Signal CloseClickedSignal;
+
+		public Text CharacterName;
+		public Image CharacterImage;
+		public Text LongDescription;
+		public GameObject CharacterInfoPopup;
+
+		/// <summary>
+		/// Must run before a close click, as the signal is null until then.
+		/// </summary>
+		public void Initialize()
+		{
+			CloseClickedSignal = new Signal ();
+		}
+
+		public void OnCloseClick ()
+		{
+			CloseClickedSignal.Dispatch ();
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using strange.extensions.mediation.impl;
+
+namespace WelraVia.JB.Collection
+{
+	/// <summary>
+	/// Potion list built from the player's owned counts rather than from the catalogue.
+	/// </summary>
+	public class CollectionPotion : View
+	{
+
+        public PotionCardView PotionCardView;
+        public RectTransform ContainerTransform;
+
+        internal void SetCollection(IDictionary<String,int> consumables)
+        {
+            // The first entry reuses the scene template, and each later entry gets a clone of it.
+            int count = 0;
+            PotionCardView tempPotionCardView = PotionCardView;
+            foreach(var pair in consumables)
+            {
+                PotionCardView potionCardView;
+                if (count == 0)
+                {
+                    potionCardView = PotionCardView;
+                }
+                else
+                {
+                    potionCardView = Instantiate(tempPotionCardView);
+                }
+                // Currency keys are skipped. A clone made for a skipped key stays unparented, and
+                // a skipped first key leaves the template unfilled.
+                if (pair.Key.ToString() != "Coin" && pair.Key.ToString() != "Gem" && pair.Key.ToString() != "HonorPoint") {
+                    potionCardView.PotionCardName.text = pair.Key.ToString();
+                    potionCardView.PotionCardImage.sprite = Resources.Load<Sprite>("JB/PotionPackSprites/" + pair.Key.ToString());
+                    // Shows the owned count straight from the dictionary value.
+                    potionCardView.PotionCount.text = pair.Value.ToString();
+                    potionCardView.Initialize();
+                    potionCardView.transform.SetParent(ContainerTransform, false);
+                }
+                count++;
+            }
+        }
+	}
+}

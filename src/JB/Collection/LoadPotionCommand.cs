@@ -1,0 +1,36 @@
+using WelraVia.JB;
+using strange.extensions.command.impl;
+using UnityEngine;
+
+namespace WelraVia.JB.Collection
+{
+	/// <summary>
+	/// Async command that stays retained until the potion catalogue arrives, then publishes it to
+	/// every context as the IPotions singleton.
+	/// </summary>
+	public class LoadPotionCommand : Command
+	{
+        [Inject]
+        public IPotionCollectionService PotionCollectionService { get; set; }
+
+		public override void Execute()
+		{
+
+            // Keeps the command alive past Execute; Release in BindCoinPack ends it.
+            Retain();
+
+            // Subscribed before loading, because the load dispatches synchronously and a later
+            // subscription would miss it.
+            PotionCollectionService.PotionPackLoadedSignal.AddOnce (BindCoinPack);
+            PotionCollectionService.LoadPotionsCollection ();
+		}
+
+        public void BindCoinPack(IPotions PotionCollection)
+        {
+            // Drops any earlier IPotions binding first so a repeat run replaces the value.
+            injectionBinder.Unbind<IPotions>();
+            injectionBinder.Bind<IPotions>().ToValue(PotionCollection).ToSingleton().CrossContext();
+            Release();
+        }
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using UnityEngine.UI;
+using UnityEngine;
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using WelraVia.Atlas;
+using WelraVia.JB;
+
+namespace WelraVia.JB.Collection
+{
+	/// <summary>
+	/// Fills the shared potion info popup for whichever card was clicked.
+	/// </summary>
+	public class PotionInfoPopupMediator : Mediator
+	{
+		[Inject]
+		public PotionInfoPopupView PotionInfoPopupView { get; set; }
+
+		[Inject]
+		public IPlayer Player { get; set; }
+
+		[Inject]
+        public SetPotionForInfoSignal SetPotionForInfoSignal { get; set; }
+
+		public override void OnRegister ()
+		{
+			PotionInfoPopupView.Initialize ();
+			// Never removed in OnRemove, so the signal keeps this listener.
+			this.SetPotionForInfoSignal.AddListener (SetPotion);
+			PotionInfoPopupView.CloseClickedSignal.AddListener(OnCloseClick);
+		}	
+
+		public override void OnRemove()
+		{
+			PotionInfoPopupView.CloseClickedSignal.RemoveListener (OnCloseClick);
+		}
+
+		private void OnCloseClick()
+		{
+            PotionInfoPopupView.PotionInfoPopup.SetActive(false);
+		}
+
+        private void SetPotion(PotionCardView PotionCardView)
+        {
+            ItemPack Potion = PotionCardView.Potion;
+            PotionInfoPopupView.PotionName.text = Potion.Name;
+            PotionInfoPopupView.LongDescription.text = Potion.Description;
+            string potionType = Potion.Type.ToString();
+            // Throws if the player has no entry for this Type; shows e.g. "You Own : 3".
+            PotionInfoPopupView.PotionCount.text = "You Own : " + Player.Consumables[potionType].ToString();
+            PotionInfoPopupView.PotionImage.sprite = Resources.Load<Sprite>("JB/PotionPackSprites/" + Potion.Name);
+        }
+	}
+}

@@ -1,0 +1,33 @@
+using WelraVia.Analytics;
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using WelraVia.Gamesparks;
+using UnityEngine.UI;
+using UnityEngine;
+using WelraVia.Internet;
+using WelraVia.Settings;
+
+namespace WelraVia.JB.Login
+{
+    /// <summary>
+    /// Button and input callbacks are declared but do nothing yet.
+    /// </summary>
+    public class LoginView : View
+    {
+        internal void Initialize()
+        {
+        }
+
+        public void OnLoginClick()
+        {
+        }
+
+        public void OnBackClick()
+        {
+        }
+
+        public void OnPasswordValueChange()
+        {
+        }
+    }
+}

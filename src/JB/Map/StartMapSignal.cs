@@ -1,0 +1,12 @@
+using strange.extensions.signal.impl;
+
+namespace WelraVia.JB.Map
+{
+    public class StartMapSignal : Signal
+    {
+        public StartMapSignal()
+        {
+        }
+    }
+
+}

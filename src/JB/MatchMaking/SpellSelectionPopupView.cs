@@ -1,0 +1,107 @@
+using WelraVia.Modules.Common.Popup;
+using UnityEngine;
+using WelraVia.Bootstrap;
+using WelraVia.Game.GameCommunication;
+using WelraVia.Modules.Common;
+using WelraVia.Modules.Profile;
+using WelraVia.Modules.RT;
+using strange.extensions.mediation.impl;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using DG.Tweening;
+using Welravia.Analytics;
+using Welravia.Analytics.Models;
+using Welravia.Modules.Services.CurrencyPack;
+using Welravia.Modules.ServicesManager;
+using Welravia.Monetization;
+using Welravia.Modules.IAP.SDK;
+using Welravia.RewardedMoments.Signals;
+using WelraVia.Audio.Services;
+using WelraVia.Game.Repository;
+using WelraVia.JB.Episodes;
+using WelraVia.JB.MultiDeck;
+
+namespace WelraVia.JB.MatchMaking
+{
+    /// <summary>
+    /// Spell selection is the last step before matchmaking; Continue pays the entry fee and saves
+    /// deck edits.
+    /// </summary>
+    public class SpellSelectionPopupMediator : Mediator
+    {
+        [Inject]
+        public SpellSelectionPopupView ChallengeSpellSelectionPopupView { get; set; }
+
+        [Inject]
+        public ShowSpellSelectionPopupSignal ShowSpellSelectionPopupSignal { get; set; }
+
+        [Inject]
+        public SpellsSelectedSignal SpellsSelectedSignal { get; set; }
+
+        [Inject]
+        public IPlayer Player { get; set; }
+		
+		[Inject]
+		public IMultiDeck multiDeck{get;set;}
+		
+		[Inject]
+		public SaveDeckSignal saveDeckSignal{get;set;}
+
+        public override void OnRegister()
+        {
+            ChallengeSpellSelectionPopupView.Initialize();
+            ChallengeSpellSelectionPopupView.ContinueClickedSignal.AddListener(OnContinueClick);
+            ChallengeSpellSelectionPopupView.CloseClickedSignal.AddListener(OnCloseClick);
+            ShowSpellSelectionPopupSignal.AddListener(ShowPopup);
+            // Spell choices are cleared once on register, so each visit starts with no spells
+            // selected.
+            Player.Spells.Clear();
+            Player.SpellNames.Clear();
+        }
+
+        private void ShowPopup()
+        {
+            ChallengeSpellSelectionPopupView.Show();
+        }
+
+        private void OnContinueClick()
+        {
+            // The entry fee is always 200 coins here, whichever currency was chosen on the
+            // challenge screen.
+            Player.ConsumeCoins(200);
+			// The active deck is saved only if the cached edits differ from the stored deck.
+			if(multiDeck.IsCharacterDeckAltered() || multiDeck.IsSpellDeckAltered())
+			{
+				byte value = multiDeck.GetActiveDeck ();
+				saveDeckSignal.Dispatch (value);
+			}
+            ChallengeSpellSelectionPopupView.Hide();
+            // Dispatched after hiding, so the matchmaking popup shown by listeners is not covered
+            // by this one.
+            SpellsSelectedSignal.Dispatch();
+        }
+
+        private void OnCloseClick()
+        {
+            ChallengeSpellSelectionPopupView.Hide();
+        }
+
+        public override void OnRemove()
+        {
+            ChallengeSpellSelectionPopupView.ContinueClickedSignal.RemoveListener(OnContinueClick);
+            ChallengeSpellSelectionPopupView.CloseClickedSignal.RemoveListener(OnCloseClick);
+            ShowSpellSelectionPopupSignal.RemoveListener(ShowPopup);
+        }
+    }
+
+    public class SpellSelectionPopupView : ConfirmationPopup
+    {
+        public void Initialize()
+        {
+            // The popup starts hidden and only appears through ShowPopup.
+            base.Initialize();
+            Hide();
+        }
+    }
+}

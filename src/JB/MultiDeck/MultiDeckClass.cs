@@ -1,0 +1,377 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using WelraVia.JB.Collection;
+using WelraVia.JB.Deck;
+using JalbeTec.Global.Utilities;
+using strange.extensions.signal.impl;
+using UnityEngine;
+
+namespace WelraVia.JB.MultiDeck
+{
+	/// <summary>
+	/// Decks are pairs of encrypted JSON files, a character list and a spell list, keyed by a byte
+	/// deck index.
+	/// </summary>
+	public class MultiDeckClass : IMultiDeck
+	{
+		[Inject]
+		public ICharacterCollection CharacterCollection{get;set;}
+
+		[Inject]
+		public ISpellCollection SpellCollection{ get; set;}
+
+        Dictionary<byte, List<Character>> characterCardData;
+        Dictionary<byte, List<Spell>> spellCardsData;
+
+		Dictionary<byte, List<string>> characterStringDic;
+		Dictionary<byte, List<string>> spellStringDic;
+
+		/// <summary>
+		/// The cache holds the edited, unsaved version of the active deck as card names.
+		/// </summary>
+		List <string> chacheCharDeck;
+		List <string> chacheSpellDeck;
+
+		string path;
+		string persistancePath;
+		byte activeDeckIndex;
+		int typeCount;
+
+		/// <summary>
+		/// Must run before any other member, since every dictionary and path is set here.
+		/// </summary>
+		public void Initialize()
+		{
+			characterStringDic = new Dictionary<byte, List<string>>();
+			spellStringDic = new Dictionary<byte, List<string>>();
+            
+			characterCardData = new Dictionary<byte, List<Character>>();
+			spellCardsData = new Dictionary<byte, List<Spell>>();
+
+			chacheCharDeck = new List<string>();
+			chacheSpellDeck = new List<string>();
+
+
+			path = "Decks";
+			persistancePath = Application.persistentDataPath;
+			// Two file types per deck, so CreateEmptyFiles(2) makes one empty deck.
+			typeCount=2;
+			ReadAllDecks();
+		}
+
+		public List<string> GetCacheCharacters()
+		{
+			return this.chacheCharDeck;
+		}
+
+		public List<string> GetCacheSpells()
+		{
+			return this.chacheSpellDeck;
+		}
+
+		public void UpdateDeck (byte deckIndex)
+		{
+			// Throws if no deck was loaded at deckIndex.
+			List<string> stringCharList = this.characterStringDic [deckIndex];
+			List<string> stringSpellList = this.spellStringDic [deckIndex];
+
+			stringCharList.Clear ();
+			stringSpellList.Clear ();
+
+			int len = this.chacheCharDeck.Count;
+			for (int i = 0; i < len; i++) 
+			{
+				stringCharList.Add(this.chacheCharDeck [i]);
+			}
+
+			len=chacheSpellDeck.Count;
+			for (int j = 0; j < len; j++) 
+			{
+				stringSpellList.Add (this.chacheSpellDeck [j]);
+			}
+
+			this.characterCardData [deckIndex].Clear ();
+			this.spellCardsData [deckIndex].Clear ();
+			this.characterCardData [deckIndex] = ConvertToCardModel (stringCharList);
+			this.spellCardsData [deckIndex] = ConvertToSpellModel (stringSpellList);
+			// The cache is emptied after saving, so the next edit starts from an empty list.
+			this.chacheSpellDeck.Clear ();
+			this.chacheCharDeck.Clear ();
+		}
+			
+		/// <summary>
+		/// Set comparison against the stored active deck, ignoring order and duplicates; e.g.
+		/// stored [A,B] and cache [B,A] is not altered, cache [A] is.
+		/// </summary>
+		public bool IsCharacterDeckAltered()
+		{
+			List<string> stringCharList = this.characterStringDic [activeDeckIndex];
+
+			if (this.chacheCharDeck.Count >= stringCharList.Count) 
+			{
+				int dataCount = this.chacheCharDeck.Count;
+				for (int i = 0; i < dataCount; i++) 
+				{
+					if (stringCharList.Contains (this.chacheCharDeck [i]))
+						continue;
+					else
+						return true;
+
+				}
+			}
+			else if(this.chacheCharDeck.Count < stringCharList.Count)
+			{
+				int count = stringCharList.Count;
+				for (int i = 0; i < count; i++) 
+				{
+					if (this.chacheCharDeck.Contains(stringCharList[i]))
+						continue;
+					else
+						return true;
+
+				}
+			}
+			return false;
+		}
+
+		public bool IsSpellDeckAltered()
+		{
+			List<string> stringSpellList = this.spellStringDic [activeDeckIndex];
+
+			if (this.chacheSpellDeck.Count >= stringSpellList.Count) 
+			{
+				int dataCount = this.chacheSpellDeck.Count;
+				for (int i = 0; i < dataCount; i++) 
+				{
+					if (stringSpellList.Contains (this.chacheSpellDeck [i]))
+						continue;
+					else
+						return true;
+
+				}
+			}
+			else if(this.chacheSpellDeck.Count < stringSpellList.Count)
+			{
+				int count = stringSpellList.Count;
+				for (int i = 0; i < count; i++) 
+				{
+					if (this.chacheSpellDeck.Contains(stringSpellList[i]))
+						continue;
+					else
+						return true;
+
+				}
+			}
+			return false;
+		}
+		public byte GetActiveDeck()
+		{
+			return this.activeDeckIndex;
+		}
+
+		/// <summary>
+		/// Returns the index so callers can dispatch it in one step.
+		/// </summary>
+		public byte SetActiveDeckIndex(byte deckIndex)
+		{
+			this.activeDeckIndex = deckIndex;
+			return this.activeDeckIndex;
+		}
+
+		public List<Character> GetCharacters(byte deckIndex)
+		{
+			if (this.characterCardData.ContainsKey (deckIndex)) 
+			{
+                return this.characterCardData[deckIndex];
+			}
+            return null;
+		}
+
+        public List<Spell> GetSpells(byte deckIndex)
+		{
+            if (this.spellCardsData.ContainsKey(deckIndex))
+            {
+                return this.spellCardsData[deckIndex];
+            }
+			return null;
+		}
+
+		/// <summary>
+		/// Names are kept unique in the cache.
+		/// </summary>
+		public void AddAlteredCharacter(string name)
+		{
+			if(!chacheCharDeck.Contains(name))
+			{
+				chacheCharDeck.Add (name);
+			}
+		}
+
+		public void AddAlteredSpell(string name)
+		{
+			if(!chacheSpellDeck.Contains(name))
+			{
+				chacheSpellDeck.Add (name);
+			}
+		}
+
+		public void RemoveAlteredCharacter(string name)
+		{
+			if(chacheCharDeck.Contains(name))
+			{
+				chacheCharDeck.Remove (name);
+			}
+		}
+
+		public void RemoveAlteredSpell(string name)
+		{
+			if(chacheSpellDeck.Contains(name))
+			{
+				chacheSpellDeck.Remove (name);
+			}
+		}
+
+		/// <summary>
+		/// Files are paired by sorted order from GetFiles: entries 2i and 2i+1 form deck i as
+		/// character then spell file. An odd file count drops the last file.
+		/// </summary>
+		private void ReadAllDecks()
+		{
+			
+			string fullPath = GlobalUtilities.CombinePath (persistancePath, path);
+			string[] content;
+			if (Directory.Exists (fullPath)) 
+			{
+				content = Directory.GetFiles (fullPath, "*.json");
+			}
+			else
+			{
+				// A first run seeds the folder from bundled resources, or with empty decks if none
+				// exist.
+				Directory.CreateDirectory (fullPath);
+				ReadDecksFromResources ();
+				content = Directory.GetFiles (fullPath, "*.json");
+			}
+
+
+			int len = content.Length;
+			if (len == 0) 
+			{
+				ReadDecksFromResources ();
+				content = Directory.GetFiles (fullPath, "*.json");
+				len = content.Length;
+
+				for (int i = 0; i < len/2; i++) 
+				{
+                    SupplyData (content[i * 2], content [i * 2 + 1], (byte)i);
+				}
+			}
+			else
+			{
+				for (int i = 0; i < len/2; i++) 
+				{
+                    SupplyData (content[i * 2], content [i * 2 + 1], (byte)i);
+				}
+			}
+
+		}
+
+        private List<Character> ConvertToCardModel(List<string> cards)
+        {
+            int len = cards.Count;
+            List<Character> characterCards = new List<Character>();
+            for (int i = 0; i < len; i++)
+            {
+                var card = this.CharacterCollection.GetCharacter(cards[i]);
+                if (card != null)
+                {
+                    characterCards.Add(card);
+                }
+            }
+           return characterCards;
+        }
+
+        private List<Spell> ConvertToSpellModel(List<string> spells)
+        {
+            int len = spells.Count;
+            var spellCards = new List<Spell>();
+            for (int i = 0; i < len; i++)
+            {
+                var card = this.SpellCollection.GetSpell(spells[i]);
+                if (card != null)
+                {
+                    spellCards.Add(card);
+                }
+            }
+            return spellCards;
+        }
+
+		private void ReadDecksFromResources()
+		{
+			Dictionary<string, string> resources = GlobalUtilities.ReadFilesFromResources("Decks/");
+			if (resources == null) 
+			{
+				CreateEmptyFiles (typeCount);
+				return;
+
+			}
+			string resourcePath = GlobalUtilities.CombinePath (persistancePath, "Decks");
+
+			string combinedFilePath = string.Empty;
+			string destinationFilepath = string.Empty;
+			foreach (KeyValuePair<string, string> content in resources) 
+			{
+				combinedFilePath = GlobalUtilities.StringBuilder (content.Key, ".json");
+				destinationFilepath = GlobalUtilities.CombinePath (resourcePath, combinedFilePath);
+
+				// Resource text is written encrypted so every deck file on disk is read back the
+				// same way in SupplyData.
+				string enData = AES.Encrypt (content.Value, "<AES_PASSCODE>");
+				GlobalUtilities.CreateAndWriteFile (destinationFilepath, enData);
+			}
+		}
+
+		private void CreateEmptyFiles(int noOfFiles)
+		{
+			for (int i = 0; i < noOfFiles/2; i++) 
+			{
+				for (int j = 0; j < 2; j++) 
+				{
+					// Names are "<deck>_<type>.json", type 0 for characters and 1 for spells,
+					// matching the pair order ReadAllDecks expects.
+					StringBuilder combinedFilePath = GlobalUtilities.StringBuilder (i.ToString ());
+					combinedFilePath.Append ("_").Append (j.ToString ()).Append(".json");
+					string savePath = GlobalUtilities.CombinePath (persistancePath, path);
+					FileIO.CreateAndWrite (savePath, combinedFilePath.ToString (), AES.Encrypt("[]", "<AES_PASSCODE>"));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Dictionary.Add throws if the deck index is already loaded, so this runs once per index.
+		/// </summary>
+		private void SupplyData(string character, string spell, byte deckIndex)
+		{
+			string charData = string.Empty;
+			string spellData = string.Empty;
+
+			charData = FileIO.ReadFileAsString (character);
+			spellData = FileIO.ReadFileAsString (spell);
+
+			string charDeDataKey = AES.Decrypt (charData, "<AES_PASSCODE>");
+			string spellDeDataKey = AES.Decrypt (spellData, "<AES_PASSCODE>");
+
+			List<string> charDeDataValue = FileIO.DeserializeWithString<List<string>> (charDeDataKey);
+			List<string> spellDeDataValue = FileIO.DeserializeWithString<List<string>> (spellDeDataKey);
+				// Both the raw names and the resolved models are kept; unknown names are dropped
+				// from the models only.
+				characterStringDic.Add (deckIndex, charDeDataValue);
+			spellStringDic.Add (deckIndex, spellDeDataValue);
+
+			characterCardData.Add (deckIndex, ConvertToCardModel (charDeDataValue));
+			spellCardsData.Add (deckIndex, ConvertToSpellModel (spellDeDataValue));
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using WelraVia.JB.Arena;
+using Welravia.Modules.DataSync;
+using Welravia.Modules.Life;
+using WelraVia.Modules.UGCListEngine.MVC;
+using JalbeTec.Global.Utilities;
+using Welravia.Modules.RT;
+using strange.extensions.command.impl;
+using strange.extensions.pool.api;
+using strange.extensions.pool.impl;
+using strange.extensions.signal.impl;
+using UnityEngine;
+using strange.extensions.mediation.impl;
+using WelraVia.JB.Character;
+using WelraVia.JB.Collection;
+using WelraVia.JB.Deck;
+using WelraVia.JB.Card;
+using WelraVia.Modules.UGCListEngine.Signals;
+using WelraVia.Modules.Notification;
+using WelraVia.Game.GameCommunication.Gamesparks;
+using WelraVia.Game.Repository;
+using UnityEngine.SceneManagement;
+
+namespace WelraVia.JB.MultiDeck
+{
+	/// <summary>
+	/// Payload is the deck index.
+	/// </summary>
+	public class GetMultiDeckSignal : Signal<byte>{ }
+	public class GetCharDeckSignal : Signal<List<Character>> { }
+	public class GetSpellDeckSignal : Signal<List<Spell>> { }
+	public class SaveDeckSignal : Signal<byte> { }
+	public class InitializeDecksSignal : Signal { }
+}

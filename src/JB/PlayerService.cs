@@ -1,0 +1,102 @@
+ using System.Collections.Generic;
+using Newtonsoft.Json;
+using strange.extensions.injector.api;
+using strange.extensions.signal.impl;
+using WelraVia.JB.Collection;
+using UnityEngine;
+
+namespace WelraVia.JB
+{
+    [Implements(typeof(IPlayerService), InjectionBindingScope.SINGLE_CONTEXT)]
+    public class PlayerService : IPlayerService
+    {
+        public PlayerService()
+        {
+            PlayerLoadedSignal = new Signal<IPlayer, IOpponent>();
+        }
+
+        [Inject]
+        public IActiveCharacterCollection ActiveCharacterCollection { get; set; }
+
+        [Inject]
+        public IActiveSpellCollection ActiveSpellCollection { get; set; }
+
+        [Inject]
+        public ICharacterCollection CharacterCollection { get; set; }
+
+        public Signal<IPlayer, IOpponent> PlayerLoadedSignal { get; private set; }
+
+        /// <summary>
+        /// The path argument is unused. Any exception anywhere inside is swallowed, so a failed
+        /// load dispatches nothing.
+        /// </summary>
+        public void LoadPlayer(string path)
+        {
+            try
+            {
+                string json = JSONUtility.GetJSON("Player");
+				string opponentJson = JSONUtility.GetJSON("Opponent");
+                Player player;
+                Opponent opponent;
+
+                try
+                {
+					player = JsonConvert.DeserializeObject<Player>(json);
+					opponent = JsonConvert.DeserializeObject<Opponent>(opponentJson);
+                }
+                catch (System.Exception e)
+                {
+					json = Resources.Load<TextAsset>("Player").text;
+					player = JsonConvert.DeserializeObject<Player>(json);
+					opponentJson = Resources.Load<TextAsset>("Opponent").text;
+					opponent = JsonConvert.DeserializeObject<Opponent>(opponentJson);
+                }
+
+                // Spell names are cleared before the spell loop, so that loop never runs and the
+                // player always loads with no spells.
+                player.SpellNames.Clear();
+                player.Spells.Clear();
+                foreach (string c in player.CharacterNames)
+                {
+                    // Only names present in the active collection are resolved; because
+                    // AddCharacter is called with false, the Characters list is still not filled.
+                    if (ActiveCharacterCollection.ContainsKey(c))
+                        player.AddCharacter(ActiveCharacterCollection[c], false);
+                }
+
+                foreach (string s in player.SpellNames)
+                {
+                    player.AddSpell(ActiveSpellCollection[s], false);
+
+                }
+                foreach (string c in opponent.CharacterNames)
+                    opponent.AddCharacter(CharacterCollection[c], false);
+
+                // The hero list is computed but never passed on.
+                List<string> heroCards = GetLocalHeroCards(CharacterCollection);
+
+                PlayerLoadedSignal.Dispatch(player, opponent);
+            }
+            catch (System.Exception e)
+            {
+
+            }
+        }
+        /// <summary>
+        /// Returns the keys of all characters whose CardType is exactly "Hero".
+        /// </summary>
+        public List<string> GetLocalHeroCards(ICharacterCollection CharacterCollection)
+        {
+            List<string> heroCards = new List<string>();
+            foreach (var character in CharacterCollection)
+            {
+                Character characterVariable = character.Value;
+                if (characterVariable.CardType == "Hero")
+                {
+                    heroCards.Add(character.Key);
+                }
+            }
+            return heroCards;
+        }
+    }
+}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Welravia.RewardedMoments.Model;
 using WelraVia.JB.Quests;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;

@@ -1,7 +1,6 @@
 using strange.extensions.mediation.impl;
 
 using strange.extensions.signal.impl;
-using WelraVia.JB.Models;
 using Welravia.Analytics.Models;
 
 namespace Welravia.Analytics {

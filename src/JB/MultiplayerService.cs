@@ -334,9 +334,9 @@ namespace WelraVia.JB
                 return;
             }
             Transform spawn;
-            // The middle lane maps to spawn point 0 and every other lane to spawn point 1; this
+            // Lane one maps to spawn point 0 and every other lane to spawn point 1; this
             // needs SetOpponentSpawnPoints to have supplied at least two entries.
-            if(gameLane == (int)GameLane.MIDDLE_LANE)
+            if(gameLane == (int)GameLane.LaneOne)
             {
                 spawn = opponentSpawnPositions[0];
             }

@@ -27,8 +27,8 @@ namespace WelraVia.JB
         public Signal<IPlayer, IOpponent> PlayerLoadedSignal { get; private set; }
 
         /// <summary>
-        /// The path argument is unused. Any exception anywhere inside is swallowed, so a failed
-        /// load dispatches nothing.
+        /// The path argument is unused. A failed load is logged and rethrown, so it stops the
+        /// startup sequence instead of leaving it waiting.
         /// </summary>
         public void LoadPlayer(string path)
         {
@@ -52,21 +52,16 @@ namespace WelraVia.JB
 					opponent = JsonConvert.DeserializeObject<Opponent>(opponentJson);
                 }
 
-                // Spell names are cleared before the spell loop, so that loop never runs and the
-                // player always loads with no spells.
-                player.SpellNames.Clear();
-                player.Spells.Clear();
                 foreach (string c in player.CharacterNames)
                 {
-                    // Only names present in the active collection are resolved; because
-                    // AddCharacter is called with false, the Characters list is still not filled.
+                    // Only names present in the active collection are resolved.
                     if (ActiveCharacterCollection.ContainsKey(c))
-                        player.AddCharacter(ActiveCharacterCollection[c], false);
+                        player.Characters.Add(ActiveCharacterCollection[c]);
                 }
 
                 foreach (string s in player.SpellNames)
                 {
-                    player.AddSpell(ActiveSpellCollection[s], false);
+                    player.Spells.Add(ActiveSpellCollection[s]);
 
                 }
                 foreach (string c in opponent.CharacterNames)
@@ -79,7 +74,8 @@ namespace WelraVia.JB
             }
             catch (System.Exception e)
             {
-
+                Debug.LogError("Loading the player failed: " + e);
+                throw;
             }
         }
         /// <summary>

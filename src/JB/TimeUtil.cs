@@ -17,15 +17,15 @@ namespace WelraVia.JB {
 
 		
 		/// <summary>
-		/// These return only one component of the span: 90 seconds gives Minutes 1 and Seconds 30,
-		/// not 1.5 minutes or 90 seconds.
+		/// These return the whole span in the unit, rounded down: 90 seconds gives Minutes 1 and
+		/// Seconds 90.
 		/// </summary>
 		public static int MinDifference(DateTime lastActivity, DateTime currentTime) {
-			return (currentTime - lastActivity).Minutes;
+			return (int)(currentTime - lastActivity).TotalMinutes;
 		}
 		
 		public static int HourDifference(DateTime lastActivity, DateTime currentTime) {
-			return (currentTime - lastActivity).Hours;
+			return (int)(currentTime - lastActivity).TotalHours;
 		}
 		
 		public static int DayDifference(DateTime lastActivity, DateTime currentTime) {
@@ -33,7 +33,7 @@ namespace WelraVia.JB {
 		}
 
 		public static int SecDifference(DateTime lastActivity, DateTime currentTime) {
-			return (currentTime - lastActivity).Seconds;
+			return (int)(currentTime - lastActivity).TotalSeconds;
 		}
 
 		/// <summary>

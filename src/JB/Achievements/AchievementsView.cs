@@ -55,7 +55,7 @@ namespace WelraVia.JB.Achievements
                 // Arena and friendly-challenge achievements are never listed here.
                 if(item.Value.AchievementType == AchievementType.Arena || item.Value.AchievementType == AchievementType.FriendlyChallenges)
                     continue;
-            if (item.Value.AchievementType == AchievementType.KillUnits)
+            if (item.Value.AchievementType == AchievementType.Units)
             {
                 if (first1)
                 {
@@ -88,7 +88,7 @@ namespace WelraVia.JB.Achievements
         /// </summary>
         void CheckAchievementCompleted(KeyValuePair<string, Achievement> namePairAchievement, AchievementsItemView achievementsItem, IPlayer Player, IActiveCharacterCollection activeCharacterCollection)
         {
-            if (namePairAchievement.Value.AchievementType == AchievementType.KillUnits)
+            if (namePairAchievement.Value.AchievementType == AchievementType.Units)
             {
                 // Kill goal: units defeated reaches Stages, e.g. 40 of 50 shows "40/ 50".
                 if (Player.NumberOfUnitsDefeated >= namePairAchievement.Value.Stages)

@@ -5,7 +5,6 @@ using strange.extensions.context.impl;
 using UnityEngine;
 using WelraVia.JB.Map;
 using WelraVia.JB.Episodes;
-using WelraVia.JB.Chat;
 
 namespace WelraVia.JB.Arena
 {

@@ -2,7 +2,6 @@ using WelraVia.JB.MainMenu;
 using strange.extensions.context.impl;
 using Welravia.InAppPurchases.Model;
 using UnityEngine;
-using Welravia.Atlas;
 
 namespace WelraVia.JB.Collection
 {

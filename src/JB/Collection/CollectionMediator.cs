@@ -2,7 +2,6 @@ using System;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
-using WelraVia.JB.UI;
 using UnityEngine.UI;
 using WelraVia.JB;
 using Welravia.Analytics;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WelraVia.JB.UI;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 

@@ -1,6 +1,5 @@
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;
-using WelraVia.JB.UI;
 using Newtonsoft.Json.Schema;
 using Welravia.Analytics;
 using WelraVia.Analytics;

@@ -1,4 +1,3 @@
-using WelraVia.Atlas;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using System;

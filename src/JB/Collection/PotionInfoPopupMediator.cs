@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using WelraVia.Atlas;
 using WelraVia.JB;
 
 namespace WelraVia.JB.Collection

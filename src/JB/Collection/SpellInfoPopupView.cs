@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WelraVia.Atlas;
 using strange.extensions.mediation.impl;
 using WelraVia.JB;
 using strange.extensions.signal.impl;

@@ -4,7 +4,6 @@ using strange.extensions.mediation.impl;
 using WelraVia.JB.Collection;
 using WelraVia.JB.MainMenu;
 using WelraVia.JB.Episodes;
-using JalbeTec.Global.Services;
 using JalbeTec.Global.Utilities;
 using WelraVia.JB.MultiDeck;
 

@@ -1,11 +1,9 @@
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using WelraVia.Atlas;
 using WelraVia.Gamesparks;
 using System;
 using WelraVia.JB.MainMenu;
 using WelraVia.JB.ShowHintPopup;
-using WelraVia.Audio;
 using Welravia.Analytics;
 
 namespace WelraVia.JB.Deck {

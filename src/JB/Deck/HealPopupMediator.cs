@@ -1,8 +1,6 @@
 using WelraVia.Atlas;
-using WelraVia.Gamesparks;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using WelraVia.Audio;
 using Welravia.Analytics;
 
 

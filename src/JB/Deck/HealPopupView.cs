@@ -2,7 +2,6 @@ using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
-using WelraVia.Audio;
 using Welravia.Analytics;
 
 namespace WelraVia.JB.Deck {

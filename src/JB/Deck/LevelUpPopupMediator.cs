@@ -4,7 +4,6 @@ using WelraVia.Gamesparks;
 using WelraVia.JB.Persistence;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using WelraVia.Audio;
 
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using WelraVia.JB.Collection;
 using WelraVia.JB.Game;
 using WelraVia.JB.Deck;
-using WelraVia.JB.Utilities;
 
 
 

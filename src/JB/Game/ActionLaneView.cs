@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using WelraVia.JB.Projectiles;
-using WelraVia.Anim.GameObjects;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using WelraVia.JB.Utils;
 using System;
 
 namespace WelraVia.JB.Game

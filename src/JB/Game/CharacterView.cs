@@ -2,19 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using WelraVia.RT.Core.Data;
-using WelraVia.Game;
-using WelraVia.Game.Data;
-using Welravia.Modules.Config.Service;
-using WelraVia.JB.Data;
-using WelraVia.JB.Signal;
-using WelraVia.Game.Signal;
-using Welravia.Modules.Test.Service;
 using UniRx;
-using IClubWallet;
-using WelraVia.Core.Data;
-using Welravia.Modules.Analytics.Service;
-using WelraVia.RT.Config;
 
 namespace WelraVia.JB.Game
 {

@@ -64,10 +64,10 @@ public class EndGameCommand : Command
 
 		if(won)
 		{
-			// Only the first win of a Simple episode counts toward quests, the completed list and
+			// Only the first win of a Story episode counts toward quests, the completed list and
 			// NumberOfWins; replays add nothing.
 			if( !this.Configuration.CompletedEpisodeList.Contains(this.Episode.Name)
-                && this.Episode.EpisodeType == Episodes.EpisodeType.Simple)
+                && this.Episode.EpisodeType == Episodes.EpisodeType.Story)
 			{
 				this.CheckForQuestSignal.Dispatch(WelraVia.JB.Quests.QuestObjective.Episode);
 				this.Configuration.CompletedEpisodeList.Add(this.Episode.Name);
@@ -81,7 +81,7 @@ public class EndGameCommand : Command
 
 
 			this.SendAnalyticsSignal.Dispatch(new EventHit("Activity",
-                (this.Episode.EpisodeType == Episodes.EpisodeType.Simple) ? "Win Episode" : "Win Arena"
+                (this.Episode.EpisodeType == Episodes.EpisodeType.Story) ? "Win Episode" : "Win Arena"
 				,"StoryLevel"
 				,this.Episode.EpisodeNumber));
 
@@ -110,7 +110,7 @@ public class EndGameCommand : Command
 				string leaderBoardId=GPGS.getInstance().arenaWinsId;
 				GPGS.getInstance().OnAddScoreToLeaderBorad(arenaWins,leaderBoardId);
 			}
-			else if(this.Episode.EpisodeType== Episodes.EpisodeType.Simple){
+			else if(this.Episode.EpisodeType== Episodes.EpisodeType.Story){
 				// NumberOfWins was already raised above, so this is the count including this win,
 				// and it only grows on a first-time episode win.
 				Debug.Log("No of Wins "+this.Player.NumberOfWins);

@@ -1,5 +1,3 @@
-using WelraVia.JB.Signal;
-using WelraVia.RT.Core.Data;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

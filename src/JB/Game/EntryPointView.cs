@@ -1,5 +1,3 @@
-using WelraVia.JB.Game.Data;
-using WelraVia.JB.Signal;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;

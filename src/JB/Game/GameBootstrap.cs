@@ -1,5 +1,4 @@
 using strange.extensions.context.impl;
-using Welravia.Modules.RT.Controller;
 
 using WelraVia.JB.Game;
 

@@ -1,8 +1,4 @@
 using System;
-using WelraVia.Infrastructure;
-using WelraVia.JB.Signal;
-using WelraVia.RT.Core.Data;
-using WelraVia.UI;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;

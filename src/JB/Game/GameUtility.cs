@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using WelraVia.Atlas;
 using System.Linq;
-using WelraVia.JB.Allies;
-using WelraVia.JB.Ships;
 using UnityEngine.UI;
 
 

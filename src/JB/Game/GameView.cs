@@ -1,4 +1,3 @@
-using WelraVia.JB.Signal;
 using UnityEngine;
 using UnityEngine.UI;
 

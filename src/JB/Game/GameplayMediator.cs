@@ -104,7 +104,7 @@ namespace WelraVia.JB.Game
                     MultiplayerService.SetOpponentSpawnPointsSignal.Dispatch(GameplayView.OpponentSpawnPositions);
                 }
 
-                if (Episode.OpponentIsAI && Episode.EpisodeType != EpisodeType.MainMenu)
+                if (Episode.OpponentIsAI && Episode.EpisodeType != EpisodeType.Story)
                 {
                     InitializeNewAISignal.Dispatch(GameplayView);
                 }

@@ -4,7 +4,6 @@ using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using WelraVia.JB.Collection;
-using WelraVia.AI;
 
 namespace WelraVia.JB.Game
 {

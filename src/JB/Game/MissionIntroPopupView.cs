@@ -1,7 +1,6 @@
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
-using WelraVia.Atlas;
 using WelraVia.JB.Episodes;
 namespace WelraVia.JB.Game
 {

@@ -9,7 +9,6 @@ using WelraVia.Atlas;
 using WelraVia.JB.Collection;
 using WelraVia.JB.Deck;
 using WelraVia.JB.Episodes;
-using WelraVia.Modules.Common.Signals;
 using JalbeTec.Plugin.Android;
 using JalbeTec.Singleton;
 using strange.extensions.mediation.impl;

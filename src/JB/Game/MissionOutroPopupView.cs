@@ -1,9 +1,6 @@
-using Welravia.RewardedMoments.Service;
-using Welravia.RewardedMoments.Signals;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
-using WelraVia.Atlas;
 
 namespace WelraVia.JB.Game
 {

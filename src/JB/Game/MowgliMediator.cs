@@ -28,8 +28,8 @@ namespace WelraVia.JB.Game
 
 		private IEnumerator CheckForMultiplayerService()
 		{
-			// Every non-Simple type uses the multiplayer action loop.
-			if(Episode.EpisodeType != EpisodeType.Simple)
+			// Every non-Story type uses the multiplayer action loop.
+			if(Episode.EpisodeType != EpisodeType.Story)
 			{
 				this.MowgliView.ActionLoopType = "MultiplayerActionLoop";
 			}

@@ -239,8 +239,8 @@ namespace WelraVia.JB.Game
 
         public override void Execute()
 		{
-			// Missions show the outro story whether the match was won or lost.
-			if (Episode.EpisodeType == EpisodeType.Mission) {
+			// Story episodes show the outro story whether the match was won or lost.
+			if (Episode.EpisodeType == EpisodeType.Story) {
 				CommonConfig.ShouldShowOutroStory = true;
 			}
 
@@ -257,7 +257,7 @@ namespace WelraVia.JB.Game
 			// Removes every character from the player.
 			UpdatePlayerDeck();
 
-			if (Episode.EpisodeType == EpisodeType.Mission) {
+			if (Episode.EpisodeType == EpisodeType.Story) {
 				if (Won) {
 					UpdateConsumables();
 				}
@@ -356,7 +356,7 @@ namespace WelraVia.JB.Game
 		}
 
 		/// <summary>
-		/// Runs only on Mission or Arena wins. A reward with a new name creates an entry, and
+		/// Runs only on Story or Arena wins. A reward with a new name creates an entry, and
 		/// repeated names add up. The current honor total is then posted to the leaderboard.
 		/// </summary>
 		private void UpdateConsumables()

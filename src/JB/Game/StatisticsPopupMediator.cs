@@ -5,7 +5,6 @@ using WelraVia.JB.Collection;
 using WelraVia.JB.Deck;
 using WelraVia.JB.Episodes;
 using WelraVia.JB.MainMenu;
-using WelraVia.JB.Seasons;
 using WelraVia.JB.Shop;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using WelraVia.JB.Shop;
-using WelraVia.JB.LoadingAndSplash;
-using WelraVia.JB.Popups;
 using System.Collections.Generic;
 
 

@@ -217,13 +217,13 @@ namespace WelraVia.JB.HintPopups
             return false;
         }
 		/// <summary>
-		/// Stages is the target count: units defeated for Story, wins for Battles, and characters
+		/// Stages is the target count: units defeated for Units, wins for Battles, and characters
 		/// at LevelNeeded or above for DeckBuilder. For example, Stages 3 with LevelNeeded 5 needs
 		/// three characters at level 5 or higher. Other types return false.
 		/// </summary>
 		bool IsAchievementCompleted(KeyValuePair<string, Achievement> namePairAchievement, IPlayer Player, IActiveCharacterCollection activeCharacterCollection)
         {
-            if (namePairAchievement.Value.AchievementType == AchievementType.Story)
+            if (namePairAchievement.Value.AchievementType == AchievementType.Units)
             {
                 if (Player.NumberOfUnitsDefeated >= namePairAchievement.Value.Stages)
                 {

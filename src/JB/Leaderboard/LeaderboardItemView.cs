@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.mediation.impl;
-using WelraVia.JB.Popups;
 
 namespace WelraVia.JB.Leaderboard
 {

@@ -1,12 +1,9 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using WelraVia.JB.Popups;
 using System.Collections.Generic;
 using WelraVia.JB.Shop;
-using WelraVia.JB.StartScreen;
 using WelraVia.JB.Achievements;
 using WelraVia.Gamesparks;
-using WelraVia.JB.LoadingAndSplash;
 
 namespace WelraVia.JB.Leaderboard
 {

@@ -1,8 +1,6 @@
 using strange.extensions.mediation.impl;
 using WelraVia.JB.MainMenu;
 using UnityEngine;
-using WelraVia.JB.LoadingAndSplash;
-using WelraVia.JB.Popups;
 
 namespace WelraVia.JB.LevelUp
 {

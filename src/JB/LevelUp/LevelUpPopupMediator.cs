@@ -1,8 +1,5 @@
 using Welravia.Analytics;
 using WelraVia.JB.Deck;
-using WelraVia.JB.Economy;
-using WelraVia.Loca;
-using WelraVia.Store;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;

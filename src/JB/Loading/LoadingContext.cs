@@ -1,7 +1,4 @@
 using WelraVia.Analytics;
-using WelraVia.Gamesparks;
-using WelraVia.Loca;
-using WelraVia.Settings;
 using UnityEngine;
 
 namespace WelraVia.JB.Loading

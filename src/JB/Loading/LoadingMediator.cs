@@ -1,6 +1,3 @@
-using WelraVia.Gamesparks;
-using WelraVia.Loca;
-using WelraVia.Optimization;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.impl;
 using System;

@@ -1,5 +1,3 @@
-using WelraVia.Gamesparks;
-using WelraVia.Loca;
 using UnityEngine;
 
 namespace WelraVia.JB.Login

@@ -1,11 +1,5 @@
 using WelraVia.Analytics;
 using WelraVia.Gamesparks;
-using WelraVia.Internet;
-using WelraVia.Leaderboards;
-using WelraVia.Loca;
-using WelraVia.Popup;
-using WelraVia.Settings;
-using WelraVia.Tutorial;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;

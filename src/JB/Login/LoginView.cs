@@ -1,11 +1,8 @@
 using WelraVia.Analytics;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using WelraVia.Gamesparks;
 using UnityEngine.UI;
 using UnityEngine;
-using WelraVia.Internet;
-using WelraVia.Settings;
 
 namespace WelraVia.JB.Login
 {

@@ -1,6 +1,6 @@
 using strange.extensions.context.impl;
 using UnityEngine;
-using Project = WelraVia.JB.Main.Projects.Project;
+using Project = WelraVia.JB.Main.Project;
 
 namespace WelraVia.JB.Main
 {

@@ -2,7 +2,6 @@ using WelraVia.JB.Episodes;
 using strange.extensions.command.impl;
 using UnityEngine;
 using strange.extensions.injector.api;
-using WelraVia.JB.Scenes;
 
 namespace WelraVia.JB.Main
 {

@@ -1,5 +1,4 @@
 using WelraVia.JB.Common;
-using strange.extensions.internalMediation.api;
 using strange.extensions.injector.api;
 using strange.extensions.context.api;
 using strange.extensions.mediation.impl;

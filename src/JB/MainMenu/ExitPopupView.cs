@@ -1,7 +1,5 @@
 using WelraVia.JB.Common;
-using WelraVia.JB.Common.Utilities;
 using WelraVia.JB.HUD;
-using WelraVia.JB.HUD.Main;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
-using WelraVia.Modules.Common.Popup;
 using Welravia.Modules.PushNotifications;
-using Welravia.Modules.PushNotifications.Model;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using WelraVia.Modules.Common.Extensions;
 using WelraVia.Modules.Common.Popup;
 using strange.extensions.signal.impl;
 using UnityEngine;

@@ -1,11 +1,9 @@
-using strange.framework.contextual;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using UnityEngine;
 using WelraVia.JB.Common;
 using strange.extensions.injector.api;
 using strange.extensions.command.api;
-using WelraVia.JB.PurchaseableItems;
 using WelraVia.JB.Quests;
 
 namespace WelraVia.JB.MainMenu

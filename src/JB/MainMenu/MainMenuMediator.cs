@@ -1,5 +1,3 @@
-using Welravia.Modules.DailyBonus.Model;
-using WelraVia.JB.Gameplay;
 using WelraVia.JB.Shop;
 using Welravia.Modules.PushNotifications.Service;
 using Welravia.Modules.DailyBonus;
@@ -11,18 +9,14 @@ using WelraVia.JB.HintPopups;
 using System;
 using Welravia.Analytics;
 using Welravia.Analytics.Models;
-using WelraVia.JB.Achievements.Model;
 using Welravia.RewardedMoments.Signals;
 using Welravia.RewardedMoments.Service;
-using Fucksgoogle.Scripts.Firebase.Core.Service;
 using System.Collections;
 using System.Collections.Generic;
 using Welravia.ThirdPartyServiceResolvers.Facebook;
 using UnityEngine.UI;
 using UnityEngine;
-using WelraVia.JB.Tournament.Signals;
 using strange.extensions.mediation.impl;
-using Stores.Backend;
 namespace WelraVia.JB.MainMenu
 {
 	public class MainMenuMediator : Mediator
@@ -125,14 +119,14 @@ namespace WelraVia.JB.MainMenu
                 {
 					notAllPopupAreShown = 1;
 					CheckForHintsSignal.Dispatch();
-					if(RunningHint.HintToShow != HintPopupType.NO_HINT)
+					if(RunningHint.HintToShow != HintType.NONE)
                     {
 						ShowHintResponse showHintResponse = new ShowHintResponse(RunningHint.Title, RunningHint.NotificationInfo, RunningHint.NextHintToShow,
 							RunningHint.IsRedirect, RunningHint.SceneToLoad, RunningHint.ButtonText, RunningHint.CancelView);
 
 						hintPopupSignal.Dispatch(showHintResponse);
 						// The shown hint is flagged under its enum name, so the keys in Hints must
-						// match HintPopupType names. The break right after ends the loop, so the
+						// match HintType names. The break right after ends the loop, so the
 						// dictionary is not enumerated again once it has been changed.
 						RunningHint.Hints[RunningHint.HintToShow.ToString()] = true;
 						break;

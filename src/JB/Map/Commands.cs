@@ -97,14 +97,14 @@ namespace WelraVia.JB.Map
 		{
 			bool isLocked = IsLocked;
 			ShowStoryPopupSignal.Dispatch(isLocked? Episode.Story.Locked: Episode.Story.Intro,
-				isLocked? StoryPopupType.EPISODE_LOCKED: StoryPopupType.EPISODE_INTRO);
+				isLocked? StoryPopupType.Locked: StoryPopupType.Intro);
 		}
 
 		private void ShowOutroStory()
 		{
 			bool won = CommonConfig.Won;
 			ShowStoryPopupSignal.Dispatch(won? Episode.Story.Win: Episode.Story.Loss,
-				won? StoryPopupType.EPISODE_WIN: StoryPopupType.EPISODE_LOSS);
+				won? StoryPopupType.Win: StoryPopupType.Loss);
 		}
 
 		/// <summary>

@@ -242,7 +242,7 @@ namespace WelraVia.JB.Map
 						isCharacterAvailable = true;
 					}
 
-					if(isCharacterAvailable && Episode.EpisodeType == EpisodeType.STORY) {
+					if(isCharacterAvailable && Episode.EpisodeType == EpisodeType.Story) {
 						readyCharacter.CurrentHealth = readyCharacter.Health;
 					}
 

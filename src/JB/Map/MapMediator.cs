@@ -1,7 +1,4 @@
 using WelraVia.JB.MatchMaking;
-using WelraVia.Modules.Character;
-using WelraVia.Modules.Common;
-using WelraVia.Modules.Spell;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.mediation.api;

@@ -1,5 +1,4 @@
 using WelraVia.JB.Episodes;
-using WelraVia.Modules.Common;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
 using System.Collections;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using WelraVia.Atlas;
-using WelraVia.Modules.Character;
 using WelraVia.JB.MultiDeck;
 using WelraVia.JB.Collection;
 

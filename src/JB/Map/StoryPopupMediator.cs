@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using WelraVia.Atlas;
 using WelraVia.JB.Episodes;
-using WelraVia.Modules.Common;
 using UnityEngine;
 
 namespace WelraVia.JB.Map
@@ -110,9 +109,9 @@ namespace WelraVia.JB.Map
 					
                     break;
                 case StoryPopupType.Win:
-                    // Loads the next episode only for default episodes whose next episode is not
+                    // Loads the next episode only for story episodes whose next episode is not
                     // yet completed, so a replayed win does not advance again.
-                    if (!Configuration.CompletedEpisodeList.Contains(Episode.Next) && Episode.EpisodeType == EpisodeType.Default)
+                    if (!Configuration.CompletedEpisodeList.Contains(Episode.Next) && Episode.EpisodeType == EpisodeType.Story)
                     {
                         LoadNextEpisodeSignal.Dispatch();
                     } 

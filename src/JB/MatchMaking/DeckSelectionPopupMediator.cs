@@ -1,10 +1,7 @@
-using WelraVia.Modules.Common;
 using strange.extensions.context.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using WelraVia.Modules.Spell;
 using WelraVia.JB.MultiDeck;
-using WelraVia.Modules.Character;
 namespace WelraVia.JB.MatchMaking
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
 using UnityEngine.UI;
-using WelraVia.Modules.Spell;
 using strange.extensions.signal.impl;
 using WelraVia.JB.Episodes;
 using WelraVia.Modules.Common.Popup;

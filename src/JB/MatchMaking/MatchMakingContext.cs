@@ -1,11 +1,7 @@
 using strange.extensions.context.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
-using WelraVia.Modules.Spell;
-using WelraVia.Modules.Character;
 using WelraVia.JB.MultiDeck;
-using WelraVia.JB.Spell;
 using WelraVia.JB.Map;
-using WelraVia.Bundle;
 using WelraVia.JB.Collection;
 using WelraVia.JB.Deck;
 

@@ -3,8 +3,6 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using WelraVia.Game.GameCommunication;
-using WelraVia.Modules.RT;
 using strange.extensions.mediation.impl;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;

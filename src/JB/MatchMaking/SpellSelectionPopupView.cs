@@ -1,10 +1,5 @@
 using WelraVia.Modules.Common.Popup;
 using UnityEngine;
-using WelraVia.Bootstrap;
-using WelraVia.Game.GameCommunication;
-using WelraVia.Modules.Common;
-using WelraVia.Modules.Profile;
-using WelraVia.Modules.RT;
 using strange.extensions.mediation.impl;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
@@ -12,13 +7,6 @@ using Object = UnityEngine.Object;
 using DG.Tweening;
 using Welravia.Analytics;
 using Welravia.Analytics.Models;
-using Welravia.Modules.Services.CurrencyPack;
-using Welravia.Modules.ServicesManager;
-using Welravia.Monetization;
-using Welravia.Modules.IAP.SDK;
-using Welravia.RewardedMoments.Signals;
-using WelraVia.Audio.Services;
-using WelraVia.Game.Repository;
 using WelraVia.JB.Episodes;
 using WelraVia.JB.MultiDeck;
 

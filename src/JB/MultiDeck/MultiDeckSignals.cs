@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using WelraVia.JB.Arena;
 using Welravia.Modules.DataSync;
-using Welravia.Modules.Life;
-using WelraVia.Modules.UGCListEngine.MVC;
 using JalbeTec.Global.Utilities;
 using Welravia.Modules.RT;
 using strange.extensions.command.impl;
@@ -11,14 +9,8 @@ using strange.extensions.pool.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using WelraVia.JB.Character;
 using WelraVia.JB.Collection;
 using WelraVia.JB.Deck;
-using WelraVia.JB.Card;
-using WelraVia.Modules.UGCListEngine.Signals;
-using WelraVia.Modules.Notification;
-using WelraVia.Game.GameCommunication.Gamesparks;
-using WelraVia.Game.Repository;
 using UnityEngine.SceneManagement;
 
 namespace WelraVia.JB.MultiDeck

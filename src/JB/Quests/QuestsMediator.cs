@@ -1,10 +1,8 @@
 using System.Collections.Generic;using System;using Welravia.RewardedMoments.Model;
-using WelraVia.JB.UI.Notifications;
 using Welravia.Analytics;
 using Welravia.Analytics.Models;
 using Welravia.RewardedMoments.Service;
 using Welravia.RewardedMoments.Signals;
-using WelraVia.JB.Home;
 using WelraVia.JB.HintPopups;
 using WelraVia.JB.ShowHintPopup;
 using strange.extensions.mediation.impl;

@@ -1,9 +1,5 @@
-using WelraVia.JB.UI.Notifications;
-using Welravia.RewardedMoments.Service;
 using UnityEngine;
-using WelraVia.Core.Login;
 using WelraVia.JB.MainMenu;
-using Welravia.AD.Service;
 using WelraVia.JB.Login;
 using strange.extensions.context.impl;
 

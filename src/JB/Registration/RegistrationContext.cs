@@ -1,5 +1,3 @@
-using Welravia.Login;
-using 	WelraVia.JB.Home;
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.context.impl;

@@ -10,7 +10,6 @@ using Welravia.Analytics;
 using Welravia.Analytics.Models;
 using UnityEngine.Purchasing;
 using Welravia.Modules.DataSync;
-using Welravia.Modules.DataSync.Model;
 
 namespace WelraVia.JB.Shop
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using JalbeTec.Plugin;
 using JalbeTec.Plugin.Android;
 using JalbeTec.Singleton;
 using strange.extensions.mediation.impl;

@@ -2,7 +2,6 @@ using TMPro;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
-using WelraVia.Atlas;
 using UnityEngine.UI;
 
 namespace WelraVia.JB.Shop

@@ -1,4 +1,3 @@
-using WelraVia.JB.FileHandling;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using strange.extensions.mediation.impl;

@@ -1,8 +1,6 @@
 using strange.extensions.mediation.impl;
-using Welravia.Modules.UserInterface;
 using Welravia.Modules.DataSync;
 using WelraVia.JB.Shop;
-using WelraVia.JB.BlastGameScreen;
 using UnityEngine;
 
 namespace WelraVia.JB.Shop

@@ -1,6 +1,5 @@
 using strange.extensions.context.impl;
 using UnityEngine;
-using WelraVia.JB.StartUpScene;
 using WelraVia.JB;
 
 namespace WelraVia.JB.Shop

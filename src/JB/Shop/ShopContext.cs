@@ -8,7 +8,6 @@ using Welravia.InAppPurchases.Model;
 using Welravia.InAppPurchases.Signals;
 using Welravia.InAppPurchases.Commands;
 using WelraVia.JB.Collection;
-using Welravia.InAppPurchases.Service;
 using WelraVia.JB.HUD;
 using WelraVia.JB.ShowHintPopup;
 using Welravia.JB.Shop;

@@ -3,7 +3,6 @@ using strange.extensions.mediation.impl;
 using UnityEngine;
 using Welravia.Analytics;
 using Welravia.Analytics.Models;
-using WelraVia.JB.ScriptReference;
 using WelraVia.JB.Collection;
 
 namespace WelraVia.JB.Shop {

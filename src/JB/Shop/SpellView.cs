@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using WelraVia.JB.Models;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;
 using WelraVia.JB.Collection;

@@ -1,4 +1,3 @@
-using WelraVia.JB.FileHandling;
 using WelraVia.JB.Collection;
 using strange.extensions.mediation.impl;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using WelraVia.JB.FileHandling;
 using strange.extensions.mediation.impl;
 using UnityEngine.UI;
 using strange.extensions.signal.impl;

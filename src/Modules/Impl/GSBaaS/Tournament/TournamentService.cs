@@ -1,7 +1,6 @@
 using GameSparks.Api.Requests;
 using GameSparks.Core;
 using Welravia.Modules.Tournament;
-using Welravia.Modules.Tournament.Service;
 using WelraVia.JB;
 using WelraVia.JB.Collection;
 using Newtonsoft.Json;

@@ -1,9 +1,0 @@
-namespace Com.Google.Android.Gms.Games.Stats
-{
-	public interface Stats {
-		/// <summary>
-		/// The stats arrive later through the returned PendingResult, not from the call itself.
-		/// </summary>
-		Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
-	}
-}

@@ -1,0 +1,9 @@
+namespace WelraVia.JB
+{
+	/// <summary>
+	/// Marks a model that PersistenceService writes to its own JSON file.
+	/// </summary>
+	public interface IPersistable
+	{
+	}
+}

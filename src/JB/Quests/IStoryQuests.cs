@@ -1,0 +1,6 @@
+namespace WelraVia.JB.Quests
+{
+	public interface IStoryQuests : IQuests
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace Welravia.Modules.DailyBonus
+{
+    public class CheckForDailyBonusSignal : Signal {}
+}

@@ -1,0 +1,7 @@
+using strange.extensions.signal.impl;
+using Welravia.Modules.DataSync.Model;
+
+namespace Welravia.Modules.DataSync
+{
+    public class SendReceivedPushNotificationDetials : Signal<ReceivedPushNotificationDetails> {}
+}

@@ -1,0 +1,7 @@
+using strange.extensions.signal.impl;
+using System.Collections.Generic;
+
+namespace Welravia.Modules.Tournament.Signals
+{
+    public class CompleteTournamentListResponseObtainedSignal : Signal<List<TournamentDetails>> {}
+}

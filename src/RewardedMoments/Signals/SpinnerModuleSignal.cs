@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace Welravia.RewardedMoments.Signals
+{
+    public class SpinnerModuleSignal : Signal {}
+}

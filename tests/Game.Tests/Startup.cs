@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    // Each test gets a fresh engine, a fresh server and its own data folder.
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "jb-tests", Guid.NewGuid().ToString("N"));
+
+        protected GameTest()
+        {
+            Directory.CreateDirectory(DataPath);
+            Environment.SetEnvironmentVariable("JB_DATA_PATH", DataPath);
+            EngineLoop.Reset();
+            GameHost.Out = TextWriter.Null;
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.Reset();
+            try { Directory.Delete(DataPath, true); } catch (IOException) { }
+        }
+    }
+
+    public class LoadingSceneTests : GameTest
+    {
+        [Fact]
+        public void LoadingSceneShowsItsTextAndLoadsMain()
+        {
+            var asked = new List<string>();
+            GameHost.Install();
+            EngineLoop.LoadScene("Loading");
+            EngineLoop.SceneBuilder = name => { asked.Add(name); return false; };
+            var view = UnityEngine.Object.FindObjectOfType<WelraVia.JB.Loading.LoadingView>();
+
+            Assert.Equal("Loading", view.LoadingText.text);
+            EngineLoop.Frame();
+            Assert.Equal(new[] { "Main" }, asked);
+        }
+    }
+}

@@ -1,8 +1,6 @@
 using strange.extensions.command.impl;
 using WelraVia.JB;
 using WelraVia.Analytics.Service;
-using UnityEngine.Analytics;
-using UnityEngine.Assertions;
 
 namespace Welravia.Analytics
 {    

@@ -50,7 +50,7 @@ namespace  Welravia.Analytics.Models
         /// <param name="eventLabel">Event label.</param>
         /// <param name="value">Value.</param>
         /// <param name="d">Dimension.</param>
-        public EventHit(string eventCategory, string eventAction, string eventLabel, long value, Dimension d = null)
+        public EventHit(string eventCategory, string eventAction, string eventLabel, long value = 0, Dimension d = null)
         {
             // Category, action and label are null-safe, so the builder and the debug log always
             // receive a string.

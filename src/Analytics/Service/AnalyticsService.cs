@@ -71,8 +71,17 @@ namespace WelraVia.Analytics.Service
         /// <param name="itemHit">Item hit.</param>
         public void LogItem(Welravia.Analytics.Models.ItemHit itemHit)
         {
+            Debug.Log("Analytics::LogItem : " + itemHit.Name);
 
-
+            var item_Hit = new ItemHitBuilder();
+            item_Hit.SetTransactionID(itemHit.TransactionID);
+            item_Hit.SetName(itemHit.Name);
+            item_Hit.SetSKU(itemHit.SKU);
+            item_Hit.SetCategory(itemHit.Category);
+            item_Hit.SetPrice(itemHit.Price);
+            item_Hit.SetQuantity(itemHit.Quantity);
+            item_Hit.SetCurrencyCode(itemHit.CurrencyCode);
+            googleAnalytics.LogItem(item_Hit);
         }
 
         /// <summary>

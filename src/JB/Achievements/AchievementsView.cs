@@ -1,5 +1,6 @@
 using strange.extensions.mediation.impl;
 using System.Collections.Generic;
+using WelraVia.JB.Collection;
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.signal.impl;

@@ -1,4 +1,3 @@
-using Pathfinding.RVO;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -9,6 +9,7 @@ using WelraVia.JB.Shop;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
+using CharacterCardView = WelraVia.JB.Shop.CharacterCardView;
 
 namespace WelraVia.JB.Game
 {

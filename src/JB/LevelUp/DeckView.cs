@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace WelraVia.JB.LevelUp

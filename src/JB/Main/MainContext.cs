@@ -345,6 +345,7 @@ namespace WelraVia.JB.Main
             #region Login
 
             commandBinder.Bind<RegisterWithBaaSSignal>().To<RegisterWithBaaSCommand>();
+            injectionBinder.Bind<Welravia.Modules.Login.Service.IBaasLoginService>().To<Welravia.Modules.Impl.GSBaaS.Login.LoginService>().ToSingleton().CrossContext();
 
             #endregion
 

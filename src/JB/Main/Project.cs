@@ -1,4 +1,3 @@
-using GameSparks.Api.Messages;
 using GameSparks.Api.Responses;
 
 using UnityEngine;

@@ -11,6 +11,7 @@ using WelraVia.JB.Deck;
 using WelraVia.JB.Collection;
 using Welravia.Modules.DataSync;
 using WelraVia.JB.Episodes;
+using Reward = Welravia.Modules.Tournament.Reward;
 
 
 namespace WelraVia.JB.MainMenu

@@ -1,5 +1,4 @@
 using strange.extensions.context.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using WelraVia.JB.MultiDeck;
 using WelraVia.JB.Map;
 using WelraVia.JB.Collection;

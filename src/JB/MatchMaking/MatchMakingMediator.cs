@@ -12,7 +12,6 @@ using strange.extensions.context.api;
 using strange.extensions.mediation.impl;
 using GameSparks.Core;
 using GameSparks.RT;
-using Firebase.Analytics;
 using WelraVia.JB.Episodes;
 using WelraVia.JB.Deck;
 using Welravia.Modules.DataSync;

@@ -7,7 +7,6 @@ using strange.extensions.mediation.impl;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
-using DG.Tweening;
 using Newtonsoft.Json;
 
 namespace WelraVia.JB.MatchMaking

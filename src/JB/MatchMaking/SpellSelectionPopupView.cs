@@ -4,7 +4,6 @@ using strange.extensions.mediation.impl;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
-using DG.Tweening;
 using Welravia.Analytics;
 using Welravia.Analytics.Models;
 using WelraVia.JB.Episodes;

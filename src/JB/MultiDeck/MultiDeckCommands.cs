@@ -4,8 +4,6 @@ using Welravia.Modules.DataSync;
 using JalbeTec.Global.Utilities;
 using Welravia.Modules.RT;
 using strange.extensions.command.impl;
-using strange.extensions.pool.api;
-using strange.extensions.pool.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using strange.extensions.mediation.impl;

@@ -3,6 +3,7 @@ using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using Welravia.Modules.PushNotifications;
 using Welravia.Modules.PushNotifications.Service;
+using Welravia.Modules.Login.Service;
 using strange.extensions.signal.impl;
 
 namespace Welravia.Modules.Impl.GSBaaS.PushNotifications
@@ -19,12 +20,16 @@ namespace Welravia.Modules.Impl.GSBaaS.PushNotifications
 
         public Signal<PushNotificationRegistrationStatus> DeviceRegistrationStatus { get; set; }
 
+        [Inject]
+        public IBaasLoginService LoginService { get; set; }
+
         [PostConstruct]
         public void Initialize()
         {
             SuccessfullyLoggedIn = false;
             PushServiceProxyAvailable = new Signal();
             DeviceRegistrationStatus = new Signal<PushNotificationRegistrationStatus>();
+            LoginService.SuccessfullyLoggedinSignal.AddListener(OnLoginSuccess);
         }
 
         private void OnLoginSuccess()
@@ -49,7 +54,7 @@ namespace Welravia.Modules.Impl.GSBaaS.PushNotifications
                     {
                         if (response.HasErrors)
                         {
-                            DeviceRegistrationStatus.Dispatch(PushNotificationRegistrationStatus.In_PROGRESS);
+                            DeviceRegistrationStatus.Dispatch(PushNotificationRegistrationStatus.PROXY_NOT_AVAILABLE);
                         }
                         else
                         {

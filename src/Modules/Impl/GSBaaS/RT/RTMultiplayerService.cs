@@ -1,4 +1,5 @@
 using GameSparks.Api.Requests;
+using GameSparks.Api.Responses;
 using GameSparks.Core;
 using GameSparks.RT;
 using Welravia.Modules.RT;
@@ -102,6 +103,11 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
         /// The wait seconds before match start.
         /// </summary>
         private float WaitSecondsBeforeMatchStart = 3.0f;
+
+        /// <summary>
+        /// The real-time session of the current match.
+        /// </summary>
+        private readonly RTSession RTSession = new RTSession();
 
         /// <summary>
         /// Gets a value indicating whether this instance is multiplayer match.
@@ -220,6 +226,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
                         {
                             player = p;
                         }
+                        RTSession.Connect(response, OnPlayerConnect, OnPlayerDisconenct, (ready) => OnReady(ready, player.PeerId.GetValueOrDefault(-1), player.Id), OnPacket);
 
                         IsReady = true;
                         IsMultiplayerMatch = true;
@@ -323,6 +330,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
                 int win = playerHasWon ? 1 : 0;
                 data.SetString(1, PlayerGSID)
                     .SetInt(2, win);
+                RTSession.SendData(Const.ServerEventType.EndGame, data);
             }
         }
 
@@ -334,6 +342,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
             using (RTData data = RTData.Get())
             {
                 data.SetString(1, PlayerGSID);
+                RTSession.SendData(Const.ServerEventType.StartGame, data);
             }
         }
 
@@ -344,6 +353,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
             using (RTData data = RTData.Get())
             {
                 data.SetString(1, PlayerGSID).SetInt(2, playerUnitOfOppontent).SetString(3, characterName);
+                RTSession.SendData(Const.ServerEventType.CharacterDied, data);
             }
         }
 
@@ -359,6 +369,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
                 data.SetString(1, PlayerGSID)
                     .SetString(2, characterName)
                     .SetInt(3, (int)gameLane);
+                RTSession.SendData(Const.ServerEventType.SpawnNPC, data);
             }
         }
 
@@ -372,6 +383,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
             {
                 data.SetString(1, PlayerGSID)
                     .SetString(2, spellName);
+                RTSession.SendData(Const.ServerEventType.CastSpell, data);
             }
         }
 
@@ -387,6 +399,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
                 data.SetString(1, PlayerGSID)
                     .SetString(2, defendingNPCName)
                     .SetInt(3, damageAmount);
+                RTSession.SendData(Const.ServerEventType.HurtNPC, data);
             }
         }
 

@@ -224,7 +224,7 @@ namespace Welravia.Modules.Impl.GSBaaS.Tournament
             new LogEventRequest()
                 .SetEventKey("post_tournament_match_result")
                 .SetEventAttribute("wins",wins)
-                .SetEventAttribute("losess",loss)
+                .SetEventAttribute("losses",loss)
                 .SetEventAttribute("tournamentId",tournamentID)
                 .SetEventAttribute("matchId",matchID)
                 .Send((response) =>
@@ -332,7 +332,7 @@ namespace Welravia.Modules.Impl.GSBaaS.Tournament
 						Debug.Log(response.ScriptData.GetObject ("Result"));
 
 						string message = response.ScriptData.GetGSData("Result").GetString ("Message");
-						if (response.ScriptData.GetObject ("Result")
+						if (response.ScriptData.GetGSData ("Result")
                             .GetBoolean ("playerAvailable").Value) {
 
 							Debug.Log ("player available");
@@ -357,7 +357,7 @@ namespace Welravia.Modules.Impl.GSBaaS.Tournament
 							IDs.Add ("OpponentID", string.Empty);
 							SetBaasIDsSignal.Dispatch (IDs);
 						} else {
-							Debug.Log (response.ScriptData.GetObject ("Result")
+							Debug.Log (response.ScriptData.GetGSData ("Result")
 								.GetBoolean ("playerAvailable").Value);
 							Debug.Log ("player not available");
 							PlayTournamentResponseObtainedSignal.Dispatch (Opponent, false, message);

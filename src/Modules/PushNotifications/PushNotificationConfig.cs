@@ -1,0 +1,7 @@
+namespace Welravia.Modules.PushNotifications
+{
+    public class PushNotificationConfig
+    {
+        public string GCMSenderId { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using strange.extensions.command.impl;
+using Welravia.Modules.RT.Service;
+
+namespace Welravia.Modules.RT.Controller
+{
+    public class RTMatchMakingCommand : Command
+    {
+        [Inject]
+        public IBaasRTMultiplayerService MultiplayerService { get; set; }
+
+        /// <summary>
+        /// The answer arrives later through RTMatchMakingResposneReceivedSignal.
+        /// </summary>
+        public override void Execute()
+        {
+            MultiplayerService.FetchOpponent();
+        }
+    }
+}

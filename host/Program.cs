@@ -13,25 +13,6 @@ namespace Host
 {
     public static class GameHost
     {
-        // Scene name -> the scene's root bootstrap, then the views under it (type names in the game assembly).
-        // A name prefixed with '-' is a view whose object the scene holds inactive (a closed popup).
-        public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
-        {
-            ["Loading"] = new[] { "WelraVia.JB.Loading.LoadingBootstrap", "WelraVia.JB.Loading.LoadingView" },
-            ["Main"] = new[] { "WelraVia.JB.Main.MainBootstrap", "WelraVia.JB.Main.MainView" },
-            ["MainMenu"] = new[] { "WelraVia.JB.MainMenu.MainMenuBootstrap", "WelraVia.JB.MainMenu.MainMenuView" },
-            ["Map 01"] = new[] { "WelraVia.JB.Map.MapBootstrap", "WelraVia.JB.Map.MapView" },
-            ["Game 01"] = new[] { "WelraVia.JB.Game.GameBootstrap", "WelraVia.JB.Game.GameView" },
-            ["Deck"] = new[] { "WelraVia.JB.Deck.DeckBootstrap", "WelraVia.JB.Deck.DeckView" },
-            ["Shop"] = new[] { "WelraVia.JB.Shop.ShopBootstrap", "WelraVia.JB.Shop.ShopView" },
-            ["MatchMaking"] = new[] { "WelraVia.JB.MatchMaking.MatchMakingBootstrap", "WelraVia.JB.MatchMaking.MatchMakingView" },
-            ["Login"] = new[] { "WelraVia.JB.Login.LoginBootstrap", "WelraVia.JB.Login.LoginView" },
-            ["Registration"] = new[] { "WelraVia.JB.Registration.RegistrationBootstrap", "WelraVia.JB.Registration.RegistrationView" },
-            ["Leaderboard"] = new[] { "WelraVia.JB.Leaderboard.LeaderboardBootstrap", "WelraVia.JB.Leaderboard.LeaderboardView" },
-            ["Options"] = new[] { "WelraVia.JB.Options.OptionsBootstrap", "WelraVia.JB.Options.OptionsView" },
-            ["LevelUp"] = new[] { "WelraVia.JB.LevelUp.LevelUpBootstrap", "WelraVia.JB.LevelUp.LevelUpView" },
-        };
-
         static readonly Assembly GameAssembly = typeof(WelraVia.JB.Loading.LoadingBootstrap).Assembly;
 
         public static TextWriter Out = Console.Out;
@@ -47,37 +28,58 @@ namespace Host
         public static void Install()
         {
             EngineLoop.SceneBuilder = BuildScene;
-            EngineLoop.SceneNames = Scenes.Keys.ToArray();
+            EngineLoop.SceneNames = Scenes.Table.Keys.ToArray();
         }
 
         static bool BuildScene(string name)
         {
-            if (!Scenes.TryGetValue(name, out var entries))
+            if (!Scenes.Table.TryGetValue(name, out var entries))
             {
                 Out.WriteLine("[host] no scene named \"" + name + "\"");
-                return false;
-            }
-            var types = entries.Select(e => GameAssembly.GetType(e.TrimStart('-'))).ToArray();
-            if (types[0] == null)
-            {
-                Out.WriteLine("[host] scene \"" + name + "\" isn't built yet");
                 return false;
             }
             Out.WriteLine("[scene] " + name);
             EngineLoop.BuildScene(() =>
             {
-                var root = new GameObject(name);
-                root.AddComponent(types[0]);
-                for (int i = 1; i < types.Length; i++)
+                var objects = new Dictionary<string, GameObject> { [""] = new GameObject(name) };
+                var inactive = new List<GameObject>();
+                foreach (var entry in entries)
                 {
-                    if (types[i] == null) continue;
-                    var child = new GameObject(types[i].Name);
-                    child.transform.SetParent(root.transform, false);
-                    child.AddComponent(types[i]);
-                    if (entries[i].StartsWith("-")) child.SetActive(false);
+                    var eq = entry.IndexOf('=');
+                    var path = entry.Substring(0, eq).TrimStart('-');
+                    var go = Object(objects, path);
+                    var type = GameAssembly.GetType(entry.Substring(eq + 1)) ?? throw new ArgumentException("no type " + entry);
+                    go.AddComponent(type);
+                    if (entry.StartsWith("-")) inactive.Add(go);
                 }
+                Wire(objects);
+                foreach (var go in inactive) go.SetActive(false);
             });
             return true;
+        }
+
+        static GameObject Object(Dictionary<string, GameObject> objects, string path)
+        {
+            if (objects.TryGetValue(path, out var go)) return go;
+            var slash = path.LastIndexOf('/');
+            go = new GameObject(path.Substring(slash + 1));
+            go.transform.SetParent(Object(objects, slash < 0 ? "" : path.Substring(0, slash)).transform, false);
+            return objects[path] = go;
+        }
+
+        // As a loaded scene hands in what the inspector assigned: an empty engine-object field of a scene's
+        // component gets the scene object of the field's name (or that object's component of the field's type).
+        static void Wire(Dictionary<string, GameObject> objects)
+        {
+            var byName = objects.Values.GroupBy(o => o.name).ToDictionary(g => g.Key, g => g.First());
+            foreach (var component in objects.Values.SelectMany(o => o.GetComponents<Component>()).ToList())
+                foreach (var f in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    if (f.GetValue(component) != null || !byName.TryGetValue(f.Name, out var target)) continue;
+                    if (f.FieldType == typeof(GameObject)) f.SetValue(component, target);
+                    else if (typeof(Component).IsAssignableFrom(f.FieldType) && target.GetComponent(f.FieldType) != null)
+                        f.SetValue(component, target.GetComponent(f.FieldType));
+                }
         }
 
         // Runs frames until no scene load waits, and at least a few more so that answers queued for the

@@ -19,7 +19,27 @@ namespace Game.Tests
             Directory.CreateDirectory(DataPath);
             Environment.SetEnvironmentVariable("JB_DATA_PATH", DataPath);
             EngineLoop.Reset();
+            GameSparks.Core.GS.Reset();
             GameHost.Out = TextWriter.Null;
+        }
+
+        // Starts the game as the host does (Loading, Main and its startup sequence, MainMenu).
+        protected static void Boot(string firstScene = "Loading") => GameHost.Start(firstScene);
+
+        // A model or service as the game has bound it across contexts.
+        protected static T Bound<T>() =>
+            ((strange.extensions.context.impl.CrossContext)strange.extensions.context.impl.Context.firstContext)
+                .injectionBinder.GetInstance<T>();
+
+        protected static T View<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+        // Runs a host command and returns what it printed.
+        protected static string Host(string command)
+        {
+            var output = new StringWriter();
+            GameHost.Out = output;
+            try { GameHost.Execute(command); } finally { GameHost.Out = TextWriter.Null; }
+            return output.ToString();
         }
 
         public void Dispose()

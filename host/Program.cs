@@ -46,10 +46,10 @@ namespace Host
                 foreach (var entry in entries)
                 {
                     var eq = entry.IndexOf('=');
-                    var path = entry.Substring(0, eq).TrimStart('-');
-                    var go = Object(objects, path);
-                    var type = GameAssembly.GetType(entry.Substring(eq + 1)) ?? throw new ArgumentException("no type " + entry);
-                    go.AddComponent(type);
+                    var path = (eq < 0 ? entry : entry.Substring(0, eq)).TrimStart('-');
+                    var prefab = eq >= 0 && entry.EndsWith(".prefab") ? entry.Substring(eq + 1, entry.Length - eq - 8) : null;
+                    var go = prefab != null ? Prefab(objects, path, prefab) : Object(objects, path);
+                    if (eq >= 0 && prefab == null) go.AddComponent(GameAssembly.GetType(entry.Substring(eq + 1)) ?? throw new ArgumentException("no type " + entry));
                     if (entry.StartsWith("-")) inactive.Add(go);
                 }
                 Wire(objects);
@@ -64,6 +64,17 @@ namespace Host
             var slash = path.LastIndexOf('/');
             go = new GameObject(path.Substring(slash + 1));
             go.transform.SetParent(Object(objects, slash < 0 ? "" : path.Substring(0, slash)).transform, false);
+            return objects[path] = go;
+        }
+
+        // An instance of the prefab src/Resources/<resource>.prefab.json (its objects, components, field values and
+        // positions) placed at the path, as a scene holds a prefab instance.
+        static GameObject Prefab(Dictionary<string, GameObject> objects, string path, string resource)
+        {
+            var slash = path.LastIndexOf('/');
+            var parent = Object(objects, slash < 0 ? "" : path.Substring(0, slash));
+            var go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(resource), parent.transform, false);
+            go.name = path.Substring(slash + 1);
             return objects[path] = go;
         }
 
@@ -94,8 +105,10 @@ namespace Host
             UnityEngine.Object.FindObjectsOfType<strange.extensions.mediation.impl.View>()
                 .Where(v => v.gameObject.activeInHierarchy);
 
+        // A view by its type's name, else by its object's name (one of several views of a type, e.g. "PlayerCard1").
         static strange.extensions.mediation.impl.View FindView(string name) =>
             Views().FirstOrDefault(v => v.GetType().Name == name || v.GetType().FullName == name)
+            ?? Views().FirstOrDefault(v => v.name == name)
             ?? throw new ArgumentException("no active view " + name);
 
         // Runs one typed command; returns false on quit.
@@ -122,13 +135,16 @@ namespace Host
                         var field = view.GetType().GetField(dot[1]) ?? throw new ArgumentException("no field " + Arg(parts, 1));
                         var text = line.Trim().Substring(line.Trim().IndexOf(parts[1]) + parts[1].Length).Trim();
                         var target = field.GetValue(view);
-                        target.GetType().GetProperty("text").SetValue(target, text);
+                        if (target is UnityEngine.UI.InputField input) input.text = text; else ((UnityEngine.UI.Text)target).text = text;
                         break;
                     case "key":
                         EngineLoop.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), Arg(parts, 1)));
                         break;
                     case "wait":
                         EngineLoop.RunFor(float.Parse(Arg(parts, 1), CultureInfo.InvariantCulture));
+                        break;
+                    case "offerwall":
+                        IronSource.CreditOfferwall(int.Parse(Arg(parts, 1), CultureInfo.InvariantCulture));
                         break;
                     case "quit":
                         EngineLoop.Quit();

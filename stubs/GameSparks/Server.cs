@@ -1,4 +1,4 @@
-// Stand-in for the GameSparks back end and its Cloud Code, in-process: answers each request on the next engine frame from what earlier requests stored (accounts, registrations, posted results, decks, push IDs, reports) and from server.json (tournaments, the match bot, the daily-bonus wheel). Its clock is game time since the first request.
+// Stand-in for the GameSparks back end and its Cloud Code, in-process: answers each request on the next engine frame from what earlier requests stored (accounts, registrations, posted results, decks, push IDs, reports; each report and upload is printed as one line) and from server.json (tournaments, the match bot, the daily-bonus wheel). Its clock is game time since the first request.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -213,15 +213,23 @@ namespace GameSparks.Core
                 case "post_tournament_match_result": return PostResult(attributes);
                 case "claim_tournament_reward": return Claim(attributes.GetString("tournamentID"));
                 case "daily_bonus": return DailyBonus(attributes.GetInt("day") ?? 0);
-                case "active_deck": decks[Player.Id] = attributes; return Script(new Dictionary<string, object>());
-                case "active_collection": collections[Player.Id] = attributes; return Script(new Dictionary<string, object>());
+                case "active_deck": decks[Player.Id] = attributes; return Stored(eventKey, attributes);
+                case "active_collection": collections[Player.Id] = attributes; return Stored(eventKey, attributes);
             }
             if (reportKeys.Contains(eventKey))
             {
                 reports.Add(new KeyValuePair<string, GSData>(eventKey, attributes));
-                return Script(new Dictionary<string, object>());
+                return Stored(eventKey, attributes);
             }
             return Error("eventKey", "INVALID");
+        }
+
+        /// <summary>Prints what a report or upload stored, as one line (long values cut short).</summary>
+        static GSData Stored(string eventKey, GSData attributes)
+        {
+            string text = attributes.JSON;
+            Console.WriteLine("[GameSparks] " + eventKey + " " + (text.Length > 160 ? text.Substring(0, 160) + "..." : text));
+            return Script(new Dictionary<string, object>());
         }
 
         // ---------------- tournaments ----------------

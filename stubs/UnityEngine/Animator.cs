@@ -12,6 +12,8 @@ namespace UnityEngine
         [NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
 
         public float speed = 1f;
+        /// <summary>The controller it plays (set by the prefab); played by the runner in EngineLoop.AnimatorRunner.</summary>
+        public RuntimeAnimatorController runtimeAnimatorController;
 
         /// <summary>For the controller runner: the state last asked for by Play (layer, normalized time), or set by the runner.</summary>
         [NonSerialized] public string CurrentState;

@@ -5,13 +5,13 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, LinuxEditor = 16 }
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Application
     {
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxEditor; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsEditor; } }
         public static bool isEditor { get { return true; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 

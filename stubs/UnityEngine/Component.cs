@@ -1,6 +1,7 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour: component lookups, enabled, coroutines and Invoke timers (run by EngineLoop).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -8,6 +9,8 @@ namespace UnityEngine
     {
         [NonSerialized] internal GameObject go;
         [NonSerialized] internal bool awoken, started, inBatch;
+        // fields a prefab leaves empty on purpose (set to null in its file): no placeholder fills them
+        [NonSerialized] internal HashSet<string> keptEmpty;
 
         public GameObject gameObject { get { return go; } internal set { go = value; } }
         public Transform transform { get { return go?.transform; } }
@@ -15,6 +18,7 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public bool CompareTag(string tag) { return go.tag == tag; }
+        public void SendMessage(string methodName) { go.SendMessage(methodName); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's GameObject: components, active state, tags, Find/FindWithTag over the live scene objects.
+// Stand-in for Unity's GameObject: components, active state, tags, SendMessage, Find/FindWithTag over the live scene objects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +46,19 @@ namespace UnityEngine
         }
 
         public bool CompareTag(string tag) { return this.tag == tag; }
+
+        /// <summary>Calls the method of that name (no arguments) on every script of this object, as animation events and clicks on colliders do.</summary>
+        public void SendMessage(string methodName)
+        {
+            bool received = false;
+            foreach (var c in components.ToArray())
+                if (c is MonoBehaviour mb && !mb.destroyed && EngineLoop.FindMethod(mb.GetType(), methodName, 0) != null)
+                {
+                    received = true;
+                    EngineLoop.Send(mb, methodName);
+                }
+            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
 
         // ---- components ----
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

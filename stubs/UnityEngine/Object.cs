@@ -127,6 +127,7 @@ namespace UnityEngine
                 if (c.destroyed || c is Transform) continue;
                 var nc = go.AddComponentRaw(c.GetType(), false);
                 if (c is Behaviour b) ((Behaviour)nc).enabledFlag = b.enabledFlag;
+                nc.keptEmpty = c.keptEmpty;
                 map[c] = nc;
                 EngineLoop.ComponentAdded(nc);
             }

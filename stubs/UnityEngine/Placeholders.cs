@@ -1,4 +1,4 @@
-// Stand-in for what a loaded Unity scene or prefab hands a script: each still-null serialized field of an engine-object type gets a blank object (a child named after the field; a separate prefab asset if the field's name says "prefab"), arrays and lists get empty ones, strings "".
+// Stand-in for what a loaded Unity scene or prefab hands a script: each still-null serialized field of an engine-object type gets a blank object (a child named after the field; a separate prefab asset if the field's name says "prefab") unless a prefab set it to null on purpose, arrays and lists get empty ones, strings "".
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -44,7 +44,7 @@ namespace UnityEngine
                 if (Cloner.IsEngineType(t)) continue;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!Cloner.IsSerialized(f) || f.GetValue(c) != null) continue;
+                    if (!Cloner.IsSerialized(f) || f.GetValue(c) != null || c.keptEmpty != null && c.keptEmpty.Contains(f.Name)) continue;
                     var value = Make(c, f, asset, depth);
                     if (value != null) f.SetValue(c, value);
                 }

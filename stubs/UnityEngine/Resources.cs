@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources and TextAsset: text from <ResourcesRoot>/<path>.json/.txt, prefabs from <path>.prefab.json (components by type name with field values, children), any other asset a blank placeholder.
+// Stand-in for Unity's Resources and TextAsset: text from <ResourcesRoot>/<path>.json/.txt, animator controllers from <path>.json, prefabs from <path>.prefab.json (components by type name with field values, children), any other asset a blank placeholder.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,6 +26,7 @@ namespace UnityEngine
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         static readonly Dictionary<string, TextAsset> texts = new Dictionary<string, TextAsset>();
         static readonly Dictionary<(string, Type), Object> blanks = new Dictionary<(string, Type), Object>();
+        static readonly Dictionary<string, RuntimeAnimatorController> controllers = new Dictionary<string, RuntimeAnimatorController>();
 
         internal static void ClearCache()
         {
@@ -35,6 +36,7 @@ namespace UnityEngine
             prefabs.Clear();
             texts.Clear();
             blanks.Clear();
+            controllers.Clear();
         }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -44,6 +46,8 @@ namespace UnityEngine
         {
             if (type == typeof(Object)) return FileFor(path, ".prefab.json") == null && Text(path) != null ? Text(path) : (Object)Prefab(path);
             if (typeof(TextAsset).IsAssignableFrom(type)) return Text(path);
+            if (type == typeof(RuntimeAnimatorController))
+                return controllers.TryGetValue(path, out var rc) ? rc : controllers[path] = RuntimeAnimatorController.Parse(Text(path), Name(path));
             if (type == typeof(GameObject)) return Prefab(path);
             if (typeof(Component).IsAssignableFrom(type) && FileFor(path, ".prefab.json") != null) return Prefab(path).GetComponent(type);
             if (type.IsAbstract) return null;
@@ -106,7 +110,8 @@ namespace UnityEngine
     }
 
     // Prefab file: { "name": "...", "tag": "...", "active": true, "components": [ { "type": "TypeName", "fields": { "Field": value } } ], "children": [ ... ] }
-    // "type" is a component's class name (or full name; "Transform" sets the object's transform); "fields" sets fields or properties.
+    // "type" is a component's class name (or full name; "Transform" sets the object's transform); "fields" sets fields or properties
+    // (a field set to null stays empty: no placeholder fills it).
     // A value for an engine-object type is a Resources path, or "./Child/Path" for an object inside the prefab ("./" is its root).
     internal static class PrefabLoader
     {
@@ -167,7 +172,12 @@ namespace UnityEngine
             for (var t = target.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(member, all | BindingFlags.DeclaredOnly);
-                if (f != null) { f.SetValue(target, Convert(value, f.FieldType, root)); return; }
+                if (f != null)
+                {
+                    f.SetValue(target, Convert(value, f.FieldType, root));
+                    if (value.ValueKind == JsonValueKind.Null && target is Component c) (c.keptEmpty ?? (c.keptEmpty = new HashSet<string>())).Add(member);
+                    return;
+                }
                 var p = t.GetProperty(member, all | BindingFlags.DeclaredOnly);
                 if (p != null && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType, root)); return; }
             }

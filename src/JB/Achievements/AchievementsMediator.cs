@@ -12,6 +12,7 @@ namespace WelraVia.JB.Achievements
     /// Lists the achievements still to claim and pays their coin reward on claim; each claim
     /// removes the achievement and rebuilds the whole list.
     /// </summary>
+    [Mediates(typeof(AchievementsView))]
     public class AchievementsMediator : Mediator
     {
 

@@ -109,8 +109,8 @@ namespace WelraVia.JB.Arena
 
             SetActiveSpellCollectionSignal.Dispatch(ActiveSpellCollection);
 
-            // AddOnce listens for a single selection; IsFirstTime also stops a second scene load.
-            SpellsSelectedSignal.AddOnce(OnSpellSelection);          
+            // Spell selections of other modes reach this listener too; IsFirstTime stops a second scene load.
+            SpellsSelectedSignal.AddListener(OnSpellSelection);          
 
             // When no arena levels remain, the multiplayer unlock notice is shown.
             if (Arena.NumberOfLevelsRemaining <= 0)
@@ -122,7 +122,8 @@ namespace WelraVia.JB.Arena
 
         private void OnSpellSelection()
         {
-            if (IsFirstTime)
+            // Only a selection made while the arena popup is open starts an arena game.
+            if (IsFirstTime && ArenaView.gameObject.activeInHierarchy)
             {
                 // Counts arena starts across sessions in PlayerPrefs; the event is tagged at the
                 // tenth and every start after.

@@ -17,6 +17,7 @@ namespace WelraVia.JB.Collection
         protected override void mapBindings()
         {
             mediationBinder.Bind<CollectionPotion>().To<CollectionPotionMediator>();
+            mediationBinder.Bind<PotionCollectionView>().To<PotionCollectionMediator>();
             injectionBinder.Bind<SetCharacterForInfoSignal>().ToSingleton();
             injectionBinder.Bind<SetSpellForInfoSignal>().ToSingleton();
             injectionBinder.Bind<SetPotionForInfoSignal>().ToSingleton();

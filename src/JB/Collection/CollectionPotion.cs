@@ -14,13 +14,17 @@ namespace WelraVia.JB.Collection
         public PotionCardView PotionCardView;
         public RectTransform ContainerTransform;
 
+        internal IDictionary<string, PotionCardView> CardViews { get; set; }
+
         internal void SetCollection(IDictionary<String,int> consumables)
         {
-            // The first entry reuses the scene template, and each later entry gets a clone of it.
+            // The first shown entry reuses the scene template, and each later one gets a clone of it.
+            CardViews = new Dictionary<string, PotionCardView>();
             int count = 0;
             PotionCardView tempPotionCardView = PotionCardView;
             foreach(var pair in consumables)
             {
+                if (pair.Key.ToString() == "Coin" || pair.Key.ToString() == "Gem" || pair.Key.ToString() == "HonorPoint") continue;
                 PotionCardView potionCardView;
                 if (count == 0)
                 {
@@ -30,8 +34,7 @@ namespace WelraVia.JB.Collection
                 {
                     potionCardView = Instantiate(tempPotionCardView);
                 }
-                // Currency keys are skipped. A clone made for a skipped key stays unparented, and
-                // a skipped first key leaves the template unfilled.
+                // Currency keys are skipped above.
                 if (pair.Key.ToString() != "Coin" && pair.Key.ToString() != "Gem" && pair.Key.ToString() != "HonorPoint") {
                     potionCardView.PotionCardName.text = pair.Key.ToString();
                     potionCardView.PotionCardImage.sprite = Resources.Load<Sprite>("JB/PotionPackSprites/" + pair.Key.ToString());
@@ -39,6 +42,7 @@ namespace WelraVia.JB.Collection
                     potionCardView.PotionCount.text = pair.Value.ToString();
                     potionCardView.Initialize();
                     potionCardView.transform.SetParent(ContainerTransform, false);
+                    CardViews.Add(pair.Key.ToString(), potionCardView);
                 }
                 count++;
             }

@@ -31,10 +31,19 @@ namespace WelraVia.JB.Collection
 		{
             // Player.Consumables must be set before registration; a null value throws here.
             CollectionPotion.SetCollection(Player.Consumables);
+            foreach (var pair in CollectionPotion.CardViews)
+            {
+                pair.Value.Potion = PotionCollction.GetPack(pair.Key);
+                pair.Value.ClickedSignal.AddListener(OnClick);
+            }
 		}	
 
 		public override void OnRemove()
 		{
+            foreach (var pair in CollectionPotion.CardViews)
+            {
+                pair.Value.ClickedSignal.RemoveListener(OnClick);
+            }
 		}
 
 

@@ -166,7 +166,8 @@ namespace WelraVia.JB.Deck
 		private void SetLeftCount(int count)
 		{
 			this.LeftCount = count;
-			deckCount = count;
+			// Free slots are kept within the six flags, whatever count the caller sends.
+			deckCount = System.Math.Min(System.Math.Max(count, 0), 6);
 
 			for (int i = deckCount; i < 6; i++)
 			{
@@ -211,16 +212,17 @@ namespace WelraVia.JB.Deck
 
 		/// <summary>
 		/// Rebuilds the deck from a list by clearing it and selecting each hero through the normal
-		/// click path, so health, slot and lock checks apply. A name with no view throws
-		/// KeyNotFoundException.
+		/// click path, so health, slot and lock checks apply. A name with no view (a hero, or a
+		/// character no longer in the collection) is skipped.
 		/// </summary>
 		private void OnDefaultDeck(List<Character> characters)
 		{
 			this.ResetDeck();
 			foreach (var character in characters)
 			{
-				var activeCharacterView = this.ActiveCollectionView.ActiveCharacterViews[character.Name];
-				this.OnDeckItemClick(activeCharacterView);
+				ActiveCharacterView activeCharacterView;
+				if (this.ActiveCollectionView.ActiveCharacterViews.TryGetValue(character.Name, out activeCharacterView))
+					this.OnDeckItemClick(activeCharacterView);
 			}
 
 			if (this.ActiveCollectionView.deckStatusText != null)

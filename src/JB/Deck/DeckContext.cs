@@ -34,6 +34,11 @@ namespace WelraVia.JB.Deck
 			injectionBinder.Bind<ShowHealPopupSignal>().ToSingleton();
 			injectionBinder.Bind<ShowGoToShopPopupSignal>().ToSingleton();
 			injectionBinder.Bind<TutorialStep0CompletedSignal>().ToSingleton();
+			// The MainMenu binds these across contexts; the Deck scene has no MainMenu.
+			if (injectionBinder.GetBinding<WelraVia.JB.MainMenu.ShowShopPopupSignal>() == null)
+				injectionBinder.Bind<WelraVia.JB.MainMenu.ShowShopPopupSignal>().ToSingleton();
+			if (injectionBinder.GetBinding<UpdateHUDSignal>() == null)
+				injectionBinder.Bind<UpdateHUDSignal>().ToSingleton();
 
 			// Bound for injection as well so that Launch can fetch the instance the command binder
 			// listens on.

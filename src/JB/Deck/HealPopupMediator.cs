@@ -90,7 +90,8 @@ namespace WelraVia.JB.Deck {
     {
         var potion = PotionCollection[appetite];
 
-        return (character.Health - character.CurrentHealth)/ potion.HealCapacity;
+        // A potion with no heal capacity counts as healing one point, rather than dividing by zero.
+        return (character.Health - character.CurrentHealth)/ System.Math.Max(1, potion.HealCapacity);
     }
     /// <summary>
     /// Updating the potion for a player

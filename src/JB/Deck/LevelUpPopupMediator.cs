@@ -162,10 +162,10 @@ namespace WelraVia.JB.Deck {
     private void AutoUpdateValues(Character character) {
       int attack = LevelUpConfig.GetLevelUpData (character.Name).Attack;
       int health = LevelUpConfig.GetLevelUpData (character.Name).Health;
-      EqualSkillPoints = character.SkillPoints;
+      // Splits the points not yet spent in this popup, so a call after manual spends never takes
+      // more points than the character has.
+      EqualSkillPoints = character.SkillPoints - SkillPointDecrement;
 
-      // Runs only when some points are unspent, but adds all of the character's points, so a call
-      // after manual spends takes more points than the character has.
       if (SkillPointDecrement < character.SkillPoints) {
         if (EqualSkillPoints % 2 == 0) {
           SkillPointDecrement += EqualSkillPoints;

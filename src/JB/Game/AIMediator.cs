@@ -50,13 +50,9 @@ namespace WelraVia.JB.Game
 
         public override void OnRegister()
         {
-            // AddOnce and AddListener together mean the first dispatch runs InitializeAI twice,
-            // which means DeploySpells also runs twice.
             InitializeAISignal.AddOnce(InitializeAI);
             EndTurnSignal.AddListener(OnEndTurn);
-            // The strategy signal is dispatched before InitializeAI subscribes a second time.
             SetStrategysignal.Dispatch();
-            InitializeAISignal.AddListener(InitializeAI);
         }
 
         private int NumberOfSpellsToDeploy = 0;

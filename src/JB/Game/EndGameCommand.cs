@@ -176,10 +176,9 @@ public class EndGameCommand : Command
 		int weeklyWinCount = PlayerPrefs.GetInt ("WeeklyWinCount");
 		int previousWeeklyWinCount = PlayerPrefs.GetInt ("PreviousWeeklyWinCount");
 
-		// Convert.ToDateTime on a missing key reads an empty string; stored dates use the current
-		// culture format both ways.
-		DateTime lastDayDate = Convert.ToDateTime(PlayerPrefs.GetString ("DayLastDate"));
-		DateTime lastWeeklyDate = Convert.ToDateTime(PlayerPrefs.GetString ("WeekLastDate"));
+		// A missing key counts as today; stored dates use the current culture format both ways.
+		DateTime lastDayDate = Convert.ToDateTime(PlayerPrefs.GetString ("DayLastDate", Convert.ToString(todDate)));
+		DateTime lastWeeklyDate = Convert.ToDateTime(PlayerPrefs.GetString ("WeekLastDate", Convert.ToString(todDate)));
 
 		// TimeSpan.Days is an integer, so "> 1 and < 2" is never true; only the > 2 reset branch
 		// can run for the day.

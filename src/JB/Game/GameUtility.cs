@@ -202,7 +202,7 @@ namespace WelraVia.JB.Game{
 
 
 		/// <summary>
-		/// Fills every empty card with the character at index temp; the index is not checked
+		/// Puts the character at index temp on the first empty card; the index is not checked
 		/// against the list length.
 		/// </summary>
 		public static void SetOpponentUnitsUsingAI(
@@ -240,8 +240,8 @@ namespace WelraVia.JB.Game{
 				return null;
 			}
 
-			// The same character is returned for every card, whatever its position state.
-			return characters[temp];
+			// The strategy's pick goes on one card only: once placed it is no longer in Instantiation.
+			return characters[temp].CharacterPositionType == CharacterPositionType.Instantiation ? characters[temp] : null;
 		}
     }
 

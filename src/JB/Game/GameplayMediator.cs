@@ -61,6 +61,8 @@ namespace WelraVia.JB.Game
         [Inject]
         public EndGameSignal EndGameSignal { get; set; }
         [Inject]
+        public WelraVia.JB.Quests.CheckForQuestSignal CheckForQuestSignal { get; set; }
+        [Inject]
         public DeploySpellSignal DeploySpellSignal { get; set; }
         [Inject]
         public SpawnCharacterSignal SpawnCharacterSignal { get; set; }
@@ -113,6 +115,7 @@ namespace WelraVia.JB.Game
             GameUtility.SetSpells(GameplayView.Spells, Player.Spells);
 
             CharacterDiedSignal.AddListener(OnCharacterDeath);
+            EndGameSignal.AddListener(OnEndGame);
             SpawnCharacterSignal.AddListener(SpawnMultiplayerCharacter);
 
             // && binds tighter than ||, so AI multiplayer and every tournament take the count from
@@ -174,6 +177,7 @@ namespace WelraVia.JB.Game
             EndTurnSignal.RemoveListener(OnTurnEnd);
             DisableUISignal.RemoveListener(DisableUI);
             CharacterDiedSignal.RemoveListener(OnCharacterDeath);
+            EndGameSignal.RemoveListener(OnEndGame);
             ShowMultiplayerIntroPopupSignal.RemoveListener(ShowMultiplayerIntro);
         }
 
@@ -265,6 +269,7 @@ namespace WelraVia.JB.Game
                 CharacterNumber.OpponentCharacterCount--;
                 // Only opponent deaths add to the player's defeated-unit tally.
                 Player.NumberOfUnitsDefeated++;
+                CheckForQuestSignal.Dispatch(WelraVia.JB.Quests.QuestObjective.Kill);
 
                 InGameCharacters.OpponentCharacters.Remove(diedCharacter);
             }
@@ -294,13 +299,12 @@ namespace WelraVia.JB.Game
                 StopAllCharacters();
                 EndGameSignal.Dispatch(EndGameType.Lost);
             }
-
-            if (Episode.EpisodeType == EpisodeType.Multiplayer && Episode.OpponentIsAI)
+            else if (Episode.EpisodeType == EpisodeType.Multiplayer && Episode.OpponentIsAI)
             {
 
-                // Against an AI in multiplayer, a win needs both an opponent count of zero or less
-                // and the dying character to be the opponent hero.
-                if (CharacterNumber.OpponentCharacterCount <= 0 && (
+                // Against an AI in multiplayer, the opponent count reaching zero or the opponent
+                // hero dying wins, as the player's hero dying loses.
+                if (CharacterNumber.OpponentCharacterCount <= 0 || (
                     diedCharacter == InGameCharacters.OpponentHero
                    
                     ))
@@ -322,6 +326,13 @@ namespace WelraVia.JB.Game
         public IEnumerator StopAllCharacters()
         {
             yield return new WaitForSeconds(2f);
+        }
+        /// <summary>
+        /// The battle ends once, whatever ended it: deaths after the end are no longer counted.
+        /// </summary>
+        void OnEndGame(EndGameType type)
+        {
+            CharacterDiedSignal.RemoveListener(OnCharacterDeath);
         }
         /// <summary>
         /// Only the player's characters get their stored health overwritten. Opponent characters
@@ -557,10 +568,6 @@ namespace WelraVia.JB.Game
             // 0.
             CheckForTutorial();
             GameplayView.StartGame();
-            if (Episode.EpisodeType != EpisodeType.Multiplayer)
-            {
-                DeployOpponentSpells();
-            }
             DeployOpponentSpells();
             Debug.Log("-> Game is starting.");
         }

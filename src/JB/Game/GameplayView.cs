@@ -114,13 +114,12 @@ namespace WelraVia.JB.Game
 		}
 
 		/// <summary>
-		/// The first opponent unit is queued directly from entry point 0 rather than through the
-		/// AI. The spawn loop starts after 1 s and repeats every 3 s; mana ticks every 1 s starting
-		/// at 0.5 s.
+		/// The first opponent unit is queued at once rather than a tick later. The spawn loop starts
+		/// after 1 s and repeats every 3 s; mana ticks every 1 s starting at 0.5 s.
 		/// </summary>
 		public void StartGame()
 		{
-			ToBeDeployedOpponentUnit = OpponentEntryPoints[0].Character;
+			DeployCharacter(false);
 			InvokeRepeating("CharacterSpawnControlLoop",1f,TimeBetweenSpawns);
 			InvokeRepeating("ManaIncrementLoop",0.5f,1f);
 		}
@@ -259,17 +258,11 @@ namespace WelraVia.JB.Game
 			}
 			else
 			{
-				if(OpponentEntryPoints[1].IsEmpty)
-				{
-					ToBeDeployedOpponentUnit = OpponentEntryPoints[0].Character;
-				}
-				else
-				{
-					ToBeDeployedOpponentUnit = OpponentEntryPoints[1].Character;
-				}
-				// Only entry point 1 is marked empty on the opponent side, even when the unit was
-				// taken from entry point 0.
-				OpponentEntryPoints[1].IsEmpty = true;
+				// The first filled entry point gives the unit and is freed for a new card; with
+				// none filled nothing is queued.
+				EntryPointView entryPoint = OpponentEntryPoints.Find(e => !e.IsEmpty);
+				ToBeDeployedOpponentUnit = entryPoint != null ? entryPoint.Character : null;
+				if (entryPoint != null) entryPoint.IsEmpty = true;
 			}
 		}
 

@@ -59,9 +59,6 @@ public class InstantiateCharactersCommand : Command
 		// already set.
 		if(this.Episode.EpisodeType != EpisodeType.Multiplayer && this.Episode.EpisodeType != EpisodeType.Tournament)
 		{
-			// Clear runs before the reassignment, so it empties the old list object, which any
-			// other holder of that list also sees.
-			this.Opponent.Characters.Clear();
 			this.Opponent.Characters = this.Episode.OpponentCharacters;
 		}
 	}

@@ -77,7 +77,7 @@ namespace WelraVia.JB.HintPopups
             {
 				// A completed quest in any one of the three slots is enough to trigger the claim
 				// hint.
-				if (ActiveQuests.CommonQuest.QuestState == QuestState.Completed || ActiveQuests.StoryQuest.QuestState == QuestState.Completed || ActiveQuests.MultiplayerQuest.QuestState == QuestState.Completed)
+				if (ActiveQuests.CommonQuest?.QuestState == QuestState.Completed || ActiveQuests.StoryQuest?.QuestState == QuestState.Completed || ActiveQuests.MultiplayerQuest.QuestState == QuestState.Completed)
                 {
                     RunningHint.PendingNotifications = true;
                     RunningHint.QuestYetToBeClaimed = true;

@@ -13,6 +13,19 @@ namespace WelraVia.JB.Leaderboard
         public LeaderboardView LeaderboardView { get; set; }
         public LoginResponseDataObject LoginResponseDataObject;
 
+        public override void OnRegister()
+        {
+            LeaderboardView.Initialize();
+            LeaderboardView.ClickSignal.AddListener(OnClick);
+            LeaderboardView.DropDownValueChangedSignal.AddListener(OnDropDownValueChange);
+        }
+
+        public override void OnRemove()
+        {
+            LeaderboardView.ClickSignal.RemoveListener(OnClick);
+            LeaderboardView.DropDownValueChangedSignal.RemoveListener(OnDropDownValueChange);
+        }
+
         private void OnClick(LeaderboardButtons type)
         {
             switch (type)

@@ -131,15 +131,15 @@ namespace WelraVia.JB.LevelUp
 
         /// <summary>
         /// Applies the pending bonuses to the character, refreshes the deck view and stores the
-        /// unspent points back on it, then releases the input blocker opened when the popup was
-        /// shown.
+        /// unspent points on the character and the view, then releases the input blocker opened
+        /// when the popup was shown.
         /// </summary>
         private void Done()
         {
             Character.IncrementAttackDefenseHealthBy(Attack, Defense, Health);
             DeckCharacterView.UpdateValues(Character);
 
-            DeckCharacterView.SkillPoints = SkillPoints;
+            DeckCharacterView.SkillPoints = Character.SkillPoints = SkillPoints;
 
             HideInputBlockerPopupSignal.Dispatch();
             LevelUpPopupView.Hide();

@@ -7,7 +7,7 @@ using UnityEngine;
 namespace WelraVia.JB.Login
 {
     /// <summary>
-    /// Entry point for the login scene; Awake creates no context yet.
+    /// Entry point for the login scene; Awake creates its context.
     /// </summary>
     public class LoginBootstrap : strange.extensions.context.impl.ContextView
     {
@@ -15,6 +15,7 @@ namespace WelraVia.JB.Login
 
         void Awake()
         {
+            context = new LoginContext(this);
         }
 
         #endregion

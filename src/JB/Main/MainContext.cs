@@ -460,6 +460,12 @@ namespace WelraVia.JB.Main
             injectionBinder.Bind<SendShopPurchaseDetailsSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendReceivedDailyBonusDetails>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendReceivedPushNotificationDetials>().ToSingleton().CrossContext();
+            commandBinder.Bind<SendIAPDataSignal>().To<SendIAPDataCommand>();
+            commandBinder.Bind<SendCurrentResourceCountSignal>().To<SendCurrentResourceCountCommand>();
+            commandBinder.Bind<SendOfferwallDetailsSignal>().To<SendOfferwallDetailsCommand>();
+            commandBinder.Bind<SendShopPurchaseDetailsSignal>().To<SendShopPurchaseDetailsCommand>();
+            commandBinder.Bind<SendReceivedDailyBonusDetails>().To<SendReceivedDailyBonusDetailsCommand>();
+            commandBinder.Bind<SendReceivedPushNotificationDetials>().To<SendReceivedPushNotificationDetailsCommand>();
             #endregion Data Sync
 
 

@@ -85,7 +85,7 @@ namespace WelraVia.JB.Main
         /// </summary>
         private void OnApplicationQuit()
         {
-            PlayerPrefs.SetString("SavedDate1", DateTime.Now.ToString());
+            PlayerPrefs.SetString("SavedDate", DateTime.Now.ToString());
             Dictionary<string, string> AppIceData = new Dictionary<string, string>();
             // End time is the session start plus seconds since launch, for example 10:00:00 plus
             // 90.5 s gives 10:01:30.5. This changes startTime, but no later use of it is shown.

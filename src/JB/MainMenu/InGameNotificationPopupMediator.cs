@@ -1,5 +1,5 @@
 using System;
-using System.Globalization;
+using System.Linq;
 using Welravia.Modules.PushNotifications;
 using strange.extensions.mediation.impl;
 using UnityEngine;
@@ -109,7 +109,7 @@ public class InGameNotificationPopupMediator : Mediator
             }
             else
             {
-                consumableType = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(consumableType);
+                consumableType = Player.Consumables.Keys.FirstOrDefault(key => key.Equals(consumableType, StringComparison.OrdinalIgnoreCase)) ?? consumableType;
             }
             AddToPlayerConsumablesSignal.Dispatch(consumableType, consumableValue);
             if (consumableType.Equals("Coin", StringComparison.OrdinalIgnoreCase))

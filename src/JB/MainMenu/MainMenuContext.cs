@@ -33,6 +33,7 @@ namespace WelraVia.JB.MainMenu
             injectionBinder.Bind<WelraVia.JB.Deck.TutorialStep0CompletedSignal>().ToSingleton();
 			injectionBinder.Bind<WelraVia.JB.MatchMaking.ShowDeckSelectionPopupSignal>().ToSingleton();
 			injectionBinder.Bind<WelraVia.JB.MatchMaking.ShowSpellSelectionPopupSignal>().ToSingleton();
+			injectionBinder.Bind<WelraVia.JB.Map.LoadActiveGameSignal>().ToSingleton();
 
 			injectionBinder.Bind<QuestClaimedSignal>().ToSingleton();
             injectionBinder.Bind<ShowTournamentPopupSignal>().ToSingleton();

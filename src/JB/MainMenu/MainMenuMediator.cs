@@ -56,6 +56,7 @@ namespace WelraVia.JB.MainMenu
 		[Inject] public WonDailyBonusPopupSignal wonDailyBonusPopupSignal { get; set; }
 		[Inject] public IActiveSpellCollection ActiveSpellCollection { get; set; }	
 		[Inject] public ISpellCollection SpellCollection { get; set; }
+		[Inject] public VisitAchievementsSignal VisitAchievementsSignal { get; set; }
 		
 		public override void OnRegister()
 		{
@@ -65,11 +66,13 @@ namespace WelraVia.JB.MainMenu
 			MainMenuView.ClickSignal.AddListener(OnClick);
 			MainMenuView.NotificationPopupOKClicked.AddListener(NotificationPopupOK);
 			Player.ConsumedPlayerCoinsSignal.AddListener(UpdateHUDReduceCoins);
+			Player.AddedToPlayerCoinsSignal.AddListener(UpdateHUDAddCoins);
 			MainMenuView.NotificationCloseClicked.AddListener(CloseNotification);
-			RegistrationResponseObtainedSignal.AddOnce(OnRegistrationResponse);
+			RegistrationResponseObtainedSignal.AddListener(OnRegistrationResponse);
 			FacebookConnectResponseObtainedSignal.AddOnce(OnFacebookSuccessfullyConnect);
 			OfferWallRewardEarnSuccessSignal.AddListener(OnOfferWallRewardEarnSuccessSignal);
 			ShowShopPopupSignal.AddListener(Shop);
+			VisitAchievementsSignal.AddListener(Achievement);
 			ShowDailyBonusSignal.AddOnce(OnDailyBonusResponse);
 
 			// Makes sure the two default spells are active, without adding a duplicate key when
@@ -139,9 +142,9 @@ namespace WelraVia.JB.MainMenu
             }
 			if(notAllPopupAreShown == 0)
             {
-				foreach (KeyValuePair<string, bool> p in RunningHint.Hints)
+				foreach (string key in new List<string>(RunningHint.Hints.Keys))
 				{
-					RunningHint.Hints[p.Key] = false;
+					RunningHint.Hints[key] = false;
 				}
 			}			
 		}
@@ -173,6 +176,10 @@ namespace WelraVia.JB.MainMenu
 
 			MainMenuView.CoinText.text = coins.ToString();
         }
+		private void UpdateHUDAddCoins(int count)
+		{
+			UpdateHUDSignal.Dispatch();
+		}
 		private void ResetPlayerCharacters()
 		{
 			foreach (KeyValuePair<string, Character> kvp in ActiveCharacterCollection)
@@ -265,16 +272,11 @@ var canvasInstance = UnityEngine.Object.FindObjectOfType<MainMenuView>();
 			UpdateHUDSignal.Dispatch();
 		}
 		/// <summary>
-		/// Every offer-wall credit is granted as coins, one coin per credit.
+		/// The credits themselves are added as coins by OfferWallRewardEarnSuccessCommand, which runs
+		/// after this listener; the HUD follows from AddedToPlayerCoinsSignal.
 		/// </summary>
 		private void OnOfferWallRewardEarnSuccessSignal(int credits)
 		{
-			string currency = "Coin";
-			int amount = credits;
-			Dictionary<string,int> rewardEarned = new Dictionary<string,int>();
-            rewardEarned.Add(currency, amount);
-			UpdatePlayerConsumablesSignal.Dispatch(rewardEarned);
-			UpdateHUDSignal.Dispatch();
 			Debug.Log("offerwall reward successful");
 			SendAnalyticsSignal.Dispatch(new EventHit("AdUser", "MainMenu Offer wall task completed, rewarded", "AdEvent", 1, null));
 
@@ -412,11 +414,12 @@ var canvasInstance = UnityEngine.Object.FindObjectOfType<MainMenuView>();
 			wonDailyBonusPopupSignal.RemoveListener(OnSpinnerBonusWon);
 			MainMenuView.ClickSignal.RemoveListener (OnClick);
 			Player.ConsumedPlayerCoinsSignal.RemoveListener(UpdateHUDReduceCoins);
+			Player.AddedToPlayerCoinsSignal.RemoveListener(UpdateHUDAddCoins);
 			RegistrationResponseObtainedSignal.RemoveListener(OnRegistrationResponse);
 			FacebookConnectResponseObtainedSignal.RemoveListener(OnFacebookSuccessfullyConnect);
 			OfferWallRewardEarnSuccessSignal.RemoveListener(OnOfferWallRewardEarnSuccessSignal);
 			ShowShopPopupSignal.RemoveListener(Shop);
-
+			VisitAchievementsSignal.RemoveListener(Achievement);
 		}
 		private void OnClick(MainMenuType type)
 		{

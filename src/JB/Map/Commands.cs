@@ -47,9 +47,7 @@ namespace WelraVia.JB.Map
 			// Captured before loading because UpdateTo overwrites the injected episode's area.
 			LastActiveAreaName = Episode.Area;
 
-			// The listener is never removed here, so each run of this command adds one more
-			// listener to the service signal.
-			EpisodeService.EpisodeLoadedSignal.AddListener(OnEpisodeLoad);
+			EpisodeService.EpisodeLoadedSignal.AddOnce(OnEpisodeLoad);
 			EpisodeService.LoadEpisode(Path+Episode.Next);
 		}
 

@@ -254,13 +254,15 @@ namespace WelraVia.JB.MultiDeck
 				ReadDecksFromResources ();
 				content = Directory.GetFiles (fullPath, "*.json");
 			}
-
+			// GetFiles gives the file system's order (newest first on some); pairs need name order.
+			Array.Sort (content, StringComparer.Ordinal);
 
 			int len = content.Length;
 			if (len == 0) 
 			{
 				ReadDecksFromResources ();
 				content = Directory.GetFiles (fullPath, "*.json");
+				Array.Sort (content, StringComparer.Ordinal);
 				len = content.Length;
 
 				for (int i = 0; i < len/2; i++) 
@@ -363,8 +365,9 @@ namespace WelraVia.JB.MultiDeck
 			string charDeDataKey = AES.Decrypt (charData, "<AES_PASSCODE>");
 			string spellDeDataKey = AES.Decrypt (spellData, "<AES_PASSCODE>");
 
-			List<string> charDeDataValue = FileIO.DeserializeWithString<List<string>> (charDeDataKey);
-			List<string> spellDeDataValue = FileIO.DeserializeWithString<List<string>> (spellDeDataKey);
+			// A file that does not decrypt (AES gives "") reads as an empty list.
+			List<string> charDeDataValue = FileIO.DeserializeWithString<List<string>> (charDeDataKey) ?? new List<string> ();
+			List<string> spellDeDataValue = FileIO.DeserializeWithString<List<string>> (spellDeDataKey) ?? new List<string> ();
 				// Both the raw names and the resolved models are kept; unknown names are dropped
 				// from the models only.
 				characterStringDic.Add (deckIndex, charDeDataValue);

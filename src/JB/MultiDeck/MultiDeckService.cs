@@ -54,7 +54,7 @@ namespace WelraVia.JB.MultiDeck
                     // Shadows the field of the same name; the deck folder sits under the
                     // persistent data path.
                     string path = System.IO.Path.Combine(persistancePath, this.path);
-                    string EncryptedData = AES.Encrypt(arr[i], "DECK_ENCRYPTION_KEY_PLACEHOLDER");
+                    string EncryptedData = AES.Encrypt(arr[i], "<AES_PASSCODE>");
                     FileIO.Write(path, fileName.ToString(), EncryptedData);
                 }
 

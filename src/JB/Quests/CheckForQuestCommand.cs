@@ -39,7 +39,7 @@ namespace WelraVia.JB.Quests
 			switch (QuestObjective)
 			{
 				case QuestObjective.Kill:
-					if (ActiveQuests.CommonQuest.QuestObjective == QuestObjective && ActiveQuests.IsCommonQuestOpen && ActiveQuests.CommonQuest.QuestState != QuestState.Completed)
+					if (ActiveQuests.CommonQuest?.QuestObjective == QuestObjective && ActiveQuests.IsCommonQuestOpen && ActiveQuests.CommonQuest.QuestState != QuestState.Completed)
 					{
 						// Each event removes one stage. When the count reaches zero or below, the
 						// quest is marked Completed and later events leave it alone.
@@ -51,7 +51,7 @@ namespace WelraVia.JB.Quests
 					}
 					break;
 				case QuestObjective.Episode:
-					if (ActiveQuests.StoryQuest.QuestObjective == QuestObjective && ActiveQuests.IsStoryQuestOpen && ActiveQuests.StoryQuest.QuestState != QuestState.Completed)
+					if (ActiveQuests.StoryQuest?.QuestObjective == QuestObjective && ActiveQuests.IsStoryQuestOpen && ActiveQuests.StoryQuest.QuestState != QuestState.Completed)
 					{
 						if (--ActiveQuests.StoryQuest.StagesRemaining <= 0)
 						{

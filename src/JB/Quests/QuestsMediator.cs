@@ -222,7 +222,7 @@ namespace WelraVia.JB.Quests
 
             } else {
 
-                if(ActiveQuests.CommonQuest.QuestState == QuestState.Completed) {
+                if(ActiveQuests.CommonQuest?.QuestState == QuestState.Completed) {
 
                     QuestsView.Claim [0].SetActive (true);
 
@@ -254,7 +254,7 @@ namespace WelraVia.JB.Quests
 
             } else {
 
-                if(ActiveQuests.StoryQuest.QuestState == QuestState.Completed) {
+                if(ActiveQuests.StoryQuest?.QuestState == QuestState.Completed) {
 
                     QuestsView.Claim [1].SetActive (true);
 
@@ -268,6 +268,8 @@ namespace WelraVia.JB.Quests
 
         void SetCommonQuests ()
         {
+            // A list whose quests are all claimed leaves no active quest: the slot shows the placeholder.
+            if (ActiveQuests.CommonQuest == null) { ShowEmptyQuest (QuestsView.Name [0], QuestsView.Description [0], QuestsView.Reward [0]); return; }
             QuestsView.Name[0].text = ActiveQuests.CommonQuest.Name;
             QuestsView.Description[0].text = ActiveQuests.CommonQuest.Description;
             QuestsView.Reward[0].text = ActiveQuests.CommonQuest.RewardCoins.ToString();
@@ -275,6 +277,7 @@ namespace WelraVia.JB.Quests
         }
 
         void SetStoryQuests() {
+            if (ActiveQuests.StoryQuest == null) { ShowEmptyQuest (QuestsView.Name [1], QuestsView.Description [1], QuestsView.Reward [1]); return; }
             QuestsView.Name[1].text = ActiveQuests.StoryQuest.Name;
             QuestsView.Description[1].text = ActiveQuests.StoryQuest.Description;
             QuestsView.Reward[1].text = ActiveQuests.StoryQuest.RewardCoins.ToString();

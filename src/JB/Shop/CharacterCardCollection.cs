@@ -84,7 +84,7 @@ namespace WelraVia.JB.Shop
 
         /// <summary>
         /// Rebuilds the list of inactive characters. An empty list creates the coming-soon card
-        /// once; a non-empty list removes it and hands the list to the scroll view.
+        /// once; a non-empty list removes it. Either way the list goes to the scroll view.
         /// </summary>
         internal void SetPoolCollection(ICharacterCollection characterCollection, IActiveCharacterCollection activeCharacterCollection)
         {
@@ -106,8 +106,7 @@ namespace WelraVia.JB.Shop
 
             if (objectsToFill.Count == 0) {
 
-                // Returns only when the card is first created. If it already exists, the scroll
-                // view is still updated with a count of 0.
+                // The card is created once; the scroll view is updated with a count of 0 either way.
                 if (spawnMoreCard == null) {
                     GameObject MoreCards = Instantiate(MoreCardsComingSoonCard);
 
@@ -118,8 +117,6 @@ namespace WelraVia.JB.Shop
                     spawnMoreCard = MoreCards;
 
                     spawnMoreCard.transform.localScale = new Vector3(1f, 1f, 1f);
-
-                    return;
                 }
 
             } else {

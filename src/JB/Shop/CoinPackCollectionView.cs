@@ -41,11 +41,12 @@ namespace WelraVia.JB.Shop
             OffersNotAvailablePopupCloseClickedSignal.Dispatch();
         }
         /// <summary>
-        /// localData has to be set already, which SetCollection does; the missing prices and empty
+        /// Nothing to refresh before SetCollection has set localData; the missing prices and empty
         /// price data both show as "NA".
         /// </summary>
         public void RefreshCosts()
         {
+            if (localData == null) return;
             // The old dictionary is cleared before being replaced; if GetLocalizationData hands
             // back the same instance, the clear empties the new data too.
             localData.Clear();

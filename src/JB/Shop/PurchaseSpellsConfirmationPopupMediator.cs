@@ -67,9 +67,8 @@ namespace WelraVia.JB.Shop
 			if (Player.Consumables ["Coin"] >= spell.BaseCost) {
 				PurchaseSpellsConfirmationPopupView.SpellView.DeactivateThisCard();
 				Player.ConsumeCoins (spell.BaseCost); 
-				// The key drops spaces from the spell name, matching the sprite path used in
-				// SetSpell.
-				ActiveSpellCollection.Add(spell.Name.Replace(" ", string.Empty), spell);
+				// Keyed by Name, as the catalogue and the decks look spells up.
+				ActiveSpellCollection.Add(spell.Name, spell);
 				SendShopPurchaseDetailsSignal.Dispatch (new ShopPurchaseDetails ("Spell", spell.Name.ToString (), spell.BaseCost));
 				PurchaseSpellsConfirmationPopupView.gameObject.SetActive(false);
 				UnityEngine.Object.Instantiate (Resources.Load ("AudioPrefabs/AchievementClaim"));

@@ -55,6 +55,11 @@ namespace WelraVia.JB.Shop
 
             injectionBinder.Bind<PurchaseInAppItemSignal>().ToSingleton();
 
+            // The MainMenu binds the HUD signal across contexts; the Shop scene has no MainMenu.
+            if (injectionBinder.GetBinding<UpdateHUDSignal>() == null) {
+                injectionBinder.Bind<UpdateHUDSignal>().ToSingleton();
+            }
+
             // Pooled commands reuse instances, so no state should be kept between executions.
             commandBinder.Bind<PurchaseInAppItemSignal>()
                 .To<PurchaseInAppItemCommand>()

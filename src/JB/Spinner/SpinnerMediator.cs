@@ -61,7 +61,7 @@ namespace WelraVia.JB.Spinner {
 
         /// <summary>
         /// The view passes null when the landed angle matched no slice. Nothing is consumed in that
-        /// case.
+        /// case. The view's balance is read back after the win, so won coins pay for a re-spin.
         /// </summary>
         private void OnGettingRewards(SpinnerOption option)
         {
@@ -71,6 +71,7 @@ namespace WelraVia.JB.Spinner {
             }
             Debug.Log("Got " + option.itemType + " value = " + option.itemValue);
             consumeDailyBonusSignal.Dispatch(option);
+            spinnerView.CurrentCoinsAmount = Player.Consumables["Coin"];
         }
 
         /// <summary>

@@ -16,6 +16,15 @@ namespace UnityEngine.UI
 
 		private readonly List<GameObject> cells = new List<GameObject>();
 
+		// A list shown again lays out its cells anew (a refresh waiting while it was hidden was dropped).
+		private void OnEnable()
+		{
+			if (objectsToFill != null)
+			{
+				RefreshCells();
+			}
+		}
+
 		public void RefreshCells()
 		{
 			Transform parent = content != null ? content : transform;

@@ -170,6 +170,8 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
             OpponentDeckIsLoadedSignal.AddOnce(() => OpponentDeckLoaded = true);
 
             DiedCharacterDetailsSignal.AddListener(SendDiedCharacterDetails);
+            // A match is over once any battle ends, so later battles are not played as this match.
+            EndGameSignal.AddListener(type => IsReady = IsMultiplayerMatch = false);
         }
 
         /// <summary>

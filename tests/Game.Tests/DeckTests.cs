@@ -1,0 +1,264 @@
+// Deck, level-up and saved decks (JOBS.md DK1–DK11), through the MainMenu deck popup as the host builds it.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using Newtonsoft.Json.Linq;
+using strange.extensions.context.impl;
+using UnityEngine;
+using WelraVia.JB;
+using WelraVia.JB.Collection;
+using WelraVia.JB.Deck;
+using WelraVia.JB.MainMenu;
+using WelraVia.JB.MultiDeck;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class DeckTests : GameTest
+    {
+        static Character Hero(string name) => Bound<IActiveCharacterCollection>()[name];
+
+        // The deck popup's grid card of a hero (cards show the hero's short description); the arena's deck picker
+        // in the same scene has cards of its own.
+        static ActiveCharacterView Card(string name) =>
+            View<DeckView>().GetComponentsInChildren<ActiveCharacterView>().Single(v => v.Name.text == Hero(name).ShortDescription);
+
+        static DeckCharacterView[] DeckCards() => View<DeckView>().GetComponentsInChildren<DeckCharacterView>();
+
+        static string[] DeckNames() => DeckCards().Select(v => v.Name.text).ToArray();
+
+        static ActiveCollectionView Grid() => View<DeckView>().GetComponentInChildren<ActiveCollectionView>();
+
+        static string Slots() => Grid().slotcountText.text;
+
+        static void OpenDeck() => Host("call MainMenuView OnDeckClick");
+
+        // A button of one card, as a click on it, then frames run as after a host command.
+        static void Click(System.Action button) { button(); GameHost.Settle(); }
+
+        [Fact]
+        public void OpenDeckShowsSizeFreeSlotsCoinsAndTheNonHeroCards()
+        {
+            Boot();
+            OpenDeck();
+            var deck = View<DeckView>();
+            Assert.Equal("Max deck size: 05", deck.MaxCount.text);
+            Assert.Equal("Unallocated slots: 0" + (5 - Bound<IPlayer>().Characters.Count), deck.LeftCount.text);
+            Assert.Equal("1000", deck.Coin.text);
+            Assert.Equal("1", Card("Baloo").deckSizeText.text);
+            Assert.Single(deck.GetComponentsInChildren<ActiveCharacterView>());
+        }
+
+        [Fact]
+        public void TheDeckSceneFromTheMapShowsTheSameScreen()
+        {
+            Boot();
+            Host("call MainMenuView OnStoryClick");
+            Assert.Contains("[scene] Deck", Host("call MapView OnDeckEmptyPopupDeckClick"));
+            Assert.Equal("Max deck size: 05", View<DeckView>().MaxCount.text);
+            Click(Card("Baloo").OnXOClick);
+            Assert.Equal(new[] { "Baloo" }, DeckNames());
+        }
+
+        [Fact]
+        public void EmptyDeckThenAddTwoHeroesAndRemoveOne()
+        {
+            Boot();
+            var player = Bound<IPlayer>();
+            Bound<EmptyDeckSignal>().Dispatch();
+            Assert.Empty(player.Characters);
+            Bound<IActiveCharacterCollection>().Add("Sherkhan", Bound<ICharacterCollection>().GetCharacter("Sherkhan"));
+            Hero("Sherkhan").Health = 260;
+            OpenDeck();
+            Assert.Equal("2", Card("Sherkhan").deckSizeText.text);
+
+            Card("Baloo").OnXOClick();
+            Card("Sherkhan").OnXOClick();
+            Assert.Equal(new[] { "Baloo", "Sherkhan" }, player.Characters.Select(c => c.Name));
+            Assert.Equal(new[] { "Baloo", "Sherkhan" }, DeckNames());
+            Assert.Equal("4 / 6", Slots());
+
+            DeckCards().First(v => v.Name.text == "Baloo").OnXOClick();
+            GameHost.Settle();
+            Assert.Equal(new[] { "Sherkhan" }, player.Characters.Select(c => c.Name));
+            Assert.Equal(new[] { "Sherkhan" }, DeckNames());
+            Assert.Equal("3 / 6", Slots());
+            Assert.True(Card("Baloo").XOButton.interactable);
+        }
+
+        [Fact]
+        public void FullDeckRefusesHeroesAndOutOfRangeSlotCountsDoNotBreakIt()
+        {
+            Boot();
+            Bound<EmptyDeckSignal>().Dispatch();
+            Bound<IActiveCharacterCollection>().Add("Sherkhan", Bound<ICharacterCollection>().GetCharacter("Sherkhan"));
+            Hero("Sherkhan").Health = 260;
+            OpenDeck();
+            var leftCount = ((CrossContext)View<DeckBootstrap>().context).injectionBinder.GetInstance<SetLeftCountSignal>();
+
+            leftCount.Dispatch(1);
+            Card("Sherkhan").OnXOClick();
+            Assert.Empty(Bound<IPlayer>().Characters);
+            Card("Baloo").OnXOClick();
+            Assert.Equal("Deck is full.", Grid().deckStatusText.text);
+            Assert.False(Card("Sherkhan").XOButton.interactable);
+            Assert.Equal(new[] { "Baloo" }, Bound<IPlayer>().Characters.Select(c => c.Name));
+
+            leftCount.Dispatch(-1);
+            leftCount.Dispatch(8);
+            Card("Sherkhan").OnXOClick();
+            Assert.Equal(new[] { "Baloo", "Sherkhan" }, DeckNames());
+        }
+
+        [Fact]
+        public void HealWithPotions()
+        {
+            Boot();
+            Hero("Baloo").CurrentHealth = 40;
+            OpenDeck();
+            Click(Card("Baloo").OnHealClick);
+            Assert.Contains("\"Heal with 2 HoneyPot(s)\"", Host("show HealPopupView"));
+            Host("call HealPopupView OnHealInstantlyClick");
+            Assert.Equal(150, Hero("Baloo").CurrentHealth);
+            Assert.Equal(1, Bound<IPlayer>().Consumables["HoneyPot"]);
+            Assert.DoesNotContain("HealPopupView", Host("views"));
+        }
+
+        [Fact]
+        public void TooFewPotionsOrAPotionThatHealsNothingOfferTheShop()
+        {
+            Boot();
+            Hero("Baloo").CurrentHealth = 40;
+            Bound<IPlayer>().Consumables["HoneyPot"] = 1;
+            OpenDeck();
+            var deck = View<DeckView>();
+            var menu = View<MainMenuView>();
+            Click(Card("Baloo").OnHealClick);
+            Host("call HealPopupView OnHealInstantlyClick");
+            Assert.True(deck.GoToShopPopup.activeSelf);
+            Assert.True(Hero("Baloo").CurrentHealth < 150);
+            Assert.Equal(1, Bound<IPlayer>().Consumables["HoneyPot"]);
+
+            Bound<IPotions>()["HoneyPot"].HealCapacity = 0;
+            Click(Card("Baloo").OnHealClick);
+            Assert.Matches("\"Heal with 1[01][0-9] HoneyPot\\(s\\)\"", Host("show HealPopupView"));
+            Host("call HealPopupView OnHealInstantlyClick");
+            Assert.True(Hero("Baloo").CurrentHealth < 150);
+
+            Host("call DeckView OnGoToShopClick");
+            Assert.True(menu.ShopPopup.gameObject.activeSelf);
+            Assert.False(menu.DeckPopup.activeSelf);
+        }
+
+        [Fact]
+        public void BuySkillPointsWithCoinsThenUpgradeAndPersist()
+        {
+            Boot();
+            var player = Bound<IPlayer>();
+            var baloo = Hero("Baloo");
+            baloo.SkillPoints = 1;
+            player.Consumables["Coin"] = 10;
+            OpenDeck();
+            Click(Card("Baloo").OnUpgradeClick);
+            Host("call LevelUpPopupView OnAddSkillPointClik");
+            Assert.Equal(1, baloo.SkillPoints);
+            Assert.Equal(10, player.Consumables["Coin"]);
+
+            player.Consumables["Coin"] = 1000;
+            Host("call LevelUpPopupView OnAddSkillPointClik");
+            Assert.Equal(2, baloo.SkillPoints);
+            Assert.Equal(980, player.Consumables["Coin"]);
+
+            Host("call LevelUpPopupView OnAttackIncreaseClick");
+            Host("call LevelUpPopupView OnAutoUpdateClick");
+            Host("call LevelUpPopupView OnDoneClick");
+            Assert.Equal(new[] { 24, 150, 0, 3 }, new[] { baloo.Attack, baloo.Health, baloo.SkillPoints, baloo.Level });
+            var saved = JObject.Parse(File.ReadAllText(Path.Combine(DataPath, "ActiveCharacterCollection")));
+            Assert.Equal(24, (int)saved["Baloo"]["Attack"]);
+        }
+
+        [Fact]
+        public void TabsAndBack()
+        {
+            Boot();
+            OpenDeck();
+            var deck = View<DeckView>();
+            Host("call DeckView OnSpellCardsButtonClick");
+            Assert.False(deck.ActiveCollection.activeSelf);
+            Host("call DeckView OnCharacterCardsButtonClick");
+            Assert.True(deck.ActiveCollection.activeSelf);
+            Host("call DeckView OnBackClick");
+            Assert.False(View<MainMenuView>().DeckPopup.activeSelf);
+        }
+
+        [Fact]
+        public void PostMatchLevelUpSpendsTheCharactersOwnPoints()
+        {
+            Boot();
+            var baloo = Hero("Baloo");
+            baloo.SkillPoints = 2;
+            Bound<ICommonConfig>().SkillPoints[baloo] = 2;
+            // No code loads this scene; it is built here as the host builds the others.
+            Scenes.Table["LevelUp"] = new[]
+            {
+                "=WelraVia.JB.LevelUp.LevelUpBootstrap",
+                "LevelUpView=WelraVia.JB.LevelUp.LevelUpView",
+                "DeckView=WelraVia.JB.LevelUp.DeckView",
+                "-DeckView/RectTransform/DeckCharacterView=WelraVia.JB.LevelUp.DeckCharacterView",
+                "LevelUpPopupView=WelraVia.JB.LevelUp.LevelUpPopupView",
+                "InputBlockerPopupView=WelraVia.JB.InputBlockerPopupView",
+            };
+            EngineLoop.LoadScene("LevelUp");
+            GameHost.Settle();
+            Host("call DeckCharacterView OnLevelUpClick");
+            Host("call LevelUpPopupView OnHealthIncrementClick");
+            Host("call LevelUpPopupView OnDoneClick");
+            Assert.Equal(165, baloo.Health);
+            Assert.Equal(1, baloo.SkillPoints);
+            Host("call LevelUpView OnContinueClick");
+            Assert.Equal("Map 01", EngineLoop.ActiveScene);
+        }
+
+        [Fact]
+        public void HeroesLevelUpWhenTheirPointsReachTheThreshold()
+        {
+            Boot();
+            var baloo = Hero("Baloo");
+            baloo.LevelPoints = 60;
+            Bound<CheckCharactersLevelSignal>().Dispatch(new List<Character> { baloo });
+            Assert.Equal(new[] { 3, 180, 2 }, new[] { baloo.Level, baloo.Health, baloo.SkillPoints });
+        }
+
+        [Fact]
+        public void SavedDeckReadsBackAfterRestart()
+        {
+            Boot();
+            OpenDeck();
+            Card("Baloo").OnXOClick();
+            Bound<SaveDeckSignal>().Dispatch(0);
+
+            EngineLoop.Reset();
+            Boot();
+            Assert.Equal(new[] { "Baloo" }, Bound<IMultiDeck>().GetCharacters(0).Select(c => c.Name));
+            OpenDeck();
+            Bound<GetMultiDeckSignal>().Dispatch(0);
+            Assert.Equal(new[] { "Baloo" }, DeckNames());
+        }
+
+        [Fact]
+        public void ACorruptDeckFileReadsEmptyAndASavedHeroWithoutACardIsSkipped()
+        {
+            Boot();
+            Bound<IMultiDeckService>().SaveDeck(0, new List<string> { "Mowgli", "Baloo" }, new List<string>());
+            File.WriteAllText(Path.Combine(DataPath, "Decks", "0_1.json"), "not a deck");
+
+            EngineLoop.Reset();
+            Boot();
+            Assert.Empty(Bound<IMultiDeck>().GetSpells(0));
+            OpenDeck();
+            Bound<GetMultiDeckSignal>().Dispatch(0);
+            Assert.Equal(new[] { "Baloo" }, DeckNames());
+        }
+    }
+}

@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Welravia.InAppPurchases.Model;
+using WelraVia.JB;
+using WelraVia.JB.Achievements;
+using WelraVia.JB.Arena;
+using WelraVia.JB.Collection;
+using WelraVia.JB.Episodes;
+using WelraVia.JB.Main;
+using WelraVia.JB.Quests;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Startup and persistence (SP1-SP3, SP5, SP6, MM1) and the callers of the core models (DK8, PV4, ME8).
+    public class StartupTests : GameTest
+    {
+        // A saved copy of a shipped JB/<name> file, changed by edit, as a previous session would leave it.
+        void Save(string name, Action<JObject> edit)
+        {
+            var json = JObject.Parse(File.ReadAllText(Path.Combine(EngineLoop.ResourcesRoot, "JB", name + ".json")));
+            edit(json);
+            File.WriteAllText(Path.Combine(DataPath, name), json.ToString());
+        }
+
+        // Builds the Main scene, whose Awake runs the whole startup sequence; MainMenu is only requested.
+        static void StartMain()
+        {
+            GameHost.Install();
+            EngineLoop.LoadScene("Main");
+        }
+
+        [Fact] // SP1, SP2: with no saved files every loader binds its model from Resources; then the menu opens
+        public void MainSceneBindsEveryShippedModelAndOpensTheMenu()
+        {
+            StartMain();
+
+            var player = Bound<IPlayer>();
+            Assert.Equal(1000, player.Consumables["Coin"]);
+            Assert.Equal(new[] { "Mowgli", "Baloo" }, player.Characters.Select(c => c.Name));
+            Assert.Equal("Episode1", Bound<IConfiguration>().ActiveEpisodeName);
+            Assert.Equal("Episode1", Bound<IEpisode>().Name);
+            Assert.True(Bound<ICharacterCollection>().ContainsKey("Sherkhan"));
+            Assert.Equal(300, Bound<IActiveCharacterCollection>()["Mowgli"].Health);
+            Assert.NotNull(Bound<ISpellCollection>().GetSpell("LastBlow"));
+            Assert.True(Bound<IItem>().ContainsKey("Bag of Coins"));
+            Assert.True(Bound<InAppItems>().ContainsKey("coins_500"));
+            Assert.Equal(50, Bound<IPotions>().GetPack("Banana").HealCapacity);
+            Assert.Equal(1, Bound<IOpponent>().DifficultyLevel);
+            Assert.Equal(10, Bound<ILevelUpConfig>().CharacterMaxLevel);
+            Assert.NotEmpty(Bound<ICommonQuests>().QuestList);
+            Assert.NotEmpty(Bound<IStoryQuests>().QuestList);
+            Assert.NotEmpty(Bound<IMultiplayerQuests>().QuestList);
+            Assert.Equal("WinEpisode1", Bound<IActiveQuests>().StoryQuest.Name);
+            Assert.True(Bound<TutorialData>().MainMenu_Map_GamePlay.IsCompleted);
+            Assert.True(Bound<IAchievementsData>().ContainsKey("Win3Battles"));
+            Assert.Equal("Arena1", Bound<IArena>().CurrentLevel);
+
+            GameHost.Settle();
+            Assert.Equal("MainMenu", EngineLoop.ActiveScene);
+            Assert.NotNull(View<MainView>());
+            Assert.Contains("Coin: \"1000\"", Host("show HUDView"));
+            Assert.Contains("Gem: \"10\"", Host("show HUDView"));
+        }
+
+        [Fact] // MM1: no name shows the Register button; a saved name is shown instead; the two default spells become active
+        public void MenuShowsTheNameOrTheRegisterButtonAndActivatesTheDefaultSpells()
+        {
+            Boot("Main");
+            Assert.Contains("RegisterOnMainMenu: button", Host("show MainMenuView"));
+            Assert.True(Bound<IActiveSpellCollection>().ContainsKey("SuperStrong"));
+            Assert.True(Bound<IActiveSpellCollection>().ContainsKey("LastBlow"));
+
+            EngineLoop.Reset();
+            Save("Player", p => p["Name"] = "Alice");
+            Boot("Main");
+            var menu = Host("show MainMenuView");
+            Assert.Contains("PlayerDisplayName: \"Alice\"", menu);
+            Assert.DoesNotContain("RegisterOnMainMenu", menu);
+        }
+
+        [Fact] // SP3: heroes heal 1 HP a second for the whole time away (not its seconds part), up to Health
+        public void HeroesHealForTheWholeTimeAwayUpToHealth()
+        {
+            Save("Player", p => p["LastActivity"] = DateTime.Now.AddSeconds(-120));
+            Save("ActiveCharacterCollection", c => { c["Mowgli"]["CurrentHealth"] = 100; c["Baloo"]["CurrentHealth"] = 100; });
+            StartMain();
+
+            var heroes = Bound<IActiveCharacterCollection>();
+            Assert.InRange(heroes["Mowgli"].CurrentHealth, 220, 225); // the +1 HP/s timer runs on meanwhile
+            Assert.Equal(150, heroes["Baloo"].CurrentHealth);
+        }
+
+        [Fact] // SP5: quitting saves the twelve files, and the next start prefers them over Resources
+        public void QuitSavesTheModelsAndTheNextStartReadsThem()
+        {
+            Boot("Main");
+            Bound<IPlayer>().Consumables["Coin"] = 7;
+            Bound<IArena>().CurrentLevel = "Arena2";
+            Host("quit");
+
+            foreach (var file in new[] { "Player", "Configuration", "ActiveCharacterCollection", "ActiveSpellCollection",
+                         "Spellcollection", "Common", "Story", "Multiplayer", "ActiveQuests", "TutorialData", "AchievementsList", "Arena" })
+                Assert.True(File.Exists(Path.Combine(DataPath, file)), file);
+            EngineLoop.Reset();
+            Boot("Main");
+            Assert.Equal(7, Bound<IPlayer>().Consumables["Coin"]);
+            Assert.Equal("Arena2", Bound<IArena>().CurrentLevel);
+            Assert.True(Bound<IPlayer>().LastActivity > DateTime.Now.AddMinutes(-1));
+        }
+
+        [Fact] // Error path: a corrupt saved Player or Configuration falls back to the plain resource; startup ends in the menu
+        public void CorruptSavedFilesFallBackToThePlainResources()
+        {
+            File.WriteAllText(Path.Combine(DataPath, "Player"), "{ not json");
+            File.WriteAllText(Path.Combine(DataPath, "Configuration"), "[");
+            Boot("Main");
+
+            Assert.Equal("MainMenu", EngineLoop.ActiveScene);
+            Assert.Equal(1000, Bound<IPlayer>().Consumables["Coin"]);
+            Assert.Equal("Jungle", Bound<IConfiguration>().ActiveAreaName);
+            Assert.Equal("Episode1", Bound<IEpisode>().Name);
+        }
+
+        [Fact] // SP6: add, remove (never below 0) and update consumables; an unknown key changes nothing
+        public void ConsumableSignalsAddRemoveAndUpdate()
+        {
+            StartMain();
+            var cons = Bound<IPlayer>().Consumables;
+            Bound<AddToPlayerConsumablesSignal>().Dispatch("Coin", 5);
+            Bound<AddToPlayerConsumablesSignal>().Dispatch("Ruby", 5);
+            Bound<RemoveFromPlayerConsumablesSignal>().Dispatch("Gem", 4);
+            Bound<RemoveFromPlayerConsumablesSignal>().Dispatch("Meat", 50);
+            Bound<UpdatePlayerConsumablesSignal>().Dispatch(new Dictionary<string, int> { ["Coin"] = 10, ["Banana"] = 2 });
+
+            Assert.Equal(1015, cons["Coin"]);
+            Assert.Equal(6, cons["Gem"]);
+            Assert.Equal(0, cons["Meat"]);
+            Assert.Equal(5, cons["Banana"]);
+            Assert.False(cons.ContainsKey("Ruby"));
+        }
+
+        [Fact] // DK8: a hero levels up once its points reach 25 x level; one point short it does not
+        public void HeroLevelsUpAtItsThreshold()
+        {
+            StartMain();
+            var mowgli = Bound<IActiveCharacterCollection>()["Mowgli"];
+            var baloo = Bound<IActiveCharacterCollection>()["Baloo"];
+            mowgli.LevelPoints = 25;
+            baloo.LevelPoints = 24;
+            Bound<CheckCharactersLevelSignal>().Dispatch(new List<Character> { mowgli, baloo });
+
+            Assert.Equal((2, 330), (mowgli.Level, mowgli.Health));
+            Assert.Equal((1, 150), (baloo.Level, baloo.Health));
+        }
+
+        [Fact] // PV4: the bot opponent comes from the Opponents entry near the player's HonorPoint, else entry 100
+        public void BotOpponentIsPickedByHonorPoint()
+        {
+            var opponents = new JObject { ["100"] = Bot("Mowgli") };
+            for (int honor = 950; honor <= 1010; honor += 10) opponents[honor.ToString()] = Bot("Sherkhan");
+            File.WriteAllText(Path.Combine(DataPath, "Opponents"), opponents.ToString());
+            StartMain();
+
+            Bound<IPlayer>().Consumables["HonorPoint"] = 1000;
+            Bound<SetNewMultiplayerBattleSignal>().Dispatch(EpisodeType.Multiplayer, false);
+            Assert.Equal(new[] { "Sherkhan" }, Bound<IOpponent>().CharacterNames);
+            Assert.Equal("Multiplayer", Bound<IEpisode>().Name);
+            Assert.True(Bound<IEpisode>().OpponentIsAI);
+
+            Bound<IPlayer>().Consumables["HonorPoint"] = 300;
+            Bound<SetNewMultiplayerBattleSignal>().Dispatch(EpisodeType.Tournament, false);
+            Assert.Equal(new[] { "Mowgli" }, Bound<IOpponent>().CharacterNames);
+            Assert.Equal("Tournament", Bound<IEpisode>().Name);
+        }
+
+        static JObject Bot(string hero) => JObject.Parse(
+            "{\"CharacterNames\":[\"" + hero + "\"],\"Consumables\":{\"HonorPoint\":0},\"SpellNames\":[],\"DifficultyLevel\":2}");
+
+        [Fact] // ME8: LoadEpisodeSignal binds the episode named in place of the current one
+        public void LoadEpisodeBindsTheEpisodeNamed()
+        {
+            StartMain();
+            Bound<LoadEpisodeSignal>().Dispatch("Episode2");
+            Assert.Equal("Episode2", Bound<IEpisode>().Name);
+        }
+    }
+}

@@ -43,8 +43,15 @@ namespace Host
             {
                 var objects = new Dictionary<string, GameObject> { [""] = new GameObject(name) };
                 var inactive = new List<GameObject>();
+                var aliases = new List<KeyValuePair<GameObject, string>>();
                 foreach (var entry in entries)
                 {
+                    var gt = entry.IndexOf('>');
+                    if (gt >= 0)
+                    {
+                        aliases.Add(new KeyValuePair<GameObject, string>(Object(objects, entry.Substring(0, gt)), entry.Substring(gt + 1)));
+                        continue;
+                    }
                     var eq = entry.IndexOf('=');
                     var path = (eq < 0 ? entry : entry.Substring(0, eq)).TrimStart('-');
                     var prefab = eq >= 0 && entry.EndsWith(".prefab") ? entry.Substring(eq + 1, entry.Length - eq - 8) : null;
@@ -52,7 +59,7 @@ namespace Host
                     if (eq >= 0 && prefab == null) go.AddComponent(GameAssembly.GetType(entry.Substring(eq + 1)) ?? throw new ArgumentException("no type " + entry));
                     if (entry.StartsWith("-")) inactive.Add(go);
                 }
-                Wire(objects);
+                Wire(objects, aliases.ToLookup(a => a.Key, a => a.Value));
                 foreach (var go in inactive) go.SetActive(false);
             });
             return true;
@@ -79,18 +86,37 @@ namespace Host
         }
 
         // As a loaded scene hands in what the inspector assigned: an empty engine-object field of a scene's
-        // component gets the scene object of the field's name (or that object's component of the field's type).
-        static void Wire(Dictionary<string, GameObject> objects)
+        // component gets the scene object of the field's name (or of a second name given by a "path>Name" entry)
+        // nearest to it: under the component's own object, else under its parent, and so on up (or that object's
+        // component of the field's type).
+        static void Wire(Dictionary<string, GameObject> objects, ILookup<GameObject, string> aliases)
         {
-            var byName = objects.Values.GroupBy(o => o.name).ToDictionary(g => g.Key, g => g.First());
             foreach (var component in objects.Values.SelectMany(o => o.GetComponents<Component>()).ToList())
                 foreach (var f in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
-                    if (f.GetValue(component) != null || !byName.TryGetValue(f.Name, out var target)) continue;
+                    if (f.GetValue(component) != null) continue;
+                    var target = Nearest(objects.Values, component.transform, o => o.name == f.Name || aliases[o].Contains(f.Name));
+                    if (target == null) continue;
                     if (f.FieldType == typeof(GameObject)) f.SetValue(component, target);
                     else if (typeof(Component).IsAssignableFrom(f.FieldType) && target.GetComponent(f.FieldType) != null)
                         f.SetValue(component, target.GetComponent(f.FieldType));
                 }
+        }
+
+        static GameObject Nearest(IEnumerable<GameObject> objects, Transform from, Func<GameObject, bool> named)
+        {
+            for (var t = from; t != null; t = t.parent)
+            {
+                var found = objects.FirstOrDefault(o => named(o) && Under(o.transform, t));
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        static bool Under(Transform t, Transform root)
+        {
+            for (; t != null; t = t.parent) if (t == root) return true;
+            return false;
         }
 
         // Runs frames until no scene load waits, and at least a few more so that answers queued for the

@@ -3,7 +3,7 @@
 // root ("" is the root itself, "a/b" a child b of a). A leading '-' keeps the object inactive, as a closed
 // popup is. An entry without "=Type" is a plain object; "path=Res/Name.prefab" places an instance of the prefab
 // src/Resources/Res/Name.prefab.json there. Views' engine-object fields are wired by name to the scene object of
-// the field's name.
+// the field's name nearest to them; "path>Name" gives the object at path a second name.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -70,7 +70,6 @@ namespace Host
         };
         // The shop popup holds its own ShopBootstrap (ShopContext binds the shop's views and commands), ShopView on
         // the popup itself (its Back hides it). The scroll view's prefabSource is the character card template.
-        // Spells and potions lists sit beside their tab objects: CollectionView has fields of the same names.
         static readonly string[] MainMenuShop =
         {
             "-ShopPopup=WelraVia.JB.Shop.ShopBootstrap",
@@ -79,22 +78,23 @@ namespace Host
             "ShopPopup/CardsScrollView=WelraVia.JB.Shop.CharacterCardCollection",
             "ShopPopup/CardsScrollView=UnityEngine.UI.CustomHorizontalScrollView",
             "-ShopPopup/CardsScrollView/prefabSource=WelraVia.JB.Shop.CharacterCardView",
+            "ShopPopup/CardsScrollView/prefabSource>CharacterCardView",
             "ShopPopup/CardsScrollView/RectTransform",
             "ShopPopup/CoinsScrollView=WelraVia.JB.Shop.CoinPackCollectionView",
             "-ShopPopup/CoinsScrollView/OffersNotAvailablePopup",
             "-ShopPopup/CoinsScrollView/NoInternetPopup",
             "ShopPopup/CoinsScrollView/RectTransform",
-            "ShopPopup/ShopSpells=WelraVia.JB.Shop.SpellCollectionView",
-            "ShopPopup/ShopSpells/RectTransform",
-            "ShopPopup/ShopPotions=WelraVia.JB.Shop.PotionCollectionView",
-            "ShopPopup/ShopPotions/RectTransform",
+            "ShopPopup/SpellsScrollView=WelraVia.JB.Shop.SpellCollectionView",
+            "ShopPopup/SpellsScrollView/RectTransform",
+            "ShopPopup/PotionsScrollView=WelraVia.JB.Shop.PotionCollectionView",
+            "ShopPopup/PotionsScrollView/RectTransform",
             "-ShopPopup/UnlockPopup=WelraVia.JB.Shop.UnlockPopupView",
             "-ShopPopup/PurchaseSpellsConfirmationPopup=WelraVia.JB.Shop.PurchaseSpellsConfirmationPopupView",
             "-ShopPopup/PurchaseConfirmationPopup=WelraVia.JB.Shop.PurchaseConfirmationPopupView",
             "-ShopPopup/PurchaseCoinsConfirmationPopup=WelraVia.JB.Shop.PurchaseCoinsConfirmationPopupView",
             "-ShopPopup/PurchaseCoinsConfirmationPopup/NointernetPopup",
             "-ShopPopup/NotEnoughCoinsPopup",
-            "-ShopPopup/Popup",
+            "ShopPopup/NotEnoughCoinsPopup>Popup",
         };
         // The collection popup holds its own CollectionBootstrap, CollectionView on the popup itself; each info popup is
         // named after the card field that opens it.
@@ -104,10 +104,10 @@ namespace Host
             "-CollectionPopup=WelraVia.JB.Collection.CollectionView",
             "CollectionPopup/CharactersScrollView=WelraVia.JB.Collection.CharacterCollectionView",
             "-CollectionPopup/CharactersScrollView/CharacterCardView=WelraVia.JB.Collection.CharacterCardView",
-            "CollectionPopup/CollectionSpells=WelraVia.JB.Collection.SpellCollectionView",
-            "-CollectionPopup/CollectionSpells/SpellCardView=WelraVia.JB.Collection.SpellCardView",
-            "CollectionPopup/CollectionPotions=WelraVia.JB.Collection.CollectionPotion",
-            "CollectionPopup/CollectionPotions/PotionCardView=WelraVia.JB.Collection.PotionCardView",
+            "CollectionPopup/SpellsScrollView=WelraVia.JB.Collection.SpellCollectionView",
+            "-CollectionPopup/SpellsScrollView/SpellCardView=WelraVia.JB.Collection.SpellCardView",
+            "CollectionPopup/PotionsScrollView=WelraVia.JB.Collection.CollectionPotion",
+            "CollectionPopup/PotionsScrollView/PotionCardView=WelraVia.JB.Collection.PotionCardView",
             "-CollectionPopup/CharacterInfoPopup=WelraVia.JB.Collection.CharacterInfoPopupView",
             "-CollectionPopup/SpellInfoPopup=WelraVia.JB.Collection.SpellInfoPopupView",
             "-CollectionPopup/PotionInfoPopup=WelraVia.JB.Collection.PotionInfoPopupView",
@@ -209,7 +209,7 @@ namespace Host
             "-ShopView/PurchaseCoinsConfirmationPopup=WelraVia.JB.Shop.PurchaseCoinsConfirmationPopupView",
             "-ShopView/PurchaseCoinsConfirmationPopup/NointernetPopup",
             "-ShopView/NotEnoughCoinsPopup",
-            "-ShopView/Popup",
+            "ShopView/NotEnoughCoinsPopup>Popup",
         };
 
         // The battle: its objects, field values and positions are the prefab's (src/Resources/Scenes/Game01.prefab.json).

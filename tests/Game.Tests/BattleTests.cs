@@ -109,6 +109,9 @@ namespace Game.Tests
             GameObject.Find("lane1").SendMessage("OnMouseDown");
             Assert.Equal(3, mana.value);
             Assert.Contains(Unit("Baloo"), InGameCharacters.LaneOneCharacters);
+            // the drop zone closes while the unit stands on it
+            EngineLoop.Frame();
+            Assert.Null(GameObject.Find("lane1"));
         }
 
         [Fact]
@@ -124,6 +127,25 @@ namespace Game.Tests
             Assert.Equal(3, baloo.Influences.Single(i => i.InfluenceName == "SuperStrong").InfluenceTurns);
             Assert.Equal(30, baloo.GetInfluencedAttack());
             Assert.False(View<SpellView>().DeploySpellButton.interactable);
+            // the unit strip shows the hero and Baloo, Baloo with the spell's icon
+            EngineLoop.RunFor(1.5f);
+            var strip = View<GameplayView>().PlayerDeckScrollView.ContainerTransform.GetComponentsInChildren<DeckCardView>();
+            Assert.Equal(new[] { "300", "150" }, strip.Select(c => c.CharacterHealth.text));
+            Assert.Equal(new[] { false, true }, strip.Select(c => c.SpellImage1.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void QuittingTheBattleCountsAsALossOnce()
+        {
+            StartBattle(() => Mine("Mowgli").Attack = 300);
+            // quit just as Mowgli starts throwing at Sherkhan, whose fall then comes after the end
+            for (int i = 0; i < 900 && (Unit("Sherkhan") == null || Unit("Sherkhan").transform.position.x > -1.5f); i++) EngineLoop.Frame();
+
+            Host("call GameView OnClick EndBattleYes");
+            EngineLoop.RunFor(5);
+
+            Assert.Equal(new[] { EndGameType.Lost }, ends);
+            Assert.Equal(5, Bound<IPlayer>().XP);
         }
 
         [Fact]

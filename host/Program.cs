@@ -132,10 +132,16 @@ namespace Host
                 .Where(v => v.gameObject.activeInHierarchy);
 
         // A view by its type's name, else by its object's name (one of several views of a type, e.g. "PlayerCard1").
-        static strange.extensions.mediation.impl.View FindView(string name) =>
-            Views().FirstOrDefault(v => v.GetType().Name == name || v.GetType().FullName == name)
-            ?? Views().FirstOrDefault(v => v.name == name)
-            ?? throw new ArgumentException("no active view " + name);
+        // "Name" is a view's type or object name; "Name#2" the second active view of that name.
+        static strange.extensions.mediation.impl.View FindView(string name)
+        {
+            var hash = name.IndexOf('#');
+            var index = hash < 0 ? 0 : int.Parse(name.Substring(hash + 1)) - 1;
+            var key = hash < 0 ? name : name.Substring(0, hash);
+            var byType = Views().Where(v => v.GetType().Name == key || v.GetType().FullName == key).ToList();
+            var found = byType.Count > 0 ? byType : Views().Where(v => v.name == key).ToList();
+            return index >= 0 && index < found.Count ? found[index] : throw new ArgumentException("no active view " + name);
+        }
 
         // Runs one typed command; returns false on quit.
         public static bool Execute(string line)
@@ -172,6 +178,9 @@ namespace Host
                     case "offerwall":
                         IronSource.CreditOfferwall(int.Parse(Arg(parts, 1), CultureInfo.InvariantCulture));
                         break;
+                    case "peer":
+                        Peer(parts);
+                        break;
                     case "quit":
                         EngineLoop.Quit();
                         return false;
@@ -185,6 +194,29 @@ namespace Host
             }
             Settle();
             return !EngineLoop.QuitRequested;
+        }
+
+        // The human opponent of the latest real-time match (a second peer of its session): "peer" prints what reached it
+        // since the last time; "peer spawn Name lane", "spell Name", "hurt Name damage", "died Name" (its own unit) and
+        // "end won|lost" (its result) send the packets the game's own RT service would send.
+        static void Peer(string[] parts)
+        {
+            var peer = GameSparks.RT.RTSession.Opponent() ?? throw new ArgumentException("no match found yet");
+            var data = GameSparks.RT.RTData.Get().SetString(1, "opponent");
+            int Int(int i) => int.Parse(Arg(parts, i), CultureInfo.InvariantCulture);
+            switch (parts.Length > 1 ? parts[1] : "")
+            {
+                case "": break;
+                case "spawn": peer.SendData(122, data.SetString(2, Arg(parts, 2)).SetInt(3, Int(3))); break;
+                case "spell": peer.SendData(123, data.SetString(2, Arg(parts, 2))); break;
+                case "hurt": peer.SendData(124, data.SetString(2, Arg(parts, 2)).SetInt(3, Int(3))); break;
+                case "died": peer.SendData(125, data.SetInt(2, 0).SetString(3, Arg(parts, 2))); break;
+                case "end": peer.SendData(121, data.SetInt(2, Arg(parts, 2) == "won" ? 1 : 0)); break;
+                default: throw new ArgumentException("unknown peer command " + parts[1]);
+            }
+            foreach (var p in peer.Received)
+                Out.WriteLine("[peer] got " + p.OpCode + " " + string.Join(" ", new object[] { p.Data.GetString(2), p.Data.GetString(3), p.Data.GetInt(2), p.Data.GetInt(3) }.Where(v => v != null)));
+            peer.Received.Clear();
         }
 
         static string Arg(string[] parts, int i) =>
@@ -227,6 +259,7 @@ namespace Host
                 case Component c when c.GetType().Name.EndsWith("View") || c.GetType().Name.EndsWith("Popup"):
                     return c.gameObject.activeInHierarchy ? "shown" : "hidden";
                 case string str: return "\"" + str + "\"";
+                case Array list: return list.Length == 0 ? null : string.Join(", ", list.Cast<object>().Select(e => Describe(e) ?? "-"));
                 case ValueType v: return v.ToString();
                 default: return null;
             }

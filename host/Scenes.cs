@@ -130,8 +130,43 @@ namespace Host
             "-ArenaPopup/PvPPopup",
             "-ArenaPopup/MultiplayerUnlockedPopup",
         };
-        static readonly string[] MainMenuMatchMaking = { };
-        static readonly string[] MainMenuTournament = { };
+        // The PvP popup holds its own MatchMakingBootstrap (so nothing in it is mediated until Play opens it) with the
+        // matchmaking view on the popup itself (its Back hides it), its own deck and spell pickers (MatchMakingContext's
+        // signals reach only these), the ad panel closed and the "finding an opponent" popup (its LoadingPanel is the menu's).
+        static readonly string[] MainMenuMatchMaking =
+        {
+            "-MatchMakingPopup=WelraVia.JB.MatchMaking.MatchMakingBootstrap",
+            "-MatchMakingPopup=WelraVia.JB.MatchMaking.MatchMakingView",
+            "MatchMakingPopup/DeckSelectionPopup=Scenes/DeckSelectionPopup.prefab",
+            "MatchMakingPopup/SpellSelectionPopup=WelraVia.JB.MatchMaking.SpellSelectionPopupView",
+            "MatchMakingPopup/SpellSelectionPopup/ActiveSpellCollectionView=WelraVia.JB.Map.ActiveSpellCollectionView",
+            "-MatchMakingPopup/SpellSelectionPopup/ActiveSpellCollectionView/ActiveSpellView=WelraVia.JB.Map.ActiveSpellView",
+            "-MatchMakingPopup/SpellSelectionPopup/ActiveSpellCollectionView/InactiveSpellView=WelraVia.JB.Map.InactiveSpellView",
+            "MatchMakingPopup/SpellSelectionPopup/ActiveSpellCollectionView/RectTransform",
+            "-MatchMakingPopup/AdPanel",
+            "MatchMakingPopup/FindingOpponentPopup=WelraVia.JB.MatchMaking.MatchMakingPopupView",
+        };
+        // The tournament popup stays active (it listens for the menu's Tournament button) and shows through its
+        // CanvasGroup; its item templates, leaderboard rows, toast and spinner are in the prefab.
+        static readonly string[] MainMenuTournament = { "TournamentPopup=Scenes/TournamentPopup.prefab" };
+
+        // The PvP scene (loaded from the arena): the deck and spell pickers first (they listen before the matchmaking
+        // mediator sends them its collections; the spell picker holds the spell list MatchMakingContext mediates), then
+        // the matchmaking view and its "finding an opponent" popup.
+        static readonly string[] MatchMaking =
+        {
+            "=WelraVia.JB.MatchMaking.MatchMakingBootstrap",
+            "DeckSelectionPopup=Scenes/DeckSelectionPopup.prefab",
+            "SpellSelectionPopup=WelraVia.JB.MatchMaking.SpellSelectionPopupView",
+            "SpellSelectionPopup/ActiveSpellCollectionView=WelraVia.JB.Map.ActiveSpellCollectionView",
+            "-SpellSelectionPopup/ActiveSpellCollectionView/ActiveSpellView=WelraVia.JB.Map.ActiveSpellView",
+            "-SpellSelectionPopup/ActiveSpellCollectionView/InactiveSpellView=WelraVia.JB.Map.InactiveSpellView",
+            "SpellSelectionPopup/ActiveSpellCollectionView/RectTransform",
+            "MatchMakingView=WelraVia.JB.MatchMaking.MatchMakingView",
+            "-MatchMakingView/AdPanel",
+            "MatchMakingPopup=WelraVia.JB.MatchMaking.MatchMakingPopupView",
+            "-MatchMakingPopup/LoadingPanel",
+        };
 
         // The story map: the map view with its areas (field values in src/Resources/Scenes/Map01.prefab.json), the
         // completed-episode list, the popups; the spell popup (with the spell list) opens after the intro.
@@ -217,6 +252,7 @@ namespace Host
         {
             "=WelraVia.JB.Game.GameBootstrap",
             "Battle=Scenes/Game01.prefab",
+            "Music=Scenes/GameMusicBG.prefab",
         };
 
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
@@ -228,6 +264,7 @@ namespace Host
                 .Concat(MainMenuAchievements).Concat(MainMenuArena).Concat(MainMenuMatchMaking).Concat(MainMenuTournament).ToArray(),
             ["Map 01"] = Map01,
             ["Game 01"] = Game01,
+            ["MatchMaking"] = MatchMaking,
             ["Leaderboard"] = Leaderboard,
             ["Login"] = Login,
             ["Registration"] = Registration,

@@ -66,6 +66,8 @@ namespace GameSparks.Core
         static readonly List<KeyValuePair<string, GSData>> reports = new List<KeyValuePair<string, GSData>>();
         static int counter;
         static GSData config;
+        /// <summary>The answer to the latest FindMatchRequest (its match is the one RTSession.Opponent joins).</summary>
+        internal static GSData LatestMatch;
 
         static readonly string[] reportKeys = { "GSStore", "CoinSink", "resource_count", "iap_details", "shop_purchase", "offerwall_details", "push_notification_received", "daily_bonus_received" };
 
@@ -85,6 +87,7 @@ namespace GameSparks.Core
             pushIds.Clear();
             reports.Clear();
             counter = 0;
+            LatestMatch = null;
         }
 
         static Account Player { get { return current ?? guest; } }
@@ -189,7 +192,7 @@ namespace GameSparks.Core
             GSData match = Config.GetGSData("match");
             if (request.GetString("matchShortCode") != match.GetString("shortCode")) return Error("matchShortCode", "NOT_FOUND");
             GSData bot = match.GetGSData("bot");
-            return Answer(new Dictionary<string, object>
+            return LatestMatch = Answer(new Dictionary<string, object>
             {
                 { "matchId", NewId("match") },
                 { "peerId", 1L },

@@ -150,6 +150,7 @@ namespace UnityEngine
                     if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsLiteral) continue;
                     bool engine = IsEngineType(t);
                     if (!all && !engine && !IsSerialized(f)) continue;
+                    if (!all && !engine && f.GetValue(src) is IDictionary) continue; // Unity does not serialize dictionaries: the copy keeps its own
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, f.FieldType));
                 }
             }

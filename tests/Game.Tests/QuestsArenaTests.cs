@@ -180,7 +180,7 @@ namespace Game.Tests
             Application.LoadLevel("MainMenu");
             GameHost.Settle();
             Host("call MainMenuView OnArenaClick");
-            Assert.Contains("\"MatchMaking\"", Host("call ArenaView OnChallengeRealPlayerClick"));
+            Assert.Contains("[scene] MatchMaking", Host("call ArenaView OnChallengeRealPlayerClick"));
         }
     }
 }

@@ -249,7 +249,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MatchmakingFillsTheOpponentAndASpawnPacketComesBack()
+        public void MatchmakingFillsTheOpponentAndSpawnPacketsCrossToThePeer()
         {
             Boot();
             var rt = Bound<IBaasRTMultiplayerService>();
@@ -259,9 +259,12 @@ namespace Game.Tests
             Assert.Equal(new[] { "Mowgli", "Baloo", "Sherkhan" }, Bound<IOpponent>().Characters.Select(c => c.Name));
             var spawned = new List<string>();
             Bound<SpawnCharacterSignal>().AddListener((name, lane, mine) => spawned.Add(name + lane + mine));
+            var peer = GameSparks.RT.RTSession.Opponent();
             rt.CharacterSpawnedSignal.Dispatch("Baloo", GameLane.LaneTwo);
+            peer.SendData(122, GameSparks.RT.RTData.Get().SetString(1, "opponent").SetString(2, "Sherkhan").SetInt(3, 1));
             Settle();
-            Assert.Equal(new[] { "Baloo2False" }, spawned);
+            Assert.Contains(peer.Received, p => p.OpCode == 122 && p.Data.GetString(2) == "Baloo");
+            Assert.Equal(new[] { "Sherkhan1False" }, spawned);
         }
     }
 }

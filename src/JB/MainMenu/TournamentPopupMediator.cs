@@ -153,7 +153,7 @@ namespace WelraVia.JB.MainMenu
         }
         private void HandleLeaderboardResponse(List<LeaderboardItem> obj)
         {
-            for (int i = 0; i < TournamentPopupView.PlayerNames.Length && i < obj.Count; i++)
+            for (int i = 0; i < TournamentPopupView.PlayerNames.Length && i < TournamentPopupView.Ranks.Length && i < TournamentPopupView.Win_Loss.Length && i < obj.Count; i++)
             {
                 TournamentPopupView.PlayerNames[i].text = obj[i].Name;
                 TournamentPopupView.Ranks[i].text = obj[i].Rank;
@@ -314,7 +314,7 @@ namespace WelraVia.JB.MainMenu
 
         private void OnTournamentRegisterClick(TournamentItemView tournamentItem)
         {
-            if (Player.Consumables[tournamentItem.RegistrationFeeType] > int.Parse(tournamentItem.RegistrationFee.text))
+            if (Player.Consumables[tournamentItem.RegistrationFeeType] >= int.Parse(tournamentItem.RegistrationFee.text))
             {
                 RemoveFromPlayerConsumablesSignal.Dispatch(tournamentItem.RegistrationFeeType, int.Parse(tournamentItem.RegistrationFee.text));
                 UpdateHUDSignal.Dispatch();
@@ -348,6 +348,8 @@ namespace WelraVia.JB.MainMenu
 
         private void OnTournamentPlayClick(TournamentItemView tournamentItem)
         {
+            // The episode is a tournament from here on, so the spell selection that follows plays it.
+            SetNewMultiplayerBattleSignal.Dispatch(EpisodeType.Tournament, true);
             ShowDeckSelectionPopupSignal.Dispatch();
             SetLeftCountSignal.Dispatch(5 - Player.Characters.Count);
             SelectedTournamentID = tournamentItem.ID;
@@ -397,6 +399,7 @@ namespace WelraVia.JB.MainMenu
             PlayTournamentResponseObtainedSignal.RemoveListener(OnPlayTournamentResponse);
             TournamentPopupView.LeaderboardBackClickedSignal.RemoveListener(OnLeaderboardBackClick);
             TournamentRewardClaimResponseObtainedSignal.RemoveListener(OnRewardClaimResponse);
+            LeaderboardResponseObtainedSignal.RemoveListener(OnLeaderboardResponse);
             foreach (KeyValuePair<string, TournamentItemView> tournamentEntry in TournamentPopupView.RegisteredTournaments)
             {                
                 tournamentEntry.Value.TournamentButtonClickedSignal.RemoveListener(OnTournamentPlayClick);

@@ -29,16 +29,9 @@ namespace WelraVia.JB.MatchMaking
 		public SaveDeckSignal saveDeckSignal { get; set; }
 
 
-		/// <summary>
-		/// Clears the player's characters on register, so the deck gate fails until characters are
-		/// chosen again.
-		/// </summary>
 		public override void OnRegister()
 		{
 			ChallengeDeckView.Initialize ();
-
-			Player.Characters.Clear ();
-			Player.CharacterNames.Clear ();
 
 			ChallengeDeckView.ContinueClickedSignal.AddListener(OnContinueClick);
 			ChallengeDeckView.CloseClickedSignal.AddListener(OnCloseClick);

@@ -156,9 +156,9 @@ namespace WelraVia.JB.MatchMaking
                 // listeners load that deck.
                 byte value = multiDeck.SetActiveDeckIndex(0);
                 multiDeckSignal.Dispatch (value);
-                // After an ad, the player is credited the configured multiplayer currency amount
-                // of the type chosen in OnChallengeClick.
-                prevVar.AddToPlayerConsumablesSignal.Dispatch(prevVar.Configuration.CurrencyTypeForMultiplayer, prevVar.Configuration.CurrencyValueForMultiplayer);
+                // After an ad, the player is credited the entry amount of the currency chosen in
+                // OnChallengeClick.
+                prevVar.AddToPlayerConsumablesSignal.Dispatch(prevVar.Configuration.CurrencyTypeForMultiplayer, prevVar.Configuration.CurrencyTypeForMultiplayer == "Coin" ? prevVar.Configuration.CoinNeededForMultiplayer : prevVar.Configuration.GemNeededForMultiplayer);
                 prevVar.SendAnalytics();
                 JalbeTec.Singleton.GenericSingleton<AndriodService>.agent.adjust.TrackAdjustEvent("WatchVideoAdArena");
             }

@@ -35,16 +35,18 @@ namespace WelraVia.JB.MatchMaking
 		[Inject]
 		public SaveDeckSignal saveDeckSignal{get;set;}
 
+		[Inject]
+		public IConfiguration Configuration { get; set; }
+
+		[Inject]
+		public RemoveFromPlayerConsumablesSignal RemoveFromPlayerConsumablesSignal { get; set; }
+
         public override void OnRegister()
         {
             ChallengeSpellSelectionPopupView.Initialize();
             ChallengeSpellSelectionPopupView.ContinueClickedSignal.AddListener(OnContinueClick);
             ChallengeSpellSelectionPopupView.CloseClickedSignal.AddListener(OnCloseClick);
             ShowSpellSelectionPopupSignal.AddListener(ShowPopup);
-            // Spell choices are cleared once on register, so each visit starts with no spells
-            // selected.
-            Player.Spells.Clear();
-            Player.SpellNames.Clear();
         }
 
         private void ShowPopup()
@@ -54,9 +56,11 @@ namespace WelraVia.JB.MatchMaking
 
         private void OnContinueClick()
         {
-            // The entry fee is always 200 coins here, whichever currency was chosen on the
-            // challenge screen.
-            Player.ConsumeCoins(200);
+            // The entry fee is the configured amount of the currency chosen on the challenge screen.
+            if (Configuration.CurrencyTypeForMultiplayer == "Coin")
+                Player.ConsumeCoins(Configuration.CoinNeededForMultiplayer);
+            else
+                RemoveFromPlayerConsumablesSignal.Dispatch("Gem", Configuration.GemNeededForMultiplayer);
 			// The active deck is saved only if the cached edits differ from the stored deck.
 			if(multiDeck.IsCharacterDeckAltered() || multiDeck.IsSpellDeckAltered())
 			{

@@ -274,6 +274,7 @@ namespace Welravia.Modules.Impl.GSBaaS.Tournament
                     else
                     {
                         Debug.Log("Get Player Score Leaderboard: FAIL with error " + response.Errors.JSON);
+                        GetPlayerTournaments();
 
                     }
                 });
@@ -296,6 +297,7 @@ namespace Welravia.Modules.Impl.GSBaaS.Tournament
                         if (response.HasErrors)
                         {
                             Debug.Log("response has errors:" + response.Errors.JSON);
+                            GetPlayerTournaments();
                         }
                         else
                         {
@@ -320,6 +322,7 @@ namespace Welravia.Modules.Impl.GSBaaS.Tournament
                     if (response.HasErrors)
                     {
                         Debug.Log(response.JSONString);
+                        PlayTournamentResponseObtainedSignal.Dispatch(Opponent, false, response.Errors.JSON);
                     }
                     else
                     {

@@ -224,10 +224,11 @@ namespace Game.Tests
         public void HeroesLevelUpWhenTheirPointsReachTheThreshold()
         {
             Boot();
-            var baloo = Hero("Baloo");
-            baloo.LevelPoints = 60;
-            Bound<CheckCharactersLevelSignal>().Dispatch(new List<Character> { baloo });
+            var (mowgli, baloo) = (Hero("Mowgli"), Hero("Baloo"));
+            (mowgli.LevelPoints, baloo.LevelPoints) = (24, 60);
+            Bound<CheckCharactersLevelSignal>().Dispatch(new List<Character> { mowgli, baloo });
             Assert.Equal(new[] { 3, 180, 2 }, new[] { baloo.Level, baloo.Health, baloo.SkillPoints });
+            Assert.Equal(1, mowgli.Level); // one point short of 25 x level
         }
 
         [Fact]

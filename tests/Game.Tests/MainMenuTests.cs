@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using GameSparks.Api.Requests;
 using Host;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Welravia.Modules.PushNotifications;
 using WelraVia.JB;
@@ -12,7 +13,6 @@ using WelraVia.JB.Collection;
 using WelraVia.JB.HintPopups;
 using WelraVia.JB.HUD;
 using WelraVia.JB.MainMenu;
-using WelraVia.JB.Shop;
 using WelraVia.JB.Spinner;
 using Xunit;
 
@@ -43,13 +43,22 @@ namespace Game.Tests
             EngineLoop.RunFor(5);
         }
 
-        [Fact]
+        [Fact] // no name shows the Register button; a saved name is shown instead
         public void EnteringTheMenuActivatesTheDefaultSpellsAndOffersRegistration()
         {
             Boot();
             Assert.True(Bound<IActiveSpellCollection>().ContainsKey("SuperStrong"));
             Assert.True(Bound<IActiveSpellCollection>().ContainsKey("LastBlow"));
             Assert.True(Menu.RegisterOnMainMenu.gameObject.activeSelf);
+
+            EngineLoop.Reset();
+            var player = JObject.Parse(File.ReadAllText(Path.Combine(EngineLoop.ResourcesRoot, "JB", "Player.json")));
+            player["Name"] = "Alice";
+            File.WriteAllText(Path.Combine(DataPath, "Player"), player.ToString());
+            Boot();
+            var menu = Host("show MainMenuView");
+            Assert.Contains("PlayerDisplayName: \"Alice\"", menu);
+            Assert.DoesNotContain("RegisterOnMainMenu", menu);
         }
 
         [Fact]
@@ -241,16 +250,6 @@ namespace Game.Tests
             Assert.True(menu.ShopPopup.gameObject.activeSelf);
             Assert.True(menu.ShopPopup.CoinsScrollView.activeSelf);
             Assert.False(menu.ShopPopup.CardsScrollView.activeSelf);
-        }
-
-        [Fact]
-        public void ShopButtonOpensTheShopOnCoins()
-        {
-            Boot();
-            var menu = Menu;
-            menu.OnShopClick();
-            AssertShopOnCoins(menu);
-            new GameObject().AddComponent<CoinPackCollectionView>().RefreshCosts(); // before SetCollection: no prices yet, no throw
         }
 
         [Fact]

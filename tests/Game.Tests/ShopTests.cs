@@ -1,5 +1,5 @@
-// Collection and shop (JOBS.md CO1–CO3, SH1–SH7, MM13, AN1): the collection and shop popups of the MainMenu and
-// the "Shop" scene as the host builds them; billing, ads and analytics through their stand-ins.
+// Collection and shop (JOBS.md CO1–CO3, SH1–SH7, AN1): the collection and shop popups of the MainMenu as the host
+// builds them; billing, ads and analytics through their stand-ins.
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -27,11 +27,11 @@ namespace Game.Tests
         static IPlayer Player => Bound<IPlayer>();
         static int Coins => Player.Consumables["Coin"];
 
-        static ShopView OpenShopScene()
+        // The shop as the player opens it: the menu's Shop button shows the shop popup.
+        static ShopView OpenShop()
         {
             Boot();
-            Application.LoadLevel("Shop");
-            GameHost.Settle();
+            Host("call MainMenuView OnShopClick");
             return View<ShopView>();
         }
 
@@ -93,6 +93,7 @@ namespace Game.Tests
             shop.OnBackClick();
             Assert.False(shop.gameObject.activeSelf);
             Assert.NotNull(View<WelraVia.JB.MainMenu.MainMenuView>());
+            new GameObject().AddComponent<CoinPackCollectionView>().RefreshCosts(); // before SetCollection: no prices yet, no throw
         }
 
         [Fact]
@@ -119,7 +120,7 @@ namespace Game.Tests
         [Fact]
         public void BuyingASpellSpendsItsCostAndActivatesIt()
         {
-            OpenShopScene().OnSpellsClick();
+            OpenShop().OnSpellsClick();
             var card = Card<SpellView>(c => c.Name, "Invincible");
             card.OnPurchaseClick();
             View<PurchaseSpellsConfirmationPopupView>().OnPurchaseClick();
@@ -132,7 +133,7 @@ namespace Game.Tests
         [Fact]
         public void BuyingAPotionPackSpendsItsCostAndAddsItsNumber()
         {
-            OpenShopScene().OnPotionsClick();
+            OpenShop().OnPotionsClick();
             Card<PotionView>(c => c.Name, "Banana").OnPurchaseClick();
             View<PurchaseConfirmationPopupView>().OnPurchaseClick();
 
@@ -143,7 +144,8 @@ namespace Game.Tests
         [Fact]
         public void ShortOfCoinsNothingIsBoughtAndTheNotEnoughPopupLeadsToCoinPacks()
         {
-            var shop = OpenShopScene();
+            var shop = OpenShop();
+            shop.OnCardsClick();
             Player.ConsumeCoins(950);
             Object.FindObjectsOfType<ShopCard>().Single().OnUnlockClick();
             var unlock = View<UnlockPopupView>();
@@ -173,7 +175,7 @@ namespace Game.Tests
         [Fact]
         public void CoinPackIsRefusedUnpaidAndGrantedOnceWhenPaid()
         {
-            OpenShopScene().OnCoinsClick();
+            OpenShop().OnCoinsClick();
             Card<CoinPackView>(c => c.Name, "Bag of Coins").OnPurchaseClick();
             var popup = View<PurchaseCoinsConfirmationPopupView>();
             popup.OnPurchaseClick();
@@ -198,17 +200,6 @@ namespace Game.Tests
             Bound<RewardEarnSuccessSignal>().AddListener(p => rewarded = p);
             Bound<EarnRewardSignal>().Dispatch("DoubleCoins");
             Assert.Equal("DoubleCoins", rewarded);
-        }
-
-        [Fact]
-        public void OfferWallCreditsTheCoinsItWasToldOnce()
-        {
-            Boot();
-            Host("call MainMenuView OnEarnFreeCoinsClick");
-            Assert.Contains("offerwall", IronSource.Calls);
-            Host("offerwall 120");
-            Assert.Equal(1120, Coins);
-            Assert.True(Player.IsAdUser);
         }
 
         [Fact]

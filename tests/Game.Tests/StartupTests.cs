@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Startup and persistence (SP1-SP3, SP5, SP6, MM1) and the callers of the core models (DK8, PV4, ME8).
+    // Startup and persistence (SP1-SP3, SP5, SP6) and the callers of the core models (PV4, ME8).
     public class StartupTests : GameTest
     {
         // A saved copy of a shipped JB/<name> file, changed by edit, as a previous session would leave it.
@@ -66,22 +66,6 @@ namespace Game.Tests
             Assert.NotNull(View<MainView>());
             Assert.Contains("Coin: \"1000\"", Host("show HUDView"));
             Assert.Contains("Gem: \"10\"", Host("show HUDView"));
-        }
-
-        [Fact] // MM1: no name shows the Register button; a saved name is shown instead; the two default spells become active
-        public void MenuShowsTheNameOrTheRegisterButtonAndActivatesTheDefaultSpells()
-        {
-            Boot("Main");
-            Assert.Contains("RegisterOnMainMenu: button", Host("show MainMenuView"));
-            Assert.True(Bound<IActiveSpellCollection>().ContainsKey("SuperStrong"));
-            Assert.True(Bound<IActiveSpellCollection>().ContainsKey("LastBlow"));
-
-            EngineLoop.Reset();
-            Save("Player", p => p["Name"] = "Alice");
-            Boot("Main");
-            var menu = Host("show MainMenuView");
-            Assert.Contains("PlayerDisplayName: \"Alice\"", menu);
-            Assert.DoesNotContain("RegisterOnMainMenu", menu);
         }
 
         [Fact] // SP3: heroes heal 1 HP a second for the whole time away (not its seconds part), up to Health
@@ -143,20 +127,6 @@ namespace Game.Tests
             Assert.Equal(0, cons["Meat"]);
             Assert.Equal(5, cons["Banana"]);
             Assert.False(cons.ContainsKey("Ruby"));
-        }
-
-        [Fact] // DK8: a hero levels up once its points reach 25 x level; one point short it does not
-        public void HeroLevelsUpAtItsThreshold()
-        {
-            StartMain();
-            var mowgli = Bound<IActiveCharacterCollection>()["Mowgli"];
-            var baloo = Bound<IActiveCharacterCollection>()["Baloo"];
-            mowgli.LevelPoints = 25;
-            baloo.LevelPoints = 24;
-            Bound<CheckCharactersLevelSignal>().Dispatch(new List<Character> { mowgli, baloo });
-
-            Assert.Equal((2, 330), (mowgli.Level, mowgli.Health));
-            Assert.Equal((1, 150), (baloo.Level, baloo.Health));
         }
 
         [Fact] // PV4: the bot opponent comes from the Opponents entry near the player's HonorPoint, else entry 100

@@ -88,7 +88,7 @@ namespace Host
         // As a loaded scene hands in what the inspector assigned: an empty engine-object field of a scene's
         // component gets the scene object of the field's name (or of a second name given by a "path>Name" entry)
         // nearest to it: under the component's own object, else under its parent, and so on up (or that object's
-        // component of the field's type).
+        // component of the field's type; a GameObject[] field gets that one object).
         static void Wire(Dictionary<string, GameObject> objects, ILookup<GameObject, string> aliases)
         {
             foreach (var component in objects.Values.SelectMany(o => o.GetComponents<Component>()).ToList())
@@ -98,6 +98,7 @@ namespace Host
                     var target = Nearest(objects.Values, component.transform, o => o.name == f.Name || aliases[o].Contains(f.Name));
                     if (target == null) continue;
                     if (f.FieldType == typeof(GameObject)) f.SetValue(component, target);
+                    else if (f.FieldType == typeof(GameObject[])) f.SetValue(component, new[] { target });
                     else if (typeof(Component).IsAssignableFrom(f.FieldType) && target.GetComponent(f.FieldType) != null)
                         f.SetValue(component, target.GetComponent(f.FieldType));
                 }

@@ -34,6 +34,11 @@ namespace Host
             "MainMenuView=WelraVia.JB.MainMenu.MainMenuView",
             "-MainMenuView/DailyBonusButton",
             "-MainMenuView/FBConnectionSuccess",
+            // the tutorial's overlays (steps 00 and 01 of MainMenu_Map_GamePlay, 10 and 11 of MainMenu_Shop)
+            "-MainMenuView/TutorialStep00",
+            "-MainMenuView/TutorialStep10",
+            "-MainMenuView/TutorialStep01",
+            "-MainMenuView/TutorialStep11",
             "HUD=WelraVia.JB.HUD.HUDView",
             // the wheel: five slice labels and icons, its turn button with an image (src/Resources/Scenes/SpinnerPopup.prefab.json)
             "SpinnerPopup=Scenes/SpinnerPopup.prefab",
@@ -66,6 +71,8 @@ namespace Host
             "-DeckPopup/UpgradePopup=WelraVia.JB.Deck.LevelUpPopupView",
             "-DeckPopup/GoToShopPopup",
             "-DeckPopup/DeckEmptyPopup",
+            "-DeckPopup/TutorialStep0",
+            "-DeckPopup/TutorialStep1",
             "-DeckPopup/ActiveCollection/DeckErrorPopup",
         };
         // The shop popup holds its own ShopBootstrap (ShopContext binds the shop's views and commands), ShopView on
@@ -95,6 +102,7 @@ namespace Host
             "-ShopPopup/PurchaseCoinsConfirmationPopup/NointernetPopup",
             "-ShopPopup/NotEnoughCoinsPopup",
             "ShopPopup/NotEnoughCoinsPopup>Popup",
+            "-ShopPopup/TutorialStep0",
         };
         // The collection popup holds its own CollectionBootstrap, CollectionView on the popup itself; each info popup is
         // named after the card field that opens it.
@@ -182,6 +190,7 @@ namespace Host
             "MapInputBlockerPopupView=WelraVia.JB.Map.MapInputBlockerPopupView",
             "-SpellPopup=WelraVia.JB.Map.SpellPopupView",
             "SpellPopup/ActiveSpellCollectionView=WelraVia.JB.Map.ActiveSpellCollectionView",
+            "-SpellPopup/GameObjectsToShowInTutorial",
         };
 
         // The deck scene (loaded from the map and the arena): the same screen as the MainMenu deck popup.
@@ -196,6 +205,8 @@ namespace Host
             "-DeckView/UpgradePopup=WelraVia.JB.Deck.LevelUpPopupView",
             "-DeckView/GoToShopPopup",
             "-DeckView/DeckEmptyPopup",
+            "-DeckView/TutorialStep0",
+            "-DeckView/TutorialStep1",
             "-DeckView/ActiveCollection/DeckErrorPopup",
         };
 
@@ -245,6 +256,7 @@ namespace Host
             "-ShopView/PurchaseCoinsConfirmationPopup/NointernetPopup",
             "-ShopView/NotEnoughCoinsPopup",
             "ShopView/NotEnoughCoinsPopup>Popup",
+            "-ShopView/TutorialStep0",
         };
 
         // The battle: its objects, field values and positions are the prefab's (src/Resources/Scenes/Game01.prefab.json).

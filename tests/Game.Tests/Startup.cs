@@ -14,9 +14,14 @@ namespace Game.Tests
     {
         protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "jb-tests", Guid.NewGuid().ToString("N"));
 
-        protected GameTest()
+        // A saved TutorialData (it beats the shipped new player's) with the four flows completed: tests that are not
+        // about the tutorials start as a player who has been through them; the tutorial tests pass false.
+        protected GameTest(bool tutorialsCompleted = true)
         {
             Directory.CreateDirectory(DataPath);
+            if (tutorialsCompleted)
+                File.WriteAllText(Path.Combine(DataPath, "TutorialData"), "{\"MainMenu_Map_GamePlay\":{\"IsCompleted\":true},\"DeckAndHeal\":{\"IsCompleted\":true}," +
+                    "\"MainMenu_Shop\":{\"IsCompleted\":true},\"SpellSelectionAndDeployMent\":{\"IsCompleted\":true}}");
             Environment.SetEnvironmentVariable("JB_DATA_PATH", DataPath);
             EngineLoop.Reset();
             GameSparks.Core.GS.Reset();

@@ -48,8 +48,8 @@ namespace WelraVia.JB
 					Opponent.CharacterNames.Clear ();
 					Opponent.Characters.Clear ();
 					Opponent.UpdateTo (OpponentsService.GetOpponent (Player));
-					Episode.OpponentIsAI = true;
 				}
+				Episode.OpponentIsAI = !IsReal;
 				// The episode template is copied in for both real and bot matches.
 				Episode.UpdateTo (EpisodeService.GetEpisode ("Multiplayer"));
 			} else if (EpisodeType == EpisodeType.Tournament) {

@@ -247,6 +247,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHeroPickedForPvpIsSavedOnceAndTheDeckCountsItsFreeSlots()
+        {
+            Boot();
+            Host("call MainMenuView OnPlayClick");
+            Host("call MatchMakingView OnChallengeWithCoinClick");
+            Host("call ActiveCharacterView#2 OnXOClick");
+            Host("call DeckSelectionPopupView#2 OnCloseClick");
+            Host("call MatchMakingView OnBackClick");
+            Host("quit");
+
+            EngineLoop.Reset();
+            Boot();
+            Assert.Equal(new[] { "Baloo" }, Bound<IPlayer>().CharacterNames);
+            OpenDeck();
+            Assert.Equal("Unallocated slots: 04", View<DeckView>().LeftCount.text);
+        }
+
+        [Fact]
         public void ACorruptDeckFileReadsEmptyAndASavedHeroWithoutACardIsSkipped()
         {
             Boot();

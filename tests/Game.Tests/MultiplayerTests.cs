@@ -98,6 +98,30 @@ namespace Game.Tests
             Assert.Equal(new[] { EndGameType.Won }, ends);
         }
 
+        [Fact]
+        public void ARealMatchAfterABotSetUpMovesOnlyByThePeer()
+        {
+            File.WriteAllText(Path.Combine(DataPath, "Arena"), "{\"NumberOfLevelsRemaining\": 1, \"CurrentLevel\": \"Arena2\"}");
+            Boot();
+            Host("call MainMenuView OnPlayClick");
+            Host("call MatchMakingView OnBackClick");
+            Host("call MainMenuView OnArenaClick");
+            Host("call ArenaView OnPlayClick");
+            Host("call DeckSelectionPopupView OnContinueClick");
+            Host("call SpellSelectionPopupView OnContinueClick");
+            Host("call GameView OnClick Win");
+            EngineLoop.RunFor(3);
+            Host("call StatisticsPopupView OnContinueClick");
+            Host("call MissionOutroPopupView OnContinueClick");
+
+            PickDeckAndSpells("OnChallengeWithCoinClick");
+            RTSession.Opponent();
+            GameHost.Settle();
+            Host("call MissionIntroPopupView OnOkayClick");
+            EngineLoop.RunFor(15);
+            Assert.Equal(new[] { "Mowgli" }, InGameCharacters.OpponentCharacters.Select(c => c.name));
+        }
+
         // Registers a display name with the server, as the menu's registration popup does.
         static void RegisterName()
         {

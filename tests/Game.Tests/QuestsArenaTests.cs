@@ -63,6 +63,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ArenaPlayAfterAGemPvpChallengeCosts200Coins()
+        {
+            Boot();
+            Host("call MainMenuView OnPlayClick");
+            Host("call MatchMakingView OnChallengeWithGemClick");
+            Host("call MatchMakingView OnBackClick");
+            PlayArena();
+            Assert.Equal("Game 01", Application.loadedLevelName);
+            Assert.Equal(800, Coins);
+            Assert.Equal(10, Bound<IPlayer>().Consumables["Gem"]);
+        }
+
+        [Fact]
         public void FirstStoryWinCompletesTheEpisodeQuest()
         {
             Boot();

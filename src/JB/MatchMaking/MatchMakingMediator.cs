@@ -184,6 +184,7 @@ namespace WelraVia.JB.MatchMaking
             ShowDeckSelectionPopupSignal.Dispatch();
             Debug.Log(Player.Characters.Count + " ==> characters count");
             Player.Characters.Clear();
+            Player.CharacterNames.Clear();
             SetLeftCountSignal.Dispatch(6 - Player.Characters.Count);
         }
 

@@ -41,6 +41,9 @@ namespace WelraVia.JB.MatchMaking
 		[Inject]
 		public RemoveFromPlayerConsumablesSignal RemoveFromPlayerConsumablesSignal { get; set; }
 
+		[Inject]
+		public IEpisode Episode { get; set; }
+
         public override void OnRegister()
         {
             ChallengeSpellSelectionPopupView.Initialize();
@@ -56,8 +59,11 @@ namespace WelraVia.JB.MatchMaking
 
         private void OnContinueClick()
         {
-            // The entry fee is the configured amount of the currency chosen on the challenge screen.
-            if (Configuration.CurrencyTypeForMultiplayer == "Coin")
+            // Arena and tournament plays cost 200 coins; a PvP entry costs the configured amount of
+            // the currency chosen on the challenge screen.
+            if (Episode.EpisodeType != EpisodeType.Multiplayer)
+                Player.ConsumeCoins(200);
+            else if (Configuration.CurrencyTypeForMultiplayer == "Coin")
                 Player.ConsumeCoins(Configuration.CoinNeededForMultiplayer);
             else
                 RemoveFromPlayerConsumablesSignal.Dispatch("Gem", Configuration.GemNeededForMultiplayer);

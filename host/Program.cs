@@ -69,8 +69,13 @@ namespace Host
         {
             if (objects.TryGetValue(path, out var go)) return go;
             var slash = path.LastIndexOf('/');
-            go = new GameObject(path.Substring(slash + 1));
-            go.transform.SetParent(Object(objects, slash < 0 ? "" : path.Substring(0, slash)).transform, false);
+            var parent = Object(objects, slash < 0 ? "" : path.Substring(0, slash)).transform;
+            go = parent.Find(path.Substring(slash + 1))?.gameObject; // an object inside a prefab instance
+            if (go == null)
+            {
+                go = new GameObject(path.Substring(slash + 1));
+                go.transform.SetParent(parent, false);
+            }
             return objects[path] = go;
         }
 
@@ -88,13 +93,19 @@ namespace Host
         // As a loaded scene hands in what the inspector assigned: an empty engine-object field of a scene's
         // component gets the scene object of the field's name (or of a second name given by a "path>Name" entry)
         // nearest to it: under the component's own object, else under its parent, and so on up (or that object's
-        // component of the field's type).
+        // component of the field's type). An empty GameObject[] field gets all the objects of its name at that nearest level.
         static void Wire(Dictionary<string, GameObject> objects, ILookup<GameObject, string> aliases)
         {
             foreach (var component in objects.Values.SelectMany(o => o.GetComponents<Component>()).ToList())
                 foreach (var f in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
                     if (f.GetValue(component) != null) continue;
+                    if (f.FieldType == typeof(GameObject[]))
+                    {
+                        var all = NearestAll(objects.Values, component.transform, o => o.name == f.Name || aliases[o].Contains(f.Name)).ToArray();
+                        if (all.Length > 0) f.SetValue(component, all);
+                        continue;
+                    }
                     var target = Nearest(objects.Values, component.transform, o => o.name == f.Name || aliases[o].Contains(f.Name));
                     if (target == null) continue;
                     if (f.FieldType == typeof(GameObject)) f.SetValue(component, target);
@@ -103,14 +114,17 @@ namespace Host
                 }
         }
 
-        static GameObject Nearest(IEnumerable<GameObject> objects, Transform from, Func<GameObject, bool> named)
+        static GameObject Nearest(IEnumerable<GameObject> objects, Transform from, Func<GameObject, bool> named) =>
+            NearestAll(objects, from, named).FirstOrDefault();
+
+        static IEnumerable<GameObject> NearestAll(IEnumerable<GameObject> objects, Transform from, Func<GameObject, bool> named)
         {
             for (var t = from; t != null; t = t.parent)
             {
-                var found = objects.FirstOrDefault(o => named(o) && Under(o.transform, t));
-                if (found != null) return found;
+                var found = objects.Where(o => named(o) && Under(o.transform, t)).ToList();
+                if (found.Count > 0) return found;
             }
-            return null;
+            return Enumerable.Empty<GameObject>();
         }
 
         static bool Under(Transform t, Transform root)
@@ -168,6 +182,9 @@ namespace Host
                         var text = line.Trim().Substring(line.Trim().IndexOf(parts[1]) + parts[1].Length).Trim();
                         var target = field.GetValue(view);
                         if (target is UnityEngine.UI.InputField input) input.text = text; else ((UnityEngine.UI.Text)target).text = text;
+                        break;
+                    case "load":
+                        Application.LoadLevel(Arg(parts, 1));
                         break;
                     case "key":
                         EngineLoop.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), Arg(parts, 1)));

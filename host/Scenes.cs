@@ -3,7 +3,7 @@
 // root ("" is the root itself, "a/b" a child b of a). A leading '-' keeps the object inactive, as a closed
 // popup is. An entry without "=Type" is a plain object; "path=Res/Name.prefab" places an instance of the prefab
 // src/Resources/Res/Name.prefab.json there. Views' engine-object fields are wired by name to the scene object of
-// the field's name nearest to them; "path>Name" gives the object at path a second name.
+// the field's name nearest to them (an array field: all of them); "path>Name" gives the object at path a second name.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -46,55 +46,70 @@ namespace Host
             "-RegistrationPopup",
             "-RegistrationPopup/RegistrationError",
             "-TournamentAlertPopup",
-            "-LoginPopup",
-            "-OptionsPopup",
+            "-LoginPopup=WelraVia.JB.Login.LoginBootstrap",
+            "-LoginPopup=WelraVia.JB.Login.LoginView",
+            "-OptionsPopup=WelraVia.JB.Options.OptionsBootstrap",
+            "-OptionsPopup=WelraVia.JB.Options.OptionsView",
             "-LeaderboardsPopup",
             "-LoadingPanel",
+            // the dialogs Escape closes first (the deck, collection, arena and achievements handle Escape themselves)
+            "OptionsPopup>MainMenuDialogsPopup",
+            "LoginPopup>MainMenuDialogsPopup",
+            "RegistrationPopup>MainMenuDialogsPopup",
+            "TournamentAlertPopup>MainMenuDialogsPopup",
+            "LeaderboardsPopup>MainMenuDialogsPopup",
         };
 
         // The popups inside the MainMenu scene, one list per area.
-        // The deck popup holds its own DeckBootstrap (DeckContext binds StartDeckSignal and the level-up popup's
-        // mediator, MainMenuContext does not); DeckView is on the popup itself, as its Back hides the popup.
+        // The deck popup sits under its own DeckBootstrap (DeckContext binds StartDeckSignal and the level-up popup's
+        // mediator, MainMenuContext does not), on an active object so that the deck's context and mediators (the deck
+        // hint's listener) exist from the start; DeckView is on the popup itself, as its Back hides the popup.
         static readonly string[] MainMenuDeck =
         {
-            "-DeckPopup=WelraVia.JB.Deck.DeckBootstrap",
-            "-DeckPopup=WelraVia.JB.Deck.DeckView",
-            "DeckPopup/ActiveCollection=WelraVia.JB.Deck.ActiveCollectionView",
-            "-DeckPopup/ActiveCollection/RectTransform/ActiveCharacterView=WelraVia.JB.Deck.ActiveCharacterView",
-            "-DeckPopup/ActiveCollection/RectTransform/DeckCharacterView=WelraVia.JB.Deck.DeckCharacterView",
-            "-DeckPopup/HealPopup=WelraVia.JB.Deck.HealPopupView",
-            "-DeckPopup/UpgradePopup=WelraVia.JB.Deck.LevelUpPopupView",
-            "-DeckPopup/GoToShopPopup",
-            "-DeckPopup/DeckEmptyPopup",
-            "-DeckPopup/ActiveCollection/DeckErrorPopup",
+            "DeckBootstrap=WelraVia.JB.Deck.DeckBootstrap",
+            "-DeckBootstrap/DeckPopup=WelraVia.JB.Deck.DeckView",
+            "DeckBootstrap/DeckPopup/ActiveCollection=WelraVia.JB.Deck.ActiveCollectionView",
+            "-DeckBootstrap/DeckPopup/ActiveCollection/RectTransform/ActiveCharacterView=WelraVia.JB.Deck.ActiveCharacterView",
+            "-DeckBootstrap/DeckPopup/ActiveCollection/RectTransform/DeckCharacterView=WelraVia.JB.Deck.DeckCharacterView",
+            "-DeckBootstrap/DeckPopup/HealPopup=WelraVia.JB.Deck.HealPopupView",
+            "-DeckBootstrap/DeckPopup/UpgradePopup=WelraVia.JB.Deck.LevelUpPopupView",
+            "-DeckBootstrap/DeckPopup/GoToShopPopup",
+            "-DeckBootstrap/DeckPopup/DeckEmptyPopup",
+            "-DeckBootstrap/DeckPopup/ActiveCollection/DeckErrorPopup",
+            "DeckBootstrap/DeckPopup/HealPopup>DeckDialogsPopup",
+            "DeckBootstrap/DeckPopup/UpgradePopup>DeckDialogsPopup",
+            "DeckBootstrap/DeckPopup/GoToShopPopup>DeckDialogsPopup",
+            "DeckBootstrap/DeckPopup/DeckEmptyPopup>DeckDialogsPopup",
+            "DeckBootstrap/DeckPopup/ActiveCollection/DeckErrorPopup>DeckDialogsPopup",
         };
-        // The shop popup holds its own ShopBootstrap (ShopContext binds the shop's views and commands), ShopView on
-        // the popup itself (its Back hides it). The scroll view's prefabSource is the character card template.
+        // The shop popup sits under its own ShopBootstrap (ShopContext binds the shop's views and commands), active so
+        // that the shop's mediators (the offer-wall hint's listener) exist from the start, ShopView on the popup itself
+        // (its Back hides it). The scroll view's prefabSource is the character card template.
         static readonly string[] MainMenuShop =
         {
-            "-ShopPopup=WelraVia.JB.Shop.ShopBootstrap",
-            "-ShopPopup=WelraVia.JB.Shop.ShopView",
-            "ShopPopup/ShopHUDView=WelraVia.JB.HUD.ShopHUDView",
-            "ShopPopup/CardsScrollView=WelraVia.JB.Shop.CharacterCardCollection",
-            "ShopPopup/CardsScrollView=UnityEngine.UI.CustomHorizontalScrollView",
-            "-ShopPopup/CardsScrollView/prefabSource=WelraVia.JB.Shop.CharacterCardView",
-            "ShopPopup/CardsScrollView/prefabSource>CharacterCardView",
-            "ShopPopup/CardsScrollView/RectTransform",
-            "ShopPopup/CoinsScrollView=WelraVia.JB.Shop.CoinPackCollectionView",
-            "-ShopPopup/CoinsScrollView/OffersNotAvailablePopup",
-            "-ShopPopup/CoinsScrollView/NoInternetPopup",
-            "ShopPopup/CoinsScrollView/RectTransform",
-            "ShopPopup/SpellsScrollView=WelraVia.JB.Shop.SpellCollectionView",
-            "ShopPopup/SpellsScrollView/RectTransform",
-            "ShopPopup/PotionsScrollView=WelraVia.JB.Shop.PotionCollectionView",
-            "ShopPopup/PotionsScrollView/RectTransform",
-            "-ShopPopup/UnlockPopup=WelraVia.JB.Shop.UnlockPopupView",
-            "-ShopPopup/PurchaseSpellsConfirmationPopup=WelraVia.JB.Shop.PurchaseSpellsConfirmationPopupView",
-            "-ShopPopup/PurchaseConfirmationPopup=WelraVia.JB.Shop.PurchaseConfirmationPopupView",
-            "-ShopPopup/PurchaseCoinsConfirmationPopup=WelraVia.JB.Shop.PurchaseCoinsConfirmationPopupView",
-            "-ShopPopup/PurchaseCoinsConfirmationPopup/NointernetPopup",
-            "-ShopPopup/NotEnoughCoinsPopup",
-            "ShopPopup/NotEnoughCoinsPopup>Popup",
+            "ShopBootstrap=WelraVia.JB.Shop.ShopBootstrap",
+            "-ShopBootstrap/ShopPopup=WelraVia.JB.Shop.ShopView",
+            "ShopBootstrap/ShopPopup/ShopHUDView=WelraVia.JB.HUD.ShopHUDView",
+            "ShopBootstrap/ShopPopup/CardsScrollView=WelraVia.JB.Shop.CharacterCardCollection",
+            "ShopBootstrap/ShopPopup/CardsScrollView=UnityEngine.UI.CustomHorizontalScrollView",
+            "-ShopBootstrap/ShopPopup/CardsScrollView/prefabSource=WelraVia.JB.Shop.CharacterCardView",
+            "ShopBootstrap/ShopPopup/CardsScrollView/prefabSource>CharacterCardView",
+            "ShopBootstrap/ShopPopup/CardsScrollView/RectTransform",
+            "ShopBootstrap/ShopPopup/CoinsScrollView=WelraVia.JB.Shop.CoinPackCollectionView",
+            "-ShopBootstrap/ShopPopup/CoinsScrollView/OffersNotAvailablePopup",
+            "-ShopBootstrap/ShopPopup/CoinsScrollView/NoInternetPopup",
+            "ShopBootstrap/ShopPopup/CoinsScrollView/RectTransform",
+            "ShopBootstrap/ShopPopup/SpellsScrollView=WelraVia.JB.Shop.SpellCollectionView",
+            "ShopBootstrap/ShopPopup/SpellsScrollView/RectTransform",
+            "ShopBootstrap/ShopPopup/PotionsScrollView=WelraVia.JB.Shop.PotionCollectionView",
+            "ShopBootstrap/ShopPopup/PotionsScrollView/RectTransform",
+            "-ShopBootstrap/ShopPopup/UnlockPopup=WelraVia.JB.Shop.UnlockPopupView",
+            "-ShopBootstrap/ShopPopup/PurchaseSpellsConfirmationPopup=WelraVia.JB.Shop.PurchaseSpellsConfirmationPopupView",
+            "-ShopBootstrap/ShopPopup/PurchaseConfirmationPopup=WelraVia.JB.Shop.PurchaseConfirmationPopupView",
+            "-ShopBootstrap/ShopPopup/PurchaseCoinsConfirmationPopup=WelraVia.JB.Shop.PurchaseCoinsConfirmationPopupView",
+            "-ShopBootstrap/ShopPopup/PurchaseCoinsConfirmationPopup/NointernetPopup",
+            "-ShopBootstrap/ShopPopup/NotEnoughCoinsPopup",
+            "ShopBootstrap/ShopPopup/NotEnoughCoinsPopup>Popup",
         };
         // The collection popup holds its own CollectionBootstrap, CollectionView on the popup itself; each info popup is
         // named after the card field that opens it.
@@ -111,6 +126,9 @@ namespace Host
             "-CollectionPopup/CharacterInfoPopup=WelraVia.JB.Collection.CharacterInfoPopupView",
             "-CollectionPopup/SpellInfoPopup=WelraVia.JB.Collection.SpellInfoPopupView",
             "-CollectionPopup/PotionInfoPopup=WelraVia.JB.Collection.PotionInfoPopupView",
+            "CollectionPopup/CharacterInfoPopup>CollectionDialogsPopup",
+            "CollectionPopup/SpellInfoPopup>CollectionDialogsPopup",
+            "CollectionPopup/PotionInfoPopup>CollectionDialogsPopup",
         };
         // QuestsView's slot arrays (0 common, 1 story) name their objects, so the quest popup is a prefab instance.
         static readonly string[] MainMenuQuests = { "-QuestPopup=Scenes/QuestPopup.prefab" };
@@ -126,6 +144,12 @@ namespace Host
         {
             "DeckSelectionPopup=Scenes/DeckSelectionPopup.prefab",
             "SpellSelectionPopup=WelraVia.JB.MatchMaking.SpellSelectionPopupView",
+            // the spell list with what mediates it (MainMenuContext maps no ActiveSpellCollectionView; MatchMakingContext does)
+            "SpellSelectionPopup/ActiveSpellCollectionView=WelraVia.JB.MatchMaking.MatchMakingBootstrap",
+            "SpellSelectionPopup/ActiveSpellCollectionView=WelraVia.JB.Map.ActiveSpellCollectionView",
+            "-SpellSelectionPopup/ActiveSpellCollectionView/ActiveSpellView=WelraVia.JB.Map.ActiveSpellView",
+            "-SpellSelectionPopup/ActiveSpellCollectionView/InactiveSpellView=WelraVia.JB.Map.InactiveSpellView",
+            "SpellSelectionPopup/ActiveSpellCollectionView/RectTransform",
             "-ArenaPopup=WelraVia.JB.Arena.ArenaView",
             "-ArenaPopup/PvPPopup",
             "-ArenaPopup/MultiplayerUnlockedPopup",
@@ -197,6 +221,22 @@ namespace Host
             "-DeckView/GoToShopPopup",
             "-DeckView/DeckEmptyPopup",
             "-DeckView/ActiveCollection/DeckErrorPopup",
+            "DeckView/HealPopup>DeckDialogsPopup",
+            "DeckView/UpgradePopup>DeckDialogsPopup",
+            "DeckView/GoToShopPopup>DeckDialogsPopup",
+            "DeckView/DeckEmptyPopup>DeckDialogsPopup",
+            "DeckView/ActiveCollection/DeckErrorPopup>DeckDialogsPopup",
+        };
+
+        // The post-match level-up (DK7): the deck of heroes with their earned points, the level-up popup, Continue to the map.
+        static readonly string[] LevelUp =
+        {
+            "=WelraVia.JB.LevelUp.LevelUpBootstrap",
+            "LevelUpView=WelraVia.JB.LevelUp.LevelUpView",
+            "DeckView=WelraVia.JB.LevelUp.DeckView",
+            "-DeckView/RectTransform/DeckCharacterView=WelraVia.JB.LevelUp.DeckCharacterView",
+            "LevelUpPopupView=WelraVia.JB.LevelUp.LevelUpPopupView",
+            "InputBlockerPopupView=WelraVia.JB.InputBlockerPopupView",
         };
 
         static readonly string[] Leaderboard =
@@ -253,6 +293,9 @@ namespace Host
             "=WelraVia.JB.Game.GameBootstrap",
             "Battle=Scenes/Game01.prefab",
             "Music=Scenes/GameMusicBG.prefab",
+            // the end-of-battle popup's BgMusic is the scene's Music object
+            "Battle/WinLossPopup",
+            "Music>BgMusic",
         };
 
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
@@ -270,6 +313,7 @@ namespace Host
             ["Registration"] = Registration,
             ["Options"] = Options,
             ["Shop"] = Shop,
+            ["LevelUp"] = LevelUp,
         };
     }
 }

@@ -199,18 +199,8 @@ namespace Game.Tests
             var baloo = Hero("Baloo");
             baloo.SkillPoints = 2;
             Bound<ICommonConfig>().SkillPoints[baloo] = 2;
-            // No code loads this scene; it is built here as the host builds the others.
-            Scenes.Table["LevelUp"] = new[]
-            {
-                "=WelraVia.JB.LevelUp.LevelUpBootstrap",
-                "LevelUpView=WelraVia.JB.LevelUp.LevelUpView",
-                "DeckView=WelraVia.JB.LevelUp.DeckView",
-                "-DeckView/RectTransform/DeckCharacterView=WelraVia.JB.LevelUp.DeckCharacterView",
-                "LevelUpPopupView=WelraVia.JB.LevelUp.LevelUpPopupView",
-                "InputBlockerPopupView=WelraVia.JB.InputBlockerPopupView",
-            };
-            EngineLoop.LoadScene("LevelUp");
-            GameHost.Settle();
+            // No code loads this scene; the host loads it from its table.
+            Host("load LevelUp");
             Host("call DeckCharacterView OnLevelUpClick");
             Host("call LevelUpPopupView OnHealthIncrementClick");
             Host("call LevelUpPopupView OnDoneClick");
@@ -218,6 +208,22 @@ namespace Game.Tests
             Assert.Equal(1, baloo.SkillPoints);
             Host("call LevelUpView OnContinueClick");
             Assert.Equal("Map 01", EngineLoop.ActiveScene);
+        }
+
+        [Fact]
+        public void EscapeClosesTheOpenDialogFirst()
+        {
+            Boot();
+            Host("call MainMenuView OnOptionsClick");
+            Host("key Escape");
+            Assert.False(View<MainMenuView>().OptionsPopup.activeSelf);
+            Assert.False(View<MainMenuView>().ExitPopup.activeSelf);
+
+            Host("load Deck");
+            Click(Card("Baloo").OnHealClick);
+            Host("key Escape");
+            Assert.Null(View<HealPopupView>());
+            Assert.NotNull(View<DeckView>());
         }
 
         [Fact]

@@ -113,6 +113,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DeckAndOfferWallHintsOpenTheirScreensOnTheFirstPress()
+        {
+            Boot();
+            var player = Bound<IPlayer>();
+            player.LastShownHintType = HintType.VISIT_ARENA;
+            player.LastHintShownAt = DateTime.Now.AddMinutes(-2);
+            Bound<IActiveCharacterCollection>()["Baloo"].SkillPoints = 1;
+            ReloadMenu();
+            Host("call ShowHintPopupView OnBtnClick");
+            Assert.True(Menu.DeckPopup.activeSelf);
+
+            player.LastHintShownAt = DateTime.Now.AddMinutes(-2);
+            ReloadMenu();
+            Host("call ShowHintPopupView OnBtnClick");
+            Assert.True(Menu.ShopPopup.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void HintCycleStartsAgainOnceEveryHintWasShown()
         {
             Boot();

@@ -105,7 +105,8 @@ namespace Game.Tests
             int before = GoogleAnalyticsV4.Hits.Count;
             Host("call MainMenuView OnEarnFreeCoinsClick");
             Host("call MainMenuView OnShopClick");
-            Assert.Equal(new[] { "session start", "event AdUser/Offer wall on MainMenu clicked/AdEvent/1", "screen CardsInShop", "screen Shop" },
+            // the shop's mediator registers (and sends "screen Shop") as the menu loads, so that the offer-wall hint reaches it
+            Assert.Equal(new[] { "event AdUser/Offer wall on MainMenu clicked/AdEvent/1", "screen CardsInShop" },
                 GoogleAnalyticsV4.Hits.Skip(before));
         }
 

@@ -40,7 +40,6 @@ namespace WelraVia.JB.Shop
             injectionBinder.Bind<SetCoinPackForPurchaseSignal>().ToSingleton ();
             injectionBinder.Bind<SetSpellForPurchaseSignal>().ToSingleton ();
             injectionBinder.Bind<ShopTutorialStep0CompletedSignal>().ToSingleton ();
-            injectionBinder.Bind<VisitShopSignal>().ToSingleton ();
 
 
             // The service and purchase signals are cross-context and bound only if no IShopService

@@ -3,7 +3,7 @@
 // root ("" is the root itself, "a/b" a child b of a). A leading '-' keeps the object inactive, as a closed
 // popup is. An entry without "=Type" is a plain object; "path=Res/Name.prefab" places an instance of the prefab
 // src/Resources/Res/Name.prefab.json there. Views' engine-object fields are wired by name to the scene object of
-// the field's name nearest to them; "path>Name" gives the object at path a second name.
+// the field's name nearest to them (an array field: all of them); "path>Name" gives the object at path a second name.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -51,10 +51,18 @@ namespace Host
             "-RegistrationPopup",
             "-RegistrationPopup/RegistrationError",
             "-TournamentAlertPopup",
-            "-LoginPopup",
-            "-OptionsPopup",
+            "-LoginPopup=WelraVia.JB.Login.LoginBootstrap",
+            "-LoginPopup=WelraVia.JB.Login.LoginView",
+            "-OptionsPopup=WelraVia.JB.Options.OptionsBootstrap",
+            "-OptionsPopup=WelraVia.JB.Options.OptionsView",
             "-LeaderboardsPopup",
             "-LoadingPanel",
+            // the dialogs Escape closes first (the deck, collection, arena and achievements handle Escape themselves)
+            "OptionsPopup>MainMenuDialogsPopup",
+            "LoginPopup>MainMenuDialogsPopup",
+            "RegistrationPopup>MainMenuDialogsPopup",
+            "TournamentAlertPopup>MainMenuDialogsPopup",
+            "LeaderboardsPopup>MainMenuDialogsPopup",
         };
 
         // The popups inside the MainMenu scene, one list per area.
@@ -71,9 +79,14 @@ namespace Host
             "-DeckPopup/UpgradePopup=WelraVia.JB.Deck.LevelUpPopupView",
             "-DeckPopup/GoToShopPopup",
             "-DeckPopup/DeckEmptyPopup",
+            "-DeckPopup/ActiveCollection/DeckErrorPopup",
+            "DeckPopup/HealPopup>DeckDialogsPopup",
+            "DeckPopup/UpgradePopup>DeckDialogsPopup",
+            "DeckPopup/GoToShopPopup>DeckDialogsPopup",
+            "DeckPopup/DeckEmptyPopup>DeckDialogsPopup",
+            "DeckPopup/ActiveCollection/DeckErrorPopup>DeckDialogsPopup",
             "-DeckPopup/TutorialStep0",
             "-DeckPopup/TutorialStep1",
-            "-DeckPopup/ActiveCollection/DeckErrorPopup",
         };
         // The shop popup holds its own ShopBootstrap (ShopContext binds the shop's views and commands), ShopView on
         // the popup itself (its Back hides it). The scroll view's prefabSource is the character card template.
@@ -119,6 +132,9 @@ namespace Host
             "-CollectionPopup/CharacterInfoPopup=WelraVia.JB.Collection.CharacterInfoPopupView",
             "-CollectionPopup/SpellInfoPopup=WelraVia.JB.Collection.SpellInfoPopupView",
             "-CollectionPopup/PotionInfoPopup=WelraVia.JB.Collection.PotionInfoPopupView",
+            "CollectionPopup/CharacterInfoPopup>CollectionDialogsPopup",
+            "CollectionPopup/SpellInfoPopup>CollectionDialogsPopup",
+            "CollectionPopup/PotionInfoPopup>CollectionDialogsPopup",
         };
         // QuestsView's slot arrays (0 common, 1 story) name their objects, so the quest popup is a prefab instance.
         static readonly string[] MainMenuQuests = { "-QuestPopup=Scenes/QuestPopup.prefab" };
@@ -134,6 +150,12 @@ namespace Host
         {
             "DeckSelectionPopup=Scenes/DeckSelectionPopup.prefab",
             "SpellSelectionPopup=WelraVia.JB.MatchMaking.SpellSelectionPopupView",
+            // the spell list with what mediates it (MainMenuContext maps no ActiveSpellCollectionView; MatchMakingContext does)
+            "SpellSelectionPopup/ActiveSpellCollectionView=WelraVia.JB.MatchMaking.MatchMakingBootstrap",
+            "SpellSelectionPopup/ActiveSpellCollectionView=WelraVia.JB.Map.ActiveSpellCollectionView",
+            "-SpellSelectionPopup/ActiveSpellCollectionView/ActiveSpellView=WelraVia.JB.Map.ActiveSpellView",
+            "-SpellSelectionPopup/ActiveSpellCollectionView/InactiveSpellView=WelraVia.JB.Map.InactiveSpellView",
+            "SpellSelectionPopup/ActiveSpellCollectionView/RectTransform",
             "-ArenaPopup=WelraVia.JB.Arena.ArenaView",
             "-ArenaPopup/PvPPopup",
             "-ArenaPopup/MultiplayerUnlockedPopup",
@@ -208,6 +230,22 @@ namespace Host
             "-DeckView/TutorialStep0",
             "-DeckView/TutorialStep1",
             "-DeckView/ActiveCollection/DeckErrorPopup",
+            "DeckView/HealPopup>DeckDialogsPopup",
+            "DeckView/UpgradePopup>DeckDialogsPopup",
+            "DeckView/GoToShopPopup>DeckDialogsPopup",
+            "DeckView/DeckEmptyPopup>DeckDialogsPopup",
+            "DeckView/ActiveCollection/DeckErrorPopup>DeckDialogsPopup",
+        };
+
+        // The post-match level-up (DK7): the deck of heroes with their earned points, the level-up popup, Continue to the map.
+        static readonly string[] LevelUp =
+        {
+            "=WelraVia.JB.LevelUp.LevelUpBootstrap",
+            "LevelUpView=WelraVia.JB.LevelUp.LevelUpView",
+            "DeckView=WelraVia.JB.LevelUp.DeckView",
+            "-DeckView/RectTransform/DeckCharacterView=WelraVia.JB.LevelUp.DeckCharacterView",
+            "LevelUpPopupView=WelraVia.JB.LevelUp.LevelUpPopupView",
+            "InputBlockerPopupView=WelraVia.JB.InputBlockerPopupView",
         };
 
         static readonly string[] Leaderboard =
@@ -265,6 +303,9 @@ namespace Host
             "=WelraVia.JB.Game.GameBootstrap",
             "Battle=Scenes/Game01.prefab",
             "Music=Scenes/GameMusicBG.prefab",
+            // the end-of-battle popup's BgMusic is the scene's Music object
+            "Battle/WinLossPopup",
+            "Music>BgMusic",
         };
 
         public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
@@ -282,6 +323,7 @@ namespace Host
             ["Registration"] = Registration,
             ["Options"] = Options,
             ["Shop"] = Shop,
+            ["LevelUp"] = LevelUp,
         };
     }
 }

@@ -121,6 +121,21 @@ namespace Game.Tests
             Assert.True(Menu.AchivementsPopup.activeSelf);
         }
 
+        [Fact] // the hint sends the cross-context VisitShopSignal, which the shop's own context now shares
+        public void OfferWallHintOpensTheShopOnItsCards()
+        {
+            Boot();
+            var player = Bound<IPlayer>();
+            player.LastShownHintType = HintType.VISIT_DECK;
+            player.LastHintShownAt = DateTime.Now.AddMinutes(-2);
+            ReloadMenu();
+            Host("call MainMenuView OnShopClick");
+            Host("call ShopView OnBackClick");
+            Host("call ShowHintPopupView OnBtnClick");
+            Assert.True(Menu.ShopPopup.gameObject.activeSelf);
+            Assert.True(Menu.ShopPopup.CardsScrollView.activeSelf);
+        }
+
         [Fact]
         public void HintCycleStartsAgainOnceEveryHintWasShown()
         {

@@ -100,13 +100,14 @@ namespace Host
                 foreach (var f in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 {
                     if (f.GetValue(component) != null) continue;
+                    Func<GameObject, bool> named = o => o.name == f.Name || aliases[o].Contains(f.Name);
                     if (f.FieldType == typeof(GameObject[]))
                     {
-                        var all = NearestAll(objects.Values, component.transform, o => o.name == f.Name || aliases[o].Contains(f.Name)).ToArray();
+                        var all = NearestAll(objects.Values, component.transform, named).ToArray();
                         if (all.Length > 0) f.SetValue(component, all);
                         continue;
                     }
-                    var target = Nearest(objects.Values, component.transform, o => o.name == f.Name || aliases[o].Contains(f.Name));
+                    var target = Nearest(objects.Values, component.transform, named);
                     if (target == null) continue;
                     if (f.FieldType == typeof(GameObject)) f.SetValue(component, target);
                     else if (typeof(Component).IsAssignableFrom(f.FieldType) && target.GetComponent(f.FieldType) != null)

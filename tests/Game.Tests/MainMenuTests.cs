@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using GameSparks.Api.Requests;
 using Host;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Welravia.Modules.PushNotifications;
 using WelraVia.JB;
@@ -24,11 +23,7 @@ namespace Game.Tests
         static IDictionary<string, int> Coins => Bound<IPlayer>().Consumables;
 
         // The shipped player with another coin balance, saved where the game reads it first.
-        void SavePlayerWithCoins(int coins)
-        {
-            var json = File.ReadAllText(Path.Combine(EngineLoop.ResourcesRoot, "JB", "Player.json"));
-            File.WriteAllText(Path.Combine(DataPath, "Player"), json.Replace("\"Coin\": 1000", "\"Coin\": " + coins));
-        }
+        void SavePlayerWithCoins(int coins) => Save("Player", p => p["Consumables"]["Coin"] = coins);
 
         static void ReloadMenu()
         {
@@ -52,9 +47,7 @@ namespace Game.Tests
             Assert.True(Menu.RegisterOnMainMenu.gameObject.activeSelf);
 
             EngineLoop.Reset();
-            var player = JObject.Parse(File.ReadAllText(Path.Combine(EngineLoop.ResourcesRoot, "JB", "Player.json")));
-            player["Name"] = "Alice";
-            File.WriteAllText(Path.Combine(DataPath, "Player"), player.ToString());
+            Save("Player", p => p["Name"] = "Alice");
             Boot();
             var menu = Host("show MainMenuView");
             Assert.Contains("PlayerDisplayName: \"Alice\"", menu);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Host;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -20,12 +21,19 @@ namespace Game.Tests
         {
             Directory.CreateDirectory(DataPath);
             if (tutorialsCompleted)
-                File.WriteAllText(Path.Combine(DataPath, "TutorialData"), "{\"MainMenu_Map_GamePlay\":{\"IsCompleted\":true},\"DeckAndHeal\":{\"IsCompleted\":true}," +
-                    "\"MainMenu_Shop\":{\"IsCompleted\":true},\"SpellSelectionAndDeployMent\":{\"IsCompleted\":true}}");
+                Save("TutorialData", json => { foreach (var flow in json.Properties()) flow.Value["IsCompleted"] = true; });
             Environment.SetEnvironmentVariable("JB_DATA_PATH", DataPath);
             EngineLoop.Reset();
             GameSparks.Core.GS.Reset();
             GameHost.Out = TextWriter.Null;
+        }
+
+        // A saved copy of a shipped JB/<name> file, changed by edit, as a previous session would leave it.
+        protected void Save(string name, Action<JObject> edit)
+        {
+            var json = JObject.Parse(File.ReadAllText(Path.Combine(EngineLoop.ResourcesRoot, "JB", name + ".json")));
+            edit(json);
+            File.WriteAllText(Path.Combine(DataPath, name), json.ToString());
         }
 
         // Starts the game as the host does (Loading, Main and its startup sequence, MainMenu).

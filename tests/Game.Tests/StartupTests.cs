@@ -20,14 +20,6 @@ namespace Game.Tests
     // Startup and persistence (SP1-SP3, SP5, SP6) and the callers of the core models (PV4, ME8).
     public class StartupTests : GameTest
     {
-        // A saved copy of a shipped JB/<name> file, changed by edit, as a previous session would leave it.
-        void Save(string name, Action<JObject> edit)
-        {
-            var json = JObject.Parse(File.ReadAllText(Path.Combine(EngineLoop.ResourcesRoot, "JB", name + ".json")));
-            edit(json);
-            File.WriteAllText(Path.Combine(DataPath, name), json.ToString());
-        }
-
         // Builds the Main scene, whose Awake runs the whole startup sequence; MainMenu is only requested.
         static void StartMain()
         {

@@ -14,12 +14,8 @@ namespace Game.Tests
         public TutorialTests() : base(tutorialsCompleted: false) { }
 
         // The shipped new player's data with the given flows already completed, saved as an earlier session leaves it.
-        void Completed(params string[] flows)
-        {
-            var json = JObject.Parse(File.ReadAllText(Path.Combine(EngineLoop.ResourcesRoot, "JB", "TutorialData.json")));
-            foreach (var flow in flows) json[flow]["IsCompleted"] = true;
-            File.WriteAllText(Path.Combine(DataPath, "TutorialData"), json.ToString());
-        }
+        void Completed(params string[] flows) =>
+            Save("TutorialData", json => { foreach (var flow in flows) json[flow]["IsCompleted"] = true; });
 
         static TutorialData Tutorial => Bound<TutorialData>();
 

@@ -173,16 +173,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PushRegistrationSucceedsAfterLogin()
+        public void PushRegistrationAfterLoginReportsTheServersAnswer()
         {
             Boot();
+            var proxy = Bound<IPushNotificationProxyService>();
             var statuses = new List<PushNotificationRegistrationStatus>();
-            Bound<IPushNotificationProxyService>().DeviceRegistrationStatus.AddListener(statuses.Add);
+            proxy.DeviceRegistrationStatus.AddListener(statuses.Add);
             Settle();
             Assert.Empty(statuses);
             Register("ann@mail", "pw");
             Settle();
             Assert.Equal(new[] { PushNotificationRegistrationStatus.SUCCESS }, statuses);
+            // A registration the server answers with errors (no push id) is reported as failed, not in progress.
+            proxy.RegisterDeviceForPushNotifications("");
+            Settle();
+            Assert.Equal(PushNotificationRegistrationStatus.PROXY_NOT_AVAILABLE, statuses[1]);
         }
 
         [Fact]

@@ -72,6 +72,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACardShowsASingleCounterAndAStoryWinWithNoCoinRewardShowsNone()
+        {
+            StartBattle(() =>
+            {
+                Mine("Baloo").StrongAgainst.Add("Sherkhan");
+                Mine("Baloo").WeakAgainst.Add("Kaa");
+                Bound<IEpisode>().Rewards.RemoveAll(r => r.Name == "Coin");
+            });
+            var card = UnityEngine.Object.FindObjectsOfType<EntryPointView>().Single(c => c.CharacterName.text == "Baloo");
+            Assert.Equal(("Sherkhan", "Kaa", "2"), (card.StrongAgainst.text, card.WeakAgainst.text, card.RequiredMana.text));
+
+            Host("call GameView OnClick Win");
+            EngineLoop.RunFor(3);
+            Host("call StatisticsPopupView OnContinueClick");
+            Assert.Equal("0", View<MissionOutroPopupView>().Reward.text);
+        }
+
+        [Fact]
         public void StoryBattleIsLostToAStrongerOpponentAndEndsOnce()
         {
             StartBattle(() => { Opponent("Sherkhan").Attack = 400; Opponent("Sherkhan").Health = Opponent("Sherkhan").CurrentHealth = 5000; });

@@ -100,17 +100,18 @@ namespace WelraVia.JB.Game {
         }
 
         /// <summary>
-        /// IsSpinning stops a second click from starting a spin that overlaps the first.
+        /// IsSpinning stops a second click from starting a spin that overlaps the first, and the
+        /// collected flag stops a spin once the wheel reward is taken.
         /// </summary>
         private void OnCollectClicked() {
-            if (!DailyBonusPopupView.IsSpinning) {
+            if (!DailyBonusPopupView.IsSpinning && !dailyRewardState.DailyWheelRewardIsCollected) {
                 RoutineRunner.StartRoutine(Spin());
             }
         }
 
         /// <summary>
-        /// Example with 8 slices and degrees = 100: 359 / 8 = 44 (integer division), 100 / 44 = 2,
-        /// so index = 8 - 1 - 2 = 5. rotateBy with 2 rounds is 718 + 100 = 818.
+        /// Example with 8 slices and degrees = 100: 360 / 8 = 45, 100 / 45 = 2.2 floors to 2,
+        /// so index = 8 - 1 - 2 = 5. rotateBy with 2 rounds is 720 + 100 = 820.
         /// </summary>
         IEnumerator Spin()
         {
@@ -121,10 +122,10 @@ namespace WelraVia.JB.Game {
             // The int overload excludes the max, so this gives 0 to 358.
             int degrees = UnityEngine.Random.Range(0, 359);
             int slicesCount = DailyBonusPopupView.coinsPrizeList.Count;
-            float index = slicesCount - 1 - Mathf.Floor(degrees / (359 / slicesCount));
+            float index = slicesCount - 1 - Mathf.Floor(degrees / (360f / slicesCount));
             Debug.Log("Price (" + index + ") will be: " + dailyRewardState.SlicePrices[(int)index]);
 
-            float rotateBy = (359 * rounds) + degrees;
+            float rotateBy = (360 * rounds) + degrees;
             Debug.Log("Ang = " + rotateBy);
             Vector3 startAngle = DailyBonusPopupView.SpinWheel.transform.eulerAngles;
             float spinTime = DailyBonusPopupView.SpinTimeInSeconds;
@@ -140,11 +141,13 @@ namespace WelraVia.JB.Game {
                 yield return null;
             }
 
-            // Cleared only after the animation ends, so a new spin can start only from here on.
+            // Cleared only after the animation ends; the collected flag then refuses a new spin.
             DailyBonusPopupView.IsSpinning = false;
             dailyRewardState.DailyWheelRewardIsCollected = true;
+            DailyBonusPopupView.CollectButton.interactable = false;
             DailyBonusData dailyBonusData = new DailyBonusData();
             dailyBonusData.dailyCoins = (DailyBonusPopupView.coinsPrizeList[(int)index]);
+            consumeDailyBonusSignal.Dispatch(new SpinnerOption { itemType = WelraVia.JB.Shop.ItemType.Coin, itemValue = dailyBonusData.dailyCoins.ToString() });
         }
 
 

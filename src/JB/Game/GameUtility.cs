@@ -42,12 +42,10 @@ namespace WelraVia.JB.Game{
 						
 						entryPoint.Character = character;
 
-                        // Two entries are read whenever the list is non-empty; a list of one
-                        // throws.
+                        // At most the first two entries are shown.
                         if (character.Character.StrongAgainst.Count > 0)
                         {
-                            entryPoint.StrongAgainst.text = string.Format("{0}, {1}", character.Character.StrongAgainst[0],
-                                                                    character.Character.StrongAgainst[1]);
+                            entryPoint.StrongAgainst.text = string.Join(", ", character.Character.StrongAgainst.Take(2));
                         }
                         else
                         {
@@ -56,8 +54,7 @@ namespace WelraVia.JB.Game{
 
                         if (character.Character.WeakAgainst.Count > 0)
                         {
-                            entryPoint.WeakAgainst.text = string.Format("{0}, {1}", character.Character.WeakAgainst[0],
-                                                                    character.Character.WeakAgainst[1]);
+                            entryPoint.WeakAgainst.text = string.Join(", ", character.Character.WeakAgainst.Take(2));
                         }
                         else
                         {

@@ -269,9 +269,8 @@ namespace WelraVia.JB.Game
                 MissionOutroPopupView.Result.text = "Congratulations! You have won! You get this gold as a reward for winning the battle";
                 if(Episode.EpisodeType == EpisodeType.Story)
                 {
-                    // Story wins show the episode's "Coin" reward; Find returns null when there is
-                    // none, and reading Count would then throw.
-                    MissionOutroPopupView.Reward.text = Episode.Rewards.Find(r => r.Name == "Coin").Count.ToString();
+                    // Story wins show the episode's "Coin" reward, 0 when it has none.
+                    MissionOutroPopupView.Reward.text = (Episode.Rewards.Find(r => r.Name == "Coin")?.Count ?? 0).ToString();
                 }
                 else
                 {

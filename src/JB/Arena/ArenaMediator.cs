@@ -89,8 +89,8 @@ namespace WelraVia.JB.Arena
 
             ArenaView.Episode = EpisodeService.GetEpisode(Arena.CurrentLevel);
 
-            // Throws if the episode rewards contain no "Coin" entry, since Find then returns null.
-            ArenaView.RewardCoins.text = EpisodeService.GetEpisode(Arena.CurrentLevel).Rewards.Find(r => r.Name == "Coin").Count.ToString();
+            // The episode's "Coin" reward, 0 when it has none.
+            ArenaView.RewardCoins.text = (EpisodeService.GetEpisode(Arena.CurrentLevel).Rewards.Find(r => r.Name == "Coin")?.Count ?? 0).ToString();
 
             // Needs ArenaView.Episode set first; SetLevelCharacters reads its opponents.
             ArenaView.SetLevelCharacters();

@@ -1,8 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
-using System.Timers;
 
 using strange.extensions.command.impl;
+using UnityEngine;
 
 using WelraVia.JB.Collection;
 
@@ -10,7 +11,7 @@ namespace WelraVia.JB
 {
 	/// <summary>
 	/// Heals active characters for the time passed since the last activity, then keeps healing one
-	/// point per timer tick.
+	/// point per HealFrequency_Sec of game time.
 	/// </summary>
 	public class HealWithTimeCommand : Command
 	{
@@ -25,6 +26,8 @@ namespace WelraVia.JB
 		public IActiveCharacterCollection ActiveCharacterCollection { get; set; }
 		[Inject]
 		public IPlayer Player { get; set; }
+		[Inject]
+		public IRoutineRunner RoutineRunner { get; set; }
 
 		public override void Execute ()
 		{
@@ -52,25 +55,24 @@ namespace WelraVia.JB
 		}
 
 		/// <summary>
-		/// System.Timers raises Elapsed on a thread pool thread, not Unity's main thread.
+		/// A coroutine of the shared runner, so it heals on Unity's main thread between frames, and
+		/// it stops with the app and goes on when it resumes.
 		/// </summary>
-		private void HealCharacters (object sender, ElapsedEventArgs e)
+		private IEnumerator HealCharacters ()
 		{
-			foreach (KeyValuePair<string, Character> pair in ActiveCharacterCollection) {
-				if(pair.Value.CurrentHealth < pair.Value.Health){
-					pair.Value.CurrentHealth += 1;
+			while (true) {
+				yield return new WaitForSeconds (TimeUtil.HealFrequency_Sec);
+				foreach (KeyValuePair<string, Character> pair in ActiveCharacterCollection) {
+					if(pair.Value.CurrentHealth < pair.Value.Health){
+						pair.Value.CurrentHealth += 1;
+					}
 				}
 			}
 		}
 
 		private void SetTimer ()
 		{
-			// The interval is in milliseconds, hence the conversion from seconds.
-			Timer aTimer = new Timer ();
-			// Hook up the Elapsed event for the timer.
-			aTimer.Elapsed += new ElapsedEventHandler (HealCharacters);
-			aTimer.Interval = TimeUtil.HealFrequency_Sec * 1000;
-			aTimer.Start ();
+			RoutineRunner.StartRoutine (HealCharacters ());
 		}
 	}
 }

@@ -50,7 +50,7 @@ namespace WelraVia.JB
         }
 
         /// <summary>
-        /// Refunds the reserved count; the entry is set to null rather than removed.
+        /// Refunds the reserved count and drops the entry, so a second call does nothing.
         /// </summary>
         public void ResetCachedConsumables(string character)
         {
@@ -58,7 +58,7 @@ namespace WelraVia.JB
             if (CachedConsumables.TryGetValue(character, out requirement))
             {
                 Consumables[requirement.Name] += requirement.Count;
-                CachedConsumables[character] = null;
+                CachedConsumables.Remove(character);
             }
         }
 

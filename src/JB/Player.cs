@@ -129,8 +129,8 @@ namespace WelraVia.JB
         }
 
         /// <summary>
-        /// Refunds the reserved amount and leaves a null entry under the character key, so a second
-        /// call finds that null entry and throws on requirement.Name.
+        /// Refunds the reserved amount and drops the entry, so a second call without a new
+        /// reservation does nothing.
         /// </summary>
         public void ResetCachedConsumables(string character)
         {
@@ -138,7 +138,7 @@ namespace WelraVia.JB
             if(CachedConsumables.TryGetValue(character, out requirement))
             {
                 Consumables[requirement.Name] += requirement.Count;
-                CachedConsumables[character] = null;
+                CachedConsumables.Remove(character);
             }
         }
 
@@ -161,16 +161,16 @@ namespace WelraVia.JB
         }
 
         /// <summary>
-        /// With addToName false nothing is added to either list, so CharacterNames and Characters
-        /// stay index-aligned only through the true path.
+        /// With addToName false only Characters gets the character, as when rebuilding it from the
+        /// loaded CharacterNames.
         /// </summary>
         public void AddCharacter(Character character, bool addToName)
         {
             if (addToName)
             {
                 CharacterNames.Add(character.Name);
-                Characters.Add(character);
             }
+            Characters.Add(character);
         }
 
         public void RemoveCharacter(Character character)
@@ -184,12 +184,11 @@ namespace WelraVia.JB
 
         /// <summary>
         /// Removes by index from both lists, which relies on CharacterNames and Characters sharing
-        /// order; if every remaining character is "Mowgli", or count exceeds what can be removed,
-        /// the loop never ends.
+        /// order; "Mowgli" is never removed, so it stops early once only "Mowgli" is left.
         /// </summary>
         public void RemoveCharacters(int count)
         {
-            while (count > 0)
+            while (count > 0 && Characters.Exists(c => c.Name != "Mowgli"))
             {
                 int characterIndex = UnityEngine.Random.Range(0, Characters.Count);
                 if (Characters[characterIndex].Name != "Mowgli")
@@ -207,13 +206,15 @@ namespace WelraVia.JB
         }
 
         /// <summary>
-        /// As with AddCharacter, passing false adds nothing at all.
+        /// As with AddCharacter, passing false adds to Spells only, as when rebuilding from the
+        /// loaded SpellNames.
         /// </summary>
         public void AddSpell(Spell spell, bool addToName)
         {
-            if (addToName && !SpellNames.Contains(spell.Name))
+            if (!addToName || !SpellNames.Contains(spell.Name))
             {
-                SpellNames.Add(spell.Name);
+                if (addToName)
+                    SpellNames.Add(spell.Name);
                 Spells.Add(spell);
             }
         }

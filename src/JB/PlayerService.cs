@@ -56,12 +56,12 @@ namespace WelraVia.JB
                 {
                     // Only names present in the active collection are resolved.
                     if (ActiveCharacterCollection.ContainsKey(c))
-                        player.Characters.Add(ActiveCharacterCollection[c]);
+                        player.AddCharacter(ActiveCharacterCollection[c], false);
                 }
 
                 foreach (string s in player.SpellNames)
                 {
-                    player.Spells.Add(ActiveSpellCollection[s]);
+                    player.AddSpell(ActiveSpellCollection[s], false);
 
                 }
                 foreach (string c in opponent.CharacterNames)

@@ -9,6 +9,7 @@ using UnityEngine;
 using WelraVia.JB;
 using WelraVia.JB.Collection;
 using WelraVia.JB.Deck;
+using WelraVia.JB.Episodes;
 using WelraVia.JB.MainMenu;
 using WelraVia.JB.MultiDeck;
 using Xunit;
@@ -85,6 +86,27 @@ namespace Game.Tests
             Assert.Equal(new[] { "Sherkhan" }, DeckNames());
             Assert.Equal("3 / 6", Slots());
             Assert.True(Card("Baloo").XOButton.interactable);
+        }
+
+        [Fact]
+        public void AHeroLeavingTheDeckGetsItsReservedPotionsBackOnce()
+        {
+            Boot();
+            var player = Bound<IPlayer>();
+            Bound<EmptyDeckSignal>().Dispatch();
+            Bound<IEpisode>().Requirements.Add(new Requirement("Baloo", "Banana", 2));
+            OpenDeck();
+            Click(Card("Baloo").OnXOClick);
+            Assert.Equal(1, player.Consumables["Banana"]);
+            Click(DeckCards().Single().OnXOClick);
+            Assert.Equal(3, player.Consumables["Banana"]);
+
+            // as in an episode that asks for nothing: in and out again without a reservation
+            Bound<IEpisode>().Requirements.Clear();
+            Click(Card("Baloo").OnXOClick);
+            Click(DeckCards().Single().OnXOClick);
+            Assert.Equal(3, player.Consumables["Banana"]);
+            Assert.Empty(player.Characters);
         }
 
         [Fact]

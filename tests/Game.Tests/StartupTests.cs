@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Host;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -72,12 +73,30 @@ namespace Game.Tests
             Assert.Equal(150, heroes["Baloo"].CurrentHealth);
         }
 
-        [Fact] // SP5: quitting saves the twelve files, and the next start prefers them over Resources
+        [Fact] // SP3: after that, heroes heal 1 HP a second of game time, on the frames, and no more once the game has quit
+        public void HeroesHealOnTheFramesOnlyWhileTheGameRuns()
+        {
+            Boot();
+            var baloo = Bound<IActiveCharacterCollection>()["Baloo"];
+            baloo.CurrentHealth = 100;
+            Thread.Sleep(1500);
+            Assert.Equal(100, baloo.CurrentHealth);
+            Host("wait 3");
+            Assert.InRange(baloo.CurrentHealth, 103, 104);
+
+            Host("quit");
+            int health = baloo.CurrentHealth;
+            Thread.Sleep(1500);
+            Assert.Equal(health, baloo.CurrentHealth);
+        }
+
+        [Fact] // SP5: quitting saves the twelve files, and the next start prefers them over Resources and rebuilds the deck and spells
         public void QuitSavesTheModelsAndTheNextStartReadsThem()
         {
             Boot("Main");
             Bound<IPlayer>().Consumables["Coin"] = 7;
             Bound<IArena>().CurrentLevel = "Arena2";
+            Bound<IPlayer>().AddSpell(Bound<IActiveSpellCollection>()["LastBlow"]);
             Host("quit");
 
             foreach (var file in new[] { "Player", "Configuration", "ActiveCharacterCollection", "ActiveSpellCollection",
@@ -87,6 +106,8 @@ namespace Game.Tests
             Boot("Main");
             Assert.Equal(7, Bound<IPlayer>().Consumables["Coin"]);
             Assert.Equal("Arena2", Bound<IArena>().CurrentLevel);
+            Assert.Equal(new[] { "Mowgli", "Baloo" }, Bound<IPlayer>().Characters.Select(c => c.Name));
+            Assert.Equal(new[] { "LastBlow" }, Bound<IPlayer>().Spells.Select(s => s.Name));
             Assert.True(Bound<IPlayer>().LastActivity > DateTime.Now.AddMinutes(-1));
         }
 

@@ -9,8 +9,10 @@ using UnityEngine;
 using WelraVia.JB;
 using WelraVia.JB.Collection;
 using WelraVia.JB.Deck;
+using WelraVia.JB.Episodes;
 using WelraVia.JB.MainMenu;
 using WelraVia.JB.MultiDeck;
+using WelraVia.JB.ShowHintPopup;
 using Xunit;
 
 namespace Game.Tests
@@ -112,6 +114,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALoadedDeckReplacesTheCurrentOneAndLeavesLockedHeroesOut()
+        {
+            Boot();
+            var player = Bound<IPlayer>();
+            Bound<IActiveCharacterCollection>().Add("Sherkhan", Bound<ICharacterCollection>().GetCharacter("Sherkhan"));
+            Bound<IEpisode>().Requirements.Add(new Requirement("Baloo", "HoneyPot", 1));
+            Bound<IEpisode>().Requirements.Add(new Requirement("Sherkhan", "HoneyPot", 9));
+            var loadDeck = Bound<GetCharDeckSignal>();
+            Host("load Deck"); // the one hero grid (the menu's match-making popup has one more)
+            Card("Baloo").OnXOClick();
+            Assert.Equal(2, player.Consumables["HoneyPot"]);
+
+            loadDeck.Dispatch(new List<Character> { Hero("Baloo") });
+            Assert.Equal(2, player.Consumables["HoneyPot"]);
+            Click(() => loadDeck.Dispatch(new List<Character> { Hero("Sherkhan") }));
+            Assert.Empty(DeckNames());
+            Assert.DoesNotContain("Baloo", player.CharacterNames);
+            Assert.Equal(3, player.Consumables["HoneyPot"]);
+        }
+
+        [Fact]
+        public void DeckCardsSitInTheDeckStripAndAReopenedDeckKeepsNoOldCards()
+        {
+            Boot();
+            OpenDeck();
+            Click(Card("Baloo").OnXOClick);
+            Assert.Equal(Grid().DeckCharacterRect, DeckCards().Single().transform.parent);
+
+            Host("call DeckView OnBackClick");
+            OpenDeck();
+            Bound<GetCharDeckSignal>().Dispatch(new List<Character> { Hero("Baloo") });
+            Assert.Equal(new[] { "Baloo" }, DeckNames());
+        }
+
+        [Fact]
         public void HealWithPotions()
         {
             Boot();
@@ -123,6 +160,26 @@ namespace Game.Tests
             Assert.Equal(150, Hero("Baloo").CurrentHealth);
             Assert.Equal(1, Bound<IPlayer>().Consumables["HoneyPot"]);
             Assert.DoesNotContain("HealPopupView", Host("views"));
+        }
+
+        [Fact]
+        public void ARemovedHealPopupOrDeckScreenNoLongerTakesTheSharedSignals()
+        {
+            Boot();
+            Host("load Deck");
+            var deck = View<DeckView>();
+            var heal = Grid().HealPopup.GetComponent<HealPopupView>();
+            Click(Card("Baloo").OnHealClick);
+            Object.Destroy(heal.gameObject);
+            GameHost.Settle();
+            Bound<IPlayer>().Consumables["HoneyPot"] = 7;
+            Click(Card("Baloo").OnHealClick);
+            Assert.Equal("3", heal.ActualPotionCount.text);
+
+            Host("call DeckView OnBackClick");
+            Host("load MainMenu");
+            Bound<VisitDeckSignal>().Dispatch();
+            Assert.False(deck.gameObject.activeSelf);
         }
 
         [Fact]
@@ -186,8 +243,10 @@ namespace Game.Tests
             var deck = View<DeckView>();
             Host("call DeckView OnSpellCardsButtonClick");
             Assert.False(deck.ActiveCollection.activeSelf);
+            Assert.True(deck.DeckCollection.activeSelf);
             Host("call DeckView OnCharacterCardsButtonClick");
             Assert.True(deck.ActiveCollection.activeSelf);
+            Assert.False(deck.DeckCollection.activeSelf);
             Host("call DeckView OnBackClick");
             Assert.False(View<MainMenuView>().DeckPopup.activeSelf);
         }

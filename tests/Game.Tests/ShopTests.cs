@@ -74,6 +74,10 @@ namespace Game.Tests
             var info = View<PotionInfoPopupView>();
             Assert.Equal("You Own : 5", info.PotionCount.text);
             Assert.Equal("Heals Sherkhan by 50.", info.LongDescription.text);
+            Object.Destroy(info.gameObject); // a removed popup no longer takes a card's click
+            GameHost.Settle();
+            cards.First().OnPotionCardClick();
+            Assert.Equal("You Own : 5", info.PotionCount.text);
 
             collection.OnBackClick();
             Assert.False(collection.gameObject.activeSelf);

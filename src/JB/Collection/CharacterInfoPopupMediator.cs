@@ -21,7 +21,6 @@ namespace WelraVia.JB.Collection
 		public override void OnRegister ()
 		{
 			CharacterInfoPopupView.Initialize ();
-			// Never removed in OnRemove, so the signal keeps this listener.
 			this.SetCharacterForInfoSignal.AddListener (SetCharacter);
 			CharacterInfoPopupView.CloseClickedSignal.AddListener(OnCloseClick);
 		}	
@@ -29,6 +28,7 @@ namespace WelraVia.JB.Collection
 		public override void OnRemove()
 		{
 			CharacterInfoPopupView.CloseClickedSignal.RemoveListener (OnCloseClick);
+			this.SetCharacterForInfoSignal.RemoveListener (SetCharacter);
 		}
 
 		private void OnCloseClick()

@@ -24,7 +24,6 @@ namespace WelraVia.JB.Collection
 		public override void OnRegister ()
 		{
 			PotionInfoPopupView.Initialize ();
-			// Never removed in OnRemove, so the signal keeps this listener.
 			this.SetPotionForInfoSignal.AddListener (SetPotion);
 			PotionInfoPopupView.CloseClickedSignal.AddListener(OnCloseClick);
 		}	
@@ -32,6 +31,7 @@ namespace WelraVia.JB.Collection
 		public override void OnRemove()
 		{
 			PotionInfoPopupView.CloseClickedSignal.RemoveListener (OnCloseClick);
+			this.SetPotionForInfoSignal.RemoveListener (SetPotion);
 		}
 
 		private void OnCloseClick()

@@ -25,7 +25,6 @@ namespace WelraVia.JB.Collection
 		public override void OnRegister ()
 		{
 			SpellInfoPopupView.Initialize ();
-			// Never removed in OnRemove, so the signal keeps this listener.
 			SetSpellForInfoSignal.AddListener (SetSpell);
 			SpellInfoPopupView.CloseClickedSignal.AddListener(OnCloseClick);
 		}	
@@ -33,6 +32,7 @@ namespace WelraVia.JB.Collection
 		public override void OnRemove()
 		{
 			SpellInfoPopupView.CloseClickedSignal.RemoveListener (OnCloseClick);
+			SetSpellForInfoSignal.RemoveListener (SetSpell);
 		}
 
 		private void OnCloseClick()

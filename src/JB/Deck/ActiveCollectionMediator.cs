@@ -333,13 +333,13 @@ namespace WelraVia.JB.Deck
 
 
 		/// <summary>
-		/// Empties the deck: all six slots free, the lock set cleared, deck cards destroyed, and
-		/// every hero selectable again.
+		/// Empties the deck: all six slots free, deck cards destroyed, heroes in the deck taken out
+		/// of the player, the multi-deck cache and their reservations, every hero selectable again,
+		/// and the lock set worked out afresh.
 		/// </summary>
 		private void ResetDeck()
 		{
 			this.SetLeftCount(6);
-			this.LockedCharacters.Clear();
 			foreach (DeckCharacterView dcc in this.ActiveCollectionView.deckCharacterHolder)
 			{
 				if (dcc == null)
@@ -351,9 +351,16 @@ namespace WelraVia.JB.Deck
 			this.ActiveCollectionView.deckCharacterHolder.Clear();
 			foreach (var entry in this.ActiveCollectionView.ActiveCharacterViews.Values)
 			{
+				if (entry.inDeck)
+				{
+					Player.RemoveCharacter(entry.Character);
+					multiDeck.RemoveAlteredCharacter(entry.Character.Name);
+					this.Player.ResetCachedConsumables(entry.Character.Name);
+				}
 				entry.inDeck = false;
 				entry.XOButton.interactable = true;
 			}
+			CheckRequirements();
 		}
 
 		/// <summary>

@@ -95,6 +95,15 @@ namespace WelraVia.JB.Deck
 				entry.Value.gameObject.SetActive(false);
 			}
 			this.ActiveCharacterViews.Clear();
+			// Deck cards belong to the old views, so they go with them; a card may already be
+			// destroyed by its own click.
+			foreach (DeckCharacterView dcc in this.deckCharacterHolder)
+			{
+				if (dcc != null)
+				{
+					Destroy(dcc.gameObject);
+				}
+			}
 			this.deckCharacterHolder.Clear();
 
 			if (activeCollection != null)
@@ -150,6 +159,8 @@ namespace WelraVia.JB.Deck
 				if (this.DeckCharacterView != null)
 				{
 					var DeckCharacterView = GameObject.Instantiate(this.DeckCharacterView);
+					// Initilize parents the card under this rect, the deck strip.
+					DeckCharacterView.RectTransform = this.DeckCharacterRect;
 					DeckCharacterView.ActiveCharacterView = activeCharacter;
 					DeckCharacterView.Initilize();
 					if (!this.deckCharacterHolder.Contains(DeckCharacterView))

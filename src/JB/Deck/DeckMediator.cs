@@ -87,7 +87,9 @@ namespace WelraVia.JB.Deck {
     public override void OnRemove() {
       this.DeckView.ClickedSignal.RemoveListener(this.OnClick);
       SetLeftCountSignal.RemoveListener(this.SetLeftCount);
-
+      ShowGoToShopPopupSignal.RemoveListener(ShowGoToShopPopup);
+      TutorialStep0CompletedSignal.RemoveListener(TutorialStep1);
+      visitDeckSignal.RemoveListener(VisitDeck);
     }
 
     private void OnEnable () {
@@ -219,13 +221,13 @@ namespace WelraVia.JB.Deck {
     private void ShowCharacterCards() {
 
       DeckView.ActiveCollection.SetActive(true);
+      DeckView.DeckCollection.SetActive(false);
     }
 
     //Showing deck collection with spells
     private void ShowSpellCards() {
-      // The spell button hides both collections and shows nothing in their place.
       DeckView.ActiveCollection.SetActive(false);
-      DeckView.DeckCollection.SetActive(false);
+      DeckView.DeckCollection.SetActive(true);
     }
     //Updating the HUD and hiding the deck view
     private void Back() {

@@ -50,11 +50,12 @@ namespace WelraVia.JB.Deck {
     }
     /// <summary>
     /// Called when the view is removed
-    /// Removing the event listener for onclick
+    /// Removing the event listeners, the shared show-heal-popup one included
     /// </summary>
     public override void OnRemove() {
       HealPopupView.CloseClickedSignal.RemoveListener(this.OnCloseClick);
       HealPopupView.HealClickedSignal.RemoveListener(OnHealClick);
+      ShowHealPopupSignal.RemoveListener(this.SetCharacter);
     }
     /// <summary>
     /// Setting the character details on heal popup

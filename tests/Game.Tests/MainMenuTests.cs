@@ -55,7 +55,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DailyBonusIsClaimedOnceAndOfferedAgainAfter24Hours()
+        public void DailyBonusIsClaimedOnceOfferedAgainAfter24HoursAndItsStreakStartsAgainAfter48()
         {
             Boot();
             Assert.True(Menu.DailyBonusPopup.activeSelf);
@@ -74,6 +74,14 @@ namespace Game.Tests
             Assert.True(Menu.DailyBonusPopup.activeSelf);
             Assert.Equal("X 20", Menu.DailyBonusText.text);
             Assert.Equal(2, Bound<IPlayer>().ConsecutiveDays);
+
+            Menu.OnDailyBonusClaim();
+            Bound<IPlayer>().ConsecutiveDays = 5;
+            Bound<IPlayer>().BonusClaimDate = DateTime.Now.AddHours(-72);
+            ReloadMenu();
+            Assert.True(Menu.DailyBonusPopup.activeSelf);
+            Assert.Equal("X 10", Menu.DailyBonusText.text);
+            Assert.Equal(1, Bound<IPlayer>().ConsecutiveDays);
         }
 
         [Fact]
@@ -261,11 +269,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HudShowsThePlayerAndBothPlusButtonsOpenTheShopOnCoins()
+        public void HudShowsThePlayerFollowsItsUpdatesAndBothPlusButtonsOpenTheShopOnCoins()
         {
             Boot();
             var hud = View<HUDView>();
             Assert.Equal(("1000", "10", "1", 50f), (hud.Coin.text, hud.Gem.text, hud.Level.text, hud.PlayerXPSlider.maxValue));
+            Bound<IPlayer>().Level = 2;
+            Bound<IPlayer>().XP = 30;
+            Bound<UpdateHUDSignal>().Dispatch();
+            Assert.Equal(("2", "30", "100", 100f), (hud.Level.text, hud.PlayerXP.text, hud.LevelXP.text, hud.PlayerXPSlider.maxValue));
             var menu = Menu;
             hud.OnAddGemClick();
             AssertShopOnCoins(menu);

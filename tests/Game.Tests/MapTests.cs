@@ -51,7 +51,20 @@ namespace Game.Tests
             Host("call ConfigurationIssuePopupView OnContinueClick");
             Assert.Equal(new[] { "Mowgli", "Baloo" }, Deck);
             Assert.False(Shown(View<ConfigurationIssuePopupView>()));
+            Assert.True(Shown(View<MapInputBlockerPopupView>())); // the story's own blocker
             Assert.Equal("Episode1: Sherkhan is near.", View<StoryPopupView>().Text.text);
+        }
+
+        [Fact] // the refresh every 5 s keeps one image per ready hero; closing lifts the map's blocker
+        public void ThePopupRefreshesItsHeroesInPlaceAndClosingItFreesTheMap()
+        {
+            OpenMap();
+            Host("call AreaView OnClick");
+            Assert.True(Shown(View<MapInputBlockerPopupView>()));
+            Host("wait 17");
+            Assert.Equal(2, View<ConfigurationIssuePopupView>().ContainerTransform.childCount);
+            Host("call ConfigurationIssuePopupView OnCloseClick");
+            Assert.False(Shown(View<MapInputBlockerPopupView>()));
         }
 
         [Fact]
@@ -164,6 +177,7 @@ namespace Game.Tests
             Assert.Equal("Episode1", Bound<IEpisode>().Name);
             Host("call ConfigurationIssuePopupView OnContinueClick");
             Assert.False(Shown(View<StoryPopupView>()));
+            Assert.False(Shown(View<MapInputBlockerPopupView>()));
             Assert.True(View<SpellPopupView>().gameObject.activeInHierarchy);
         }
 

@@ -186,6 +186,24 @@ namespace Game.Tests
             Assert.Equal(coins + 300, Player.Consumables["Coin"]);
         }
 
+        [Fact] // the menu loaded again leaves one tournament popup listening for the spells
+        public void APlayFromTheMenuLoadedAgainSendsOneMatchRequest()
+        {
+            Boot();
+            RegisterName();
+            Host("call MainMenuView OnTournamentClick");
+            Host("call RegistrableTournament(Clone) OnTournamentButtonClick");
+            Application.LoadLevel("MainMenu");
+            GameHost.Settle();
+            int plays = 0;
+            Bound<Welravia.Modules.Tournament.Signals.TournamentActionSignal>().AddListener((action, id) => plays += action == Welravia.Modules.Tournament.TournamentAction.Play ? 1 : 0);
+            Host("call MainMenuView OnTournamentClick");
+            Host("call PlayerRegisteredTournament(Clone) OnTournamentButtonClick");
+            Host("call DeckSelectionPopupView OnContinueClick");
+            Host("call SpellSelectionPopupView OnContinueClick");
+            Assert.Equal(1, plays);
+        }
+
         [Fact]
         public void ServerErrorsToastOrRefreshAndTakeTheSpinnerDown()
         {

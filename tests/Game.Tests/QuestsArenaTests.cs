@@ -171,6 +171,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASpellBoughtInTheShopCanBePickedForTheArena()
+        {
+            Boot();
+            Host("call MainMenuView OnShopClick");
+            Host("call ShopView OnSpellsClick");
+            Host("call SpellView OnPurchaseClick");
+            Host("call PurchaseSpellsConfirmationPopupView OnPurchaseClick");
+            Host("call ShopView OnBackClick");
+            Host("call MainMenuView OnArenaClick");
+            Host("call ArenaView OnPlayClick");
+            Host("call DeckSelectionPopupView OnContinueClick");
+            UnityEngine.Object.FindObjectsOfType<WelraVia.JB.Map.ActiveSpellView>().Single(v => v.Name.text == "Invincible").OnXOClick();
+            Assert.Contains("Invincible", Bound<IPlayer>().SpellNames);
+        }
+
+        [Fact]
         public void SpellSelectionOutsideTheArenaStartsNoArenaGame()
         {
             Boot();

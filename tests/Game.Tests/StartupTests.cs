@@ -79,6 +79,7 @@ namespace Game.Tests
             Bound<IPlayer>().Consumables["Coin"] = 7;
             Bound<IArena>().CurrentLevel = "Arena2";
             Host("quit");
+            Assert.NotEmpty(PlayerPrefs.GetString("SavedDate")); // the last-seen date MainView reads on the next start
 
             foreach (var file in new[] { "Player", "Configuration", "ActiveCharacterCollection", "ActiveSpellCollection",
                          "Spellcollection", "Common", "Story", "Multiplayer", "ActiveQuests", "TutorialData", "AchievementsList", "Arena" })

@@ -18,13 +18,7 @@ namespace WelraVia.JB.HUD
         public void Initialize()
         {
             ClickedSignal = new Signal<HUDButtonType>();
-            // Experience needed for a level: 50 × 2^(level−1), so levels 1 to 4 need 50, 100, 200
-            // and 400, and any higher level is capped at 1000. Set only once, when the view is
-            // initialised.
-            PlayerXPSlider.maxValue = Player.Level > 4 ? 1000 : (int)Math.Pow(2, Player.Level - 1) * 50;
             PlayerXPSlider.minValue = 0;
-            PlayerXP.text = Player.XP.ToString();
-            LevelXP.text = PlayerXPSlider.maxValue.ToString();
             UpdateHUD();
         }
 
@@ -33,6 +27,12 @@ namespace WelraVia.JB.HUD
         /// </summary>
         public void UpdateHUD()
         {
+            // Experience needed for a level: 50 × 2^(level−1), so levels 1 to 4 need 50, 100, 200
+            // and 400, and any higher level is capped at 1000. Set on every update, so a gain or a
+            // new level shows at once.
+            PlayerXPSlider.maxValue = Player.Level > 4 ? 1000 : (int)Math.Pow(2, Player.Level - 1) * 50;
+            PlayerXP.text = Player.XP.ToString();
+            LevelXP.text = PlayerXPSlider.maxValue.ToString();
             Coin.text = string.Format("{0}", Player.Consumables["Coin"]);
             Gem.text = string.Format("{0}", Player.Consumables["Gem"]);
             PlayerXPSlider.value = Player.XP;

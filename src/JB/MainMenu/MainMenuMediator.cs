@@ -767,9 +767,10 @@ var canvasInstance = UnityEngine.Object.FindObjectOfType<MainMenuView>();
 
 			DateTime currentTime = DateTime.Now;
 			// Hours since the last claim. Example: a claim 30 hours ago gives 30, which passes the
-			// 24-hour check below, while one 10 hours ago gives 10 and the bonus is not offered.
+			// 24-hour check below, while one 10 hours ago gives 10 and the bonus is not offered;
+			// more than 48 hours starts the streak again.
 			int timeDifference = (int)(currentTime - lastClaimDate).TotalHours;
-			if ((currentTime - lastClaimDate).TotalHours >= 24)
+			if ((currentTime - lastClaimDate).TotalHours >= 24 && timeDifference <= 48)
 			{
 				// A streak runs for at most five days. With ConsecutiveDays at 4 the next day is 5
 				// and is still eligible. At 5 the next day would be 6, so eligibility is refused

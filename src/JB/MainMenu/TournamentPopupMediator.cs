@@ -397,6 +397,7 @@ namespace WelraVia.JB.MainMenu
             PlayerRegisteredTournamentListResponseObtainedSignal.RemoveListener(OnRegisteredTournamentResponse);
             RegistrableTournamentListResponseObtainedSignal.RemoveListener(OnRegistrableTournamentResponse);
             PlayTournamentResponseObtainedSignal.RemoveListener(OnPlayTournamentResponse);
+            SpellsSelectedSignal.RemoveListener(OnSpellSelection);
             TournamentPopupView.LeaderboardBackClickedSignal.RemoveListener(OnLeaderboardBackClick);
             TournamentRewardClaimResponseObtainedSignal.RemoveListener(OnRewardClaimResponse);
             LeaderboardResponseObtainedSignal.RemoveListener(OnLeaderboardResponse);

@@ -38,8 +38,8 @@ namespace WelraVia.JB.Map
 
 			SetCollections(ActiveSpellCollection, SpellCollection);
 			getSpellDeckSignal.AddListener(OnDefaultDeck);
-			// An unlocked spell gets a new active view and hides its inactive view; the spell must
-			// already have an inactive view, or the indexer throws.
+			// An unlocked spell gets a new active view, wired to clicks, and hides its inactive view;
+			// the spell must already have an inactive view, or the indexer throws.
 			UpdateSpellDeckSignal.AddListener(OnSpellUnlock);
 		}
 
@@ -51,10 +51,9 @@ namespace WelraVia.JB.Map
 
 		private void OnSpellUnlock(Spell spell)
 		{
-			// This new view's ClickedSignal gets no OnXOClick listener, unlike views set up in
-			// SetCollections.
 			ActiveSpellView spellView = GameObject.Instantiate(ActiveSpellCollectionView.ActiveSpellView);
 			spellView.Initialize(spell);
+			spellView.ClickedSignal.AddListener(OnXOClick);
 			spellView.gameObject.SetActive(true);
 			spellView.transform.SetParent(ActiveSpellCollectionView.RectTransform, false);
 			ActiveSpellCollectionView.ActiveSpellViews.Add(spell.Name, spellView);
@@ -112,7 +111,7 @@ namespace WelraVia.JB.Map
 
 			foreach(var activeSpellView in ActiveSpellCollectionView.ActiveSpellViews)
 			{
-				// Subscribed once here, so spell views created afterwards are not wired to clicks.
+				// Views created later for unlocked spells are wired in OnSpellUnlock.
 				activeSpellView.Value.ClickedSignal.AddListener(OnXOClick);
 			}
 		}

@@ -184,9 +184,11 @@ namespace WelraVia.JB.Map
 		private void OnCloseClick()
 		{
 			Instantiate(Resources.Load("AudioPrefabs/ButtonClick"));
-			// Stops the repeating SetCharacters refresh started when the popup was shown.
+			// Stops the repeating SetCharacters refresh started when the popup was shown, and lifts
+			// the map blocker shown with it.
 			CancelInvoke();
 			ConfigurationIssuePopupView.Hide();
+			HideMapInputBlockerPopupSignal.Dispatch();
 		}
 
 		private void CloseVideosNotAvailablePopup()
@@ -306,11 +308,12 @@ namespace WelraVia.JB.Map
 
 		private void SetReadyCharacters()
 		{
-			// Earlier images are hidden and kept in the list, so the list grows on every refresh.
+			// Earlier images are destroyed and dropped, so the list holds only this refresh's images.
 			foreach (var image in ConfigurationIssuePopupView.CharacterImages)
 			{
-				image.gameObject.SetActive(false);
+				Destroy(image.gameObject);
 			}
+			ConfigurationIssuePopupView.CharacterImages.Clear();
 			foreach (var character in ReadyCharacters)
 			{
 				var image = Instantiate(ConfigurationIssuePopupView.CharacterImage);
@@ -345,6 +348,9 @@ namespace WelraVia.JB.Map
 				Player.AddCharacter(character, true);
 			}
 			SetCharactersOnSpellPopupSignal.Dispatch();
+			// Also plays the click sound and stops the repeating refresh; it runs before the story
+			// shows, so the blocker the story popup shows stays up.
+			OnCloseClick();
 			
 			if(ShowStoryAfterPopup)
 			{
@@ -354,9 +360,6 @@ namespace WelraVia.JB.Map
 			{
 				ConfigurationIssuePopupView.SpellPopup.SetActive(true);
 			}
-			
-			// Also plays the click sound and stops the repeating refresh.
-			OnCloseClick();
 		}
 
 		public void OnHealClick()

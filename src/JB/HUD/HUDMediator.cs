@@ -41,12 +41,10 @@ namespace WelraVia.JB.HUD
             }
         }
 
-        /// <summary>
-        /// UpdateHUDSignal's listener is not removed here.
-        /// </summary>
         public override void OnRemove()
         {
             HUDView.ClickedSignal.RemoveListener(OnClick);
+            UpdateHUDSignal.RemoveListener(UpdateHUD);
         }
     }
 }

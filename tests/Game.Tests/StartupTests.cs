@@ -98,6 +98,7 @@ namespace Game.Tests
             Bound<IArena>().CurrentLevel = "Arena2";
             Bound<IPlayer>().AddSpell(Bound<IActiveSpellCollection>()["LastBlow"]);
             Host("quit");
+            Assert.NotEmpty(PlayerPrefs.GetString("SavedDate")); // the last-seen date MainView reads on the next start
 
             foreach (var file in new[] { "Player", "Configuration", "ActiveCharacterCollection", "ActiveSpellCollection",
                          "Spellcollection", "Common", "Story", "Multiplayer", "ActiveQuests", "TutorialData", "AchievementsList", "Arena" })

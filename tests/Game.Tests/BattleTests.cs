@@ -49,8 +49,13 @@ namespace Game.Tests
         [Fact]
         public void StoryBattleIsWonByTheStrongerSideAndContinueKeepsXpRewardsAndEpisode()
         {
-            // the tournament day/week dates a win updates were never stored
-            StartBattle(() => { PlayerPrefs.DeleteKey("DayLastDate"); PlayerPrefs.DeleteKey("WeekLastDate"); });
+            // the tournament week date a win updates was never stored; the day began a day and a half ago with 4 wins
+            StartBattle(() =>
+            {
+                PlayerPrefs.DeleteKey("WeekLastDate");
+                PlayerPrefs.SetString("DayLastDate", Convert.ToString(DateTime.Now.AddHours(-36)));
+                PlayerPrefs.SetInt("DayWinsCount", 4);
+            });
             var player = Bound<IPlayer>();
             int coins = player.Consumables["Coin"];
             Assert.Equal("Defeat Sherkhan.", View<MissionIntroPopupView>().Intro.text);
@@ -61,6 +66,8 @@ namespace Game.Tests
             Assert.Equal(new[] { EndGameType.Won }, ends);
             Assert.Equal(10, player.XP);
             Assert.Contains("Episode1", Bound<IConfiguration>().CompletedEpisodeList);
+            // the past day's wins are posted and this win opens a new day
+            Assert.Equal(new[] { 1, 4 }, new[] { PlayerPrefs.GetInt("DayWinsCount"), PlayerPrefs.GetInt("PreviousDayWinCount") });
             EngineLoop.RunFor(3);
             Host("call StatisticsPopupView OnContinueClick");
             Assert.Equal("100", View<MissionOutroPopupView>().Reward.text);
@@ -118,6 +125,9 @@ namespace Game.Tests
         public void ASpellGivesItsInfluenceToTheFirstUnit()
         {
             StartBattle(() => Bound<IPlayer>().AddSpell(Bound<ISpellCollection>().GetSpell("SuperStrong")));
+            // with only the ranged hero out the cast fails: its button comes back, and the spell-less second button takes the news quietly
+            Assert.DoesNotContain("failed", Printed(() => Host("call SpellView OnDeployButtonClick")));
+            Assert.True(View<SpellView>().DeploySpellButton.interactable);
             Deploy("lane1");
 
             Host("call SpellView OnDeployButtonClick");
@@ -132,6 +142,24 @@ namespace Game.Tests
             var strip = View<GameplayView>().PlayerDeckScrollView.ContainerTransform.GetComponentsInChildren<DeckCardView>();
             Assert.Equal(new[] { "300", "150" }, strip.Select(c => c.CharacterHealth.text));
             Assert.Equal(new[] { false, true }, strip.Select(c => c.SpellImage1.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void EndingTheTurnLetsTheAiAttackAndItDeploysTheUnitItPutsOnAFreeCard()
+        {
+            // three opponents for two cards: one still waits when the first card is played; the hero harms none
+            StartBattle(() =>
+            {
+                Mine("Mowgli").Attack = 0;
+                foreach (var name in new[] { "Baloo", "Mowgli" })
+                    Bound<IEpisode>().OpponentCharacters.Add(Newtonsoft.Json.Linq.JObject.FromObject(Mine(name)).ToObject<Character>());
+            });
+
+            Host("call GameView OnClick EndTurn");
+            EngineLoop.RunFor(10);
+
+            Assert.True(View<GameView>().EndTurnButton.interactable);
+            Assert.Equal(new[] { "Baloo", "Mowgli", "Sherkhan" }, InGameCharacters.OpponentCharacters.Select(c => c.name).OrderBy(n => n));
         }
 
         [Fact]

@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARealMatchAfterABotSetUpMovesOnlyByThePeer()
+        public void ARealMatchAfterAnArenaBattleMovesOnlyByThePeerAndIsWonOnceWithItsLastUnit()
         {
             File.WriteAllText(Path.Combine(DataPath, "Arena"), "{\"NumberOfLevelsRemaining\": 1, \"CurrentLevel\": \"Arena2\"}");
             Boot();
@@ -120,6 +120,17 @@ namespace Game.Tests
             Host("call MissionIntroPopupView OnOkayClick");
             EngineLoop.RunFor(15);
             Assert.Equal(new[] { "Mowgli" }, InGameCharacters.OpponentCharacters.Select(c => c.name));
+
+            // the arena battle's scene is gone: the peer's units come onto this match's lanes alone
+            var ends = new List<EndGameType>();
+            Bound<EndGameSignal>().AddListener(ends.Add);
+            Host("peer spawn Baloo 2");
+            Host("peer spawn Sherkhan 1");
+            Assert.Equal(new[] { "Mowgli", "Baloo", "Sherkhan" }, InGameCharacters.OpponentCharacters.Select(c => c.name));
+            Host("peer died Baloo");
+            Host("peer died Sherkhan");
+            Host("peer died Mowgli");
+            Assert.Equal(new[] { EndGameType.Won }, ends);
         }
 
         // Registers a display name with the server, as the menu's registration popup does.

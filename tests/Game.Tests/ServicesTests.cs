@@ -27,16 +27,6 @@ namespace Game.Tests
     // server modules through their own signals and commands as MainContext binds them, against the server stand-in.
     public class ServicesTests : GameTest
     {
-        // What the game and the stand-ins print (Debug.Log and the SDK lines) while the action runs.
-        static string Printed(Action action)
-        {
-            var before = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try { action(); } finally { Console.SetOut(before); }
-            return output.ToString();
-        }
-
         static void Settle() => GameHost.Settle();
 
         static void Register(string user, string password) =>

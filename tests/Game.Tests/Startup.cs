@@ -55,6 +55,16 @@ namespace Game.Tests
             return output.ToString();
         }
 
+        // What the game and the stand-ins print (Debug.Log and the SDK lines) while the action runs.
+        protected static string Printed(Action action)
+        {
+            var before = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try { action(); } finally { Console.SetOut(before); }
+            return output.ToString();
+        }
+
         public void Dispose()
         {
             EngineLoop.Reset();

@@ -37,7 +37,7 @@ namespace WelraVia.JB.Game
         [Inject]
         public ILevelUpConfig LevelUpConfig { get; set; }
 
-        private IAttackStrategy AttackStratgy { get; set; }
+        private IAttackStrategy AttackStratgy { get; set; } = new AttackStrategy(new HighestAttackFirstStrategy());
 
         [Inject]
         public IEntryPointsStrategy EntryPointsStrategy { get; set; }

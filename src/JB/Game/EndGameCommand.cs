@@ -180,9 +180,9 @@ public class EndGameCommand : Command
 		DateTime lastDayDate = Convert.ToDateTime(PlayerPrefs.GetString ("DayLastDate", Convert.ToString(todDate)));
 		DateTime lastWeeklyDate = Convert.ToDateTime(PlayerPrefs.GetString ("WeekLastDate", Convert.ToString(todDate)));
 
-		// TimeSpan.Days is an integer, so "> 1 and < 2" is never true; only the > 2 reset branch
-		// can run for the day.
-		if((todDate-lastDayDate).Days > 1 && (todDate-lastDayDate).Days < 2)
+		// A win one to two days after the day's start posts that day's score and starts a new
+		// day; after more than two days the count starts again without a post.
+		if((todDate-lastDayDate).TotalDays > 1 && (todDate-lastDayDate).TotalDays < 2)
 		{
 			int tempwinCount = activePlayerDayCount-previousDayActivePlayerDay;
 			string leaderBoardId=GPGS.getInstance().OnedayTournamentId;
@@ -192,7 +192,7 @@ public class EndGameCommand : Command
 			activePlayerDayCount = 0;
 			lastDayDate = todDate;
 		}
-		else if((todDate-lastDayDate).Days > 2)
+		else if((todDate-lastDayDate).TotalDays > 2)
 		{
 			activePlayerDayCount = 0;
 			lastDayDate = todDate;

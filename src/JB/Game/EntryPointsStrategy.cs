@@ -31,6 +31,7 @@ namespace WelraVia.JB.Game {
                         UnityEngine.Transform sTransform = characterView.transform;
 
                         characterView.CharacterPositionType = CharacterPositionType.EntryPoint;
+                        entryPointView.Character = characterView;
                         entryPointView.IsEmpty = false;
                     }
                 }

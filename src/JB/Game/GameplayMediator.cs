@@ -178,6 +178,12 @@ namespace WelraVia.JB.Game
             DisableUISignal.RemoveListener(DisableUI);
             CharacterDiedSignal.RemoveListener(OnCharacterDeath);
             EndGameSignal.RemoveListener(OnEndGame);
+            SpawnCharacterSignal.RemoveListener(SpawnMultiplayerCharacter);
+            PlayerReadySignal.RemoveListener(OnPlayerReady);
+            LaneSelectedSignal.RemoveListener(OnLaneSelect);
+            ShowLanesSignal.RemoveListener(ShowLanes);
+            HideLanesSignal.RemoveListener(HideLanes);
+            SpellTutorialStep0CompletedSignal.RemoveListener(ResetTutorialGameObjects);
             ShowMultiplayerIntroPopupSignal.RemoveListener(ShowMultiplayerIntro);
         }
 
@@ -314,7 +320,7 @@ namespace WelraVia.JB.Game
                     EndGameSignal.Dispatch(EndGameType.Won);
                 }
             }
-            else if (CharacterNumber.OpponentCharacterCount <= 0)
+            else if (Episode.EpisodeType != EpisodeType.Multiplayer && CharacterNumber.OpponentCharacterCount <= 0)
             {
 
 

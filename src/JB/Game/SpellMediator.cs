@@ -47,7 +47,7 @@ namespace WelraVia.JB.Game
         /// </summary>
         private void OnSpellStatusReceived(string spellName, bool isSpellDeployed)
         {
-            if (!isSpellDeployed && spellName == SpellView.Spell.Name)
+            if (!isSpellDeployed && SpellView.Spell != null && spellName == SpellView.Spell.Name)
             {
                 Instantiate(Resources.Load("AudioPrefabs/ClickError"));
                 SpellView.DeploySpellButton.interactable = true;

@@ -93,6 +93,11 @@ namespace Game.Tests
             Assert.Contains(baloo, InGameCharacters.LaneTwoCharacters);
             Assert.Empty(ends);
 
+            // the player's hero throws at it, and only the peer casts the peer's spells
+            EngineLoop.RunFor(25);
+            Assert.True(Bound<IOpponent>().Characters.Find(c => c.Name == "Baloo").InGameHealth < 150);
+            Assert.Empty(baloo.Influences);
+
             peer.SendData(121, RTData.Get().SetInt(2, 0));
             EngineLoop.RunFor(1);
             Assert.Equal(new[] { EndGameType.Won }, ends);

@@ -147,7 +147,7 @@ namespace WelraVia.JB.Game
         {
             // The empty check runs before the filter, so a list holding only deployed cards still
             // reaches deployCharacter as an empty list.
-            if (characters.Count != 0)
+            if (characters.Count != 0 && Episode.OpponentIsAI)
             {
                 // Only cards still in Instantiation state are candidates. DeployCharacterCommand
                 // moves placed cards to DropZone, so they drop out here.
@@ -165,15 +165,18 @@ namespace WelraVia.JB.Game
         /// </summary>
         public void setAttackStrategy()
         {
-            int AlterAction = this.AttackStrategyNew.attackStrategy();
-            this.SetAttackSignalBack.Dispatch(AlterAction);
+            if (Episode.OpponentIsAI)
+            {
+                int AlterAction = this.AttackStrategyNew.attackStrategy();
+                this.SetAttackSignalBack.Dispatch(AlterAction);
+            }
         }
 
         public void setMowlgiAttackStrategy() 
         {
-            // Only Multiplayer gets a reply. In other episodes nothing is dispatched on
-            // SetMowgliAttackSignalBack.
-            if (Episode.EpisodeType == WelraVia.JB.Episodes.EpisodeType.Multiplayer)
+            // Only a multiplayer match against a bot gets a reply. Elsewhere nothing is dispatched
+            // on SetMowgliAttackSignalBack.
+            if (Episode.EpisodeType == WelraVia.JB.Episodes.EpisodeType.Multiplayer && Episode.OpponentIsAI)
             {
                 int AlterAction = this.MowgliStrategy.attackStrategy();
                 this.SetMowgliAttackSignalBack.Dispatch(AlterAction);
@@ -186,7 +189,7 @@ namespace WelraVia.JB.Game
         public void setSpellForBots(WelraVia.JB.Collection.ISpellCollection SpellCollection ,IOpponent Opponent)
         {
             // Bot spells are cast only in Multiplayer.
-            if (Episode.EpisodeType == WelraVia.JB.Episodes.EpisodeType.Multiplayer)
+            if (Episode.EpisodeType == WelraVia.JB.Episodes.EpisodeType.Multiplayer && Episode.OpponentIsAI)
             {
                 this.SpellStrategy.Strategy(SpellCollection, Opponent);
             }

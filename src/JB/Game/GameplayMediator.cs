@@ -574,7 +574,11 @@ namespace WelraVia.JB.Game
             // 0.
             CheckForTutorial();
             GameplayView.StartGame();
-            DeployOpponentSpells();
+            // A human opponent casts its own spells; only an AI's are cast here.
+            if (Episode.OpponentIsAI || Episode.EpisodeType != EpisodeType.Multiplayer)
+            {
+                DeployOpponentSpells();
+            }
             Debug.Log("-> Game is starting.");
         }
 

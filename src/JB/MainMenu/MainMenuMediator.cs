@@ -187,7 +187,7 @@ namespace WelraVia.JB.MainMenu
 				kvp.Value.ResetCurrentValues();
 			}
 		}
-		private void OnDailyBonusResponseOrginal(DailyRewardsState bonusData)
+		private void OnDailyBonusResponseOriginal(DailyRewardsState bonusData)
 		{
 			Debug.Log("I am here dude");
 			MainMenuView.DailyBonusImage.sprite = Resources.Load<Sprite>("JB/PotionPackSprites/" + Player.DailyBonusType);
@@ -319,10 +319,10 @@ var canvasInstance = UnityEngine.Object.FindObjectOfType<MainMenuView>();
 		void CheckForTutorial()
 		{
 			int tutorialStep = 0;
-			int isMainMenuOrGamePlay = 0;
+			int tutorialFlowId = 0;
 			if (TutorialData.MainMenu_Map_GamePlay.IsCompleted == false)
 			{
-				isMainMenuOrGamePlay = TutorialData.MainMenu_Map_GamePlay.TutorialFlowId;
+				tutorialFlowId = TutorialData.MainMenu_Map_GamePlay.TutorialFlowId;
 				tutorialStep = TutorialData.MainMenu_Map_GamePlay.MainMenuTutorialStep;
 				// While the first tutorial is running, the achievement and quest visit times are
 				// reset to now.
@@ -336,12 +336,12 @@ var canvasInstance = UnityEngine.Object.FindObjectOfType<MainMenuView>();
 					return;
 				}
 				tutorialStep = TutorialData.MainMenu_Shop.MainMenuTutorialStep;
-				isMainMenuOrGamePlay = TutorialData.MainMenu_Shop.TutorialFlowId;
+				tutorialFlowId = TutorialData.MainMenu_Shop.TutorialFlowId;
 			}
 			switch (tutorialStep)
 			{
 				case 0:
-					switch (isMainMenuOrGamePlay)
+					switch (tutorialFlowId)
 					{
 						case 0:
 							TutorialStep00 ();
@@ -352,7 +352,7 @@ var canvasInstance = UnityEngine.Object.FindObjectOfType<MainMenuView>();
 					}
 					break;
 				case 1:
-					switch (isMainMenuOrGamePlay)
+					switch (tutorialFlowId)
 					{
 						case 0:
 							TutorialStep01 ();

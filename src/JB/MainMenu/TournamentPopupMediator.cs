@@ -146,18 +146,18 @@ namespace WelraVia.JB.MainMenu
         }
 #region TournamentLeaderboard
 
-        static void OnLeaderboardResponse(List<LeaderboardItem> obj)
+        static void OnLeaderboardResponse(List<LeaderboardItem> leaderboardItems)
         {
             TournamentPopupMediator mediator = GameObject.FindObjectOfType<TournamentPopupMediator>();
-            mediator.HandleLeaderboardResponse(obj);
+            mediator.HandleLeaderboardResponse(leaderboardItems);
         }
-        private void HandleLeaderboardResponse(List<LeaderboardItem> obj)
+        private void HandleLeaderboardResponse(List<LeaderboardItem> leaderboardItems)
         {
-            for (int i = 0; i < TournamentPopupView.PlayerNames.Length && i < TournamentPopupView.Ranks.Length && i < TournamentPopupView.Win_Loss.Length && i < obj.Count; i++)
+            for (int i = 0; i < TournamentPopupView.PlayerNames.Length && i < TournamentPopupView.Ranks.Length && i < TournamentPopupView.Win_Loss.Length && i < leaderboardItems.Count; i++)
             {
-                TournamentPopupView.PlayerNames[i].text = obj[i].Name;
-                TournamentPopupView.Ranks[i].text = obj[i].Rank;
-                TournamentPopupView.Win_Loss[i].text = string.Format("{0} / {1}", obj[i].Wins, obj[i].Losses);
+                TournamentPopupView.PlayerNames[i].text = leaderboardItems[i].Name;
+                TournamentPopupView.Ranks[i].text = leaderboardItems[i].Rank;
+                TournamentPopupView.Win_Loss[i].text = string.Format("{0} / {1}", leaderboardItems[i].Wins, leaderboardItems[i].Losses);
             }
             HideLoading();
         }
@@ -358,10 +358,10 @@ namespace WelraVia.JB.MainMenu
         private string GetTimeLeft(long time)
         {
             int hours = (int)time / 3600;
-            var timeValue = hours / 24 >= 1 ? " days" : " hr";
+            var timeUnit = hours / 24 >= 1 ? " days" : " hr";
             var timePrefix = "~";
-            var timeQuality = (hours / 24 >= 1 ? (hours / 24).ToString() : hours.ToString());
-            return string.Format("{0}{1}{2}", timePrefix, timeQuality, timeValue);
+            var timeQuantity = (hours / 24 >= 1 ? (hours / 24).ToString() : hours.ToString());
+            return string.Format("{0}{1}{2}", timePrefix, timeQuantity, timeUnit);
         }
 
         private void ShowPopup()

@@ -26,7 +26,7 @@ public class InGameNotificationPopupMediator : Mediator
     [Inject]
     public AddToPlayerConsumablesSignal AddToPlayerConsumablesSignal { get; set; }
 
-    private InGamePushNotification _InGamePushNotification;
+    private InGamePushNotification _inGamePushNotification;
 
     public override void OnRegister()
     {
@@ -34,7 +34,7 @@ public class InGameNotificationPopupMediator : Mediator
         InGameNotificationPopupView.CloseClickedSignal.AddListener(OnCloseClick);
         InGameNotificationPopupView.ContinueClickedSignal.AddListener(GameNotificationOkOrClaimClicked);
         
-        PushNotificationReceivedInGameSignal.AddListener(OnRecievingInGamePushNotification);
+        PushNotificationReceivedInGameSignal.AddListener(OnReceivingInGamePushNotification);
     }
 
     void GameNotificationOkOrClaimClicked()
@@ -49,12 +49,12 @@ public class InGameNotificationPopupMediator : Mediator
         InGameNotificationPopupView.ContinueClickedSignal.RemoveListener(GameNotificationOkOrClaimClicked);
     }
 
-    private static void OnRecievingInGamePushNotification(InGamePushNotification n)
+    private static void OnReceivingInGamePushNotification(InGamePushNotification n)
     {
-        var ddc = FindObjectOfType<InGameNotificationPopupMediator>();
-        if (ddc != null)
+        var mediator = FindObjectOfType<InGameNotificationPopupMediator>();
+        if (mediator != null)
         {
-            ddc.ShowPopup(n);
+            mediator.ShowPopup(n);
         }
     }
 
@@ -83,7 +83,7 @@ public class InGameNotificationPopupMediator : Mediator
         }
         InGameNotificationPopupView.NotificationButtonText.text = "OK";
         
-        _InGamePushNotification = n;
+        _inGamePushNotification = n;
 
         InGameNotificationPopupView.Show();
     }
@@ -97,10 +97,10 @@ public class InGameNotificationPopupMediator : Mediator
     }
     private void AddRewardToPlayerConsumables()
     {
-        if(_InGamePushNotification.MessageData["notificationType"]=="reward" || _InGamePushNotification.MessageData["notificationType"]== "TournamentReward")
+        if(_inGamePushNotification.MessageData["notificationType"]=="reward" || _inGamePushNotification.MessageData["notificationType"]== "TournamentReward")
         {
-            string consumableType = _InGamePushNotification.MessageData["type"];
-            int consumableValue = Convert.ToInt32(_InGamePushNotification.MessageData["value"]);
+            string consumableType = _inGamePushNotification.MessageData["type"];
+            int consumableValue = Convert.ToInt32(_inGamePushNotification.MessageData["value"]);
 
             Debug.Log($"{consumableType} = {consumableValue}");
             if (consumableType.Equals("honeypot",StringComparison.OrdinalIgnoreCase))

@@ -221,18 +221,18 @@ namespace WelraVia.JB.HintPopups
 		/// at LevelNeeded or above for DeckBuilder. For example, Stages 3 with LevelNeeded 5 needs
 		/// three characters at level 5 or higher. Other types return false.
 		/// </summary>
-		bool IsAchievementCompleted(KeyValuePair<string, Achievement> namePairAchievement, IPlayer Player, IActiveCharacterCollection activeCharacterCollection)
+		bool IsAchievementCompleted(KeyValuePair<string, Achievement> namePairAchievement, IPlayer player, IActiveCharacterCollection activeCharacterCollection)
         {
             if (namePairAchievement.Value.AchievementType == AchievementType.Units)
             {
-                if (Player.NumberOfUnitsDefeated >= namePairAchievement.Value.Stages)
+                if (player.NumberOfUnitsDefeated >= namePairAchievement.Value.Stages)
                 {
                     return true;
                 }
             }
             else if (namePairAchievement.Value.AchievementType == AchievementType.Battles)
             {
-                if (Player.NumberOfWins >= namePairAchievement.Value.Stages)
+                if (player.NumberOfWins >= namePairAchievement.Value.Stages)
                 {
                     return true;
                 }

@@ -96,7 +96,7 @@ namespace WelraVia.JB.HUD
             // previous count of 100.
             int currentCount = Player.Consumables["Coin"];
             int previousCount = currentCount - count;
-            for (int i = 0, loopTo = count; i < loopTo; i++)
+            for (int i = 0; i < count; i++)
                 previousCount++;
             HUDView.Coin.text = currentCount.ToString();
 

@@ -21,7 +21,6 @@ namespace WelraVia.JB.HUD
         private void UpdateHUD()
         {
 			Coin.text = string.Format("{0}",Player.Consumables["Coin"].ToString());
-	        int value = 0;
         }
     }
 }

@@ -251,10 +251,9 @@ namespace WelraVia.JB.Spinner {
             if (_currentLerpRotationTime > duration || Circle.transform.eulerAngles.z == _finalAngle) {
                 _currentLerpRotationTime = duration;
 
-                float finalAngle = this._finalAngle;
                 // Keeps the landing angle in (-360, 0] as both the award key and the start of the
                 // next spin.
-                _startAngle = finalAngle % 360;
+                _startAngle = _finalAngle % 360;
 
                 GiveAwardByAngle();
                 _isStarted = false;

@@ -17,16 +17,16 @@ namespace WelraVia.JB.Main
             PersistSignal = new Signal();
             String SavedDate = PlayerPrefs.GetString("SavedDate", System.DateTime.Now.ToString());
             {
-                DateTime date1 = Convert.ToDateTime(SavedDate);
+                DateTime lastSavedDate = Convert.ToDateTime(SavedDate);
                 DateTime CurrentDate = DateTime.Now;
-                TimeSpan ts = (CurrentDate - date1);
+                TimeSpan ts = (CurrentDate - lastSavedDate);
                 int differenceCount = ts.Days;
                 if (differenceCount == 1)
                 {
                     Debug.Log("consecutive days");
-                    Dictionary<string, string> kv = new Dictionary<string, string>();
-                    kv["PlayerId"] = SystemInfo.deviceUniqueIdentifier;
-                    semusi.appICE.tagEvent("ConsecutiveDays", kv);
+                    Dictionary<string, string> appIceData = new Dictionary<string, string>();
+                    appIceData["PlayerId"] = SystemInfo.deviceUniqueIdentifier;
+                    semusi.appICE.tagEvent("ConsecutiveDays", appIceData);
                     PlayerPrefs.SetString("SavedDate", DateTime.Now.ToString());
                 }
                 else if (differenceCount > 1)

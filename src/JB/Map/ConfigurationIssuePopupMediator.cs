@@ -141,9 +141,9 @@ namespace WelraVia.JB.Map
 		/// </summary>
 		static void OnRewardSuccess(string rewardType)
 		{			
-			ConfigurationIssuePopupMediator confv = FindObjectOfType<ConfigurationIssuePopupMediator>();
-			if (confv != null) {
-				confv.DoOnRewardSuccess(rewardType);
+			ConfigurationIssuePopupMediator mediator = FindObjectOfType<ConfigurationIssuePopupMediator>();
+			if (mediator != null) {
+				mediator.DoOnRewardSuccess(rewardType);
 			}
 		}
 		

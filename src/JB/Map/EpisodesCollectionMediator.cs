@@ -94,13 +94,13 @@ namespace WelraVia.JB.Map
 			// The episode is updated before the required heroes are read from
 			// Episode.Configuration below.
 			UpdateEpisodeSignal.Dispatch(episode.Name);
-			SetRequriredCharacters();
+			SetRequiredCharacters();
 			// False sends the popup to spell selection on continue rather than the story.
 			ShowConfigurationIssuePopupSignal.Dispatch(episode.Area, RequiredCharacterCollection, false);
 			SetCharactersOnSpellPopupSignal.Dispatch ();
 		}
 		
-		private void SetRequriredCharacters()
+		private void SetRequiredCharacters()
 		{
 			RequiredCharacterCollection.Clear();
 			foreach (var characterTypePair in Episode.Configuration)

@@ -49,7 +49,7 @@ namespace WelraVia.JB.Map
 		public Welravia.Analytics.SendAnalyticsSignal SendAnalyticsSignal {get;set;}
 
 		public RectTransform RectTransform;
-		List<RectTransform> trans = new List<RectTransform>();
+		List<RectTransform> visibleAreaTransforms = new List<RectTransform>();
 
         /// <summary>
         /// Initialize must run before any listener is added, because it creates the view's signals;
@@ -294,11 +294,11 @@ namespace WelraVia.JB.Map
         /// <summary>
         /// Marks the named area visible, then restyles every area. The named one is focused and
         /// clickable, other unlocked ones are dimmed and not clickable, and locked ones are hidden.
-        /// The trans list collects the visible areas in MapView.Areas order.
+        /// The visibleAreaTransforms list collects the visible areas in MapView.Areas order.
         /// </summary>
         private void HighlightArea(string areaName)
 		{
-			trans.Clear ();
+			visibleAreaTransforms.Clear ();
             var area = Configuration.GetArea(areaName);
             area.Visible = true;
             int i = 0;
@@ -313,14 +313,14 @@ namespace WelraVia.JB.Map
                         item.gameObject.SetActive(true);
                         FocusArea(item);
                         item.gameObject.GetComponent<Button>().interactable = true;
-						trans.Add (item.gameObject.GetComponent<RectTransform> ());
+						visibleAreaTransforms.Add (item.gameObject.GetComponent<RectTransform> ());
                     }
                     else
                     {
                         item.SetAlpha(LOW_ALPHA);
                         item.gameObject.SetActive(true);
                         item.gameObject.GetComponent<Button>().interactable = false;
-						trans.Add (item.gameObject.GetComponent<RectTransform> ());
+						visibleAreaTransforms.Add (item.gameObject.GetComponent<RectTransform> ());
                     }
                 }
                 else
@@ -332,15 +332,15 @@ namespace WelraVia.JB.Map
         }
 
 		/// <summary>
-		/// Links the last two collected areas with the foot-path line, so trans needs at least two
-		/// entries or indexing fails.
+		/// Links the last two collected areas with the foot-path line, so visibleAreaTransforms needs
+		/// at least two entries or indexing fails.
 		/// </summary>
 		IEnumerator FootPathAnim()
 		{
 			int i = 0;
 			MapView.footRenderer.transforms = new RectTransform[2];
-			MapView.footRenderer.transforms [0] = trans [trans.Count - 2];
-			MapView.footRenderer.transforms [1] = trans [trans.Count - 1];
+			MapView.footRenderer.transforms [0] = visibleAreaTransforms [visibleAreaTransforms.Count - 2];
+			MapView.footRenderer.transforms [1] = visibleAreaTransforms [visibleAreaTransforms.Count - 1];
 
 			yield return null;
 		}
@@ -353,12 +353,12 @@ namespace WelraVia.JB.Map
         void FocusArea(AreaView area)
         {
             RectTransform = area.transform as RectTransform;
-            var mapPostion = MapView.MapContent.rectTransform.rect.width;
-            var mapPosYAxis = MapView.MapContent.rectTransform.rect.height;
+            var mapWidth = MapView.MapContent.rectTransform.rect.width;
+            var mapHeight = MapView.MapContent.rectTransform.rect.height;
           
-            var x = RectTransform.anchoredPosition.x/mapPostion;
-            var Y = RectTransform.anchoredPosition.y / mapPosYAxis;
-            var focusVec2 = new Vector2(x,Y);
+            var x = RectTransform.anchoredPosition.x/mapWidth;
+            var y = RectTransform.anchoredPosition.y / mapHeight;
+            var focusVec2 = new Vector2(x,y);
             MapView.ScrollRect.normalizedPosition = focusVec2;
            
         }

@@ -31,7 +31,7 @@ namespace WelraVia.JB.Episodes
 		/// The arguments go player, opponent, match, then tournament; all four are strings, so
 		/// swapping two still compiles.
 		/// </summary>
-		void SetMatchIDs(string playerID, string opponentID, string mathcID, string tournamentID);
+		void SetMatchIDs(string playerID, string opponentID, string matchID, string tournamentID);
 	}
 
 	public interface IEpisodeService

@@ -179,16 +179,16 @@ namespace WelraVia.JB.Arena
             {
                 if (Input.GetKeyDown(KeyCode.Escape))
                 {
-                    bool All = true;
+                    bool noDialogClosed = true;
                     foreach (var item in ArenaView.DialogPopups)
                     {
                         if (item.activeInHierarchy)
                         {
                             item.SetActive(false);
-                            All = false;
+                            noDialogClosed = false;
                         }
                     }
-                    if (All)
+                    if (noDialogClosed)
                     {
                         Application.LoadLevelAsync("MainMenu");
                     }

@@ -18,8 +18,7 @@ namespace WelraVia.JB.Arena
         public void LoadArena()
         {
             string json = JSONUtility.GetJSON("Arena");
-           Arena ArenaChainDef = Newtonsoft.Json.JsonConvert.DeserializeObject<Arena>(json);
-            BindArenaSignal.Dispatch(ArenaChainDef);
+            BindArenaSignal.Dispatch(Newtonsoft.Json.JsonConvert.DeserializeObject<Arena>(json));
         }
 
 

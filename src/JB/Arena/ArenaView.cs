@@ -63,14 +63,13 @@ namespace WelraVia.JB.Arena
         {
             foreach (var character in Episode.OpponentCharacters)
             {
-                Image imageTemp;
-                imageTemp = Instantiate(CharacterImage);
+                Image image = Instantiate(CharacterImage);
 
-                imageTemp.sprite = AtlasManager.GetInstance().GetSprite("Shop", character.Name);
+                image.sprite = AtlasManager.GetInstance().GetSprite("Shop", character.Name);
 
-                imageTemp.gameObject.SetActive(true);
+                image.gameObject.SetActive(true);
 
-                imageTemp.transform.SetParent(ContainerTransform, false);
+                image.transform.SetParent(ContainerTransform, false);
             }
         }
 

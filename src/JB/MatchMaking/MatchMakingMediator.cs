@@ -148,18 +148,18 @@ namespace WelraVia.JB.MatchMaking
             {
                 // Work is routed through the scene's mediator found by FindObjectOfType rather
                 // than this instance; this throws if no MatchMakingMediator is in the scene.
-                MatchMakingMediator prevVar = UnityEngine.Object.FindObjectOfType<MatchMakingMediator>();
-                prevVar.MatchMakingView.AdPanel.SetActive(false);
+                MatchMakingMediator mediator = UnityEngine.Object.FindObjectOfType<MatchMakingMediator>();
+                mediator.MatchMakingView.AdPanel.SetActive(false);
                 DestroyPrevDeckCards.Dispatch();
-                prevVar.ShowDeck();
+                mediator.ShowDeck();
                 // Deck selection always opens on deck 0; the returned index is broadcast so
                 // listeners load that deck.
                 byte value = multiDeck.SetActiveDeckIndex(0);
                 multiDeckSignal.Dispatch (value);
                 // After an ad, the player is credited the entry amount of the currency chosen in
                 // OnChallengeClick.
-                prevVar.AddToPlayerConsumablesSignal.Dispatch(prevVar.Configuration.CurrencyTypeForMultiplayer, prevVar.Configuration.CurrencyTypeForMultiplayer == "Coin" ? prevVar.Configuration.CoinNeededForMultiplayer : prevVar.Configuration.GemNeededForMultiplayer);
-                prevVar.SendAnalytics();
+                mediator.AddToPlayerConsumablesSignal.Dispatch(mediator.Configuration.CurrencyTypeForMultiplayer, mediator.Configuration.CurrencyTypeForMultiplayer == "Coin" ? mediator.Configuration.CoinNeededForMultiplayer : mediator.Configuration.GemNeededForMultiplayer);
+                mediator.SendAnalytics();
                 JalbeTec.Singleton.GenericSingleton<AndriodService>.agent.adjust.TrackAdjustEvent("WatchVideoAdArena");
             }
         }

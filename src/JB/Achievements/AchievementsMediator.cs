@@ -100,17 +100,17 @@ namespace WelraVia.JB.Achievements
         /// so the "done/total" header stays the same total and the next achievement of the same
         /// type appears.
         /// </summary>
-        private void OnClaimClick(AchievementsItemView AchievementsItemView)
+        private void OnClaimClick(AchievementsItemView itemView)
         {
-            AddToPlayerConsumablesSignal.Dispatch("Coin", AchievementsItemView.Achievement.RewardCoins);
+            AddToPlayerConsumablesSignal.Dispatch("Coin", itemView.Achievement.RewardCoins);
             Instantiate(Resources.Load("AudioPrefabs/AchievementClaim"));
             Player.NumberOfAchievementsCompleted++;
-            AchievementsData.Remove(AchievementsItemView.NameValueAchievement.Key);
+            AchievementsData.Remove(itemView.NameValueAchievement.Key);
             MakeBlank();
             SetItemCollection();
             UpdateHUDSignal.Dispatch();
             // The reward value sent is the coin amount, not a count.
-            SendAnalyticsSignal.Dispatch(new EventHit("AchievementRewardClaim", "Finished " + AchievementsItemView.NameValueAchievement.Key, "AchievementUser", AchievementsItemView.Achievement.RewardCoins));
+            SendAnalyticsSignal.Dispatch(new EventHit("AchievementRewardClaim", "Finished " + itemView.NameValueAchievement.Key, "AchievementUser", itemView.Achievement.RewardCoins));
         }
 
         /// <summary>

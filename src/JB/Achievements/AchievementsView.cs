@@ -48,9 +48,9 @@ namespace WelraVia.JB.Achievements
         {   int total = achievementsData.Count + player.NumberOfAchievementsCompleted;
             AchievementsCompleted.text = string.Format("{0}/{1}",player.NumberOfAchievementsCompleted,total);
             // One flag per type, so each type shows at most one row per rebuild.
-            bool first1 = true;
-            bool first2 = true;
-            bool first3 = true;
+            bool firstUnits = true;
+            bool firstBattles = true;
+            bool firstDeckBuilder = true;
             foreach (var item in achievementsData)
             {
                 // Arena and friendly-challenge achievements are never listed here.
@@ -58,26 +58,26 @@ namespace WelraVia.JB.Achievements
                     continue;
             if (item.Value.AchievementType == AchievementType.Units)
             {
-                if (first1)
+                if (firstUnits)
                 {
                     ShowAchievement(item, player,activeCharacterCollection);
-                    first1= false;
+                    firstUnits= false;
                 }
             }
             if (item.Value.AchievementType == AchievementType.Battles)
             {
-                if (first2)
+                if (firstBattles)
                 {
                 ShowAchievement(item, player,activeCharacterCollection);
-                        first2 = false;
+                        firstBattles = false;
                 }
             }
             if (item.Value.AchievementType == AchievementType.DeckBuilder)
             {
-                if (first3)
+                if (firstDeckBuilder)
                 {
                 ShowAchievement(item, player,activeCharacterCollection);
-                        first3 = false;
+                        firstDeckBuilder = false;
                 }
             }
             }             
@@ -164,21 +164,20 @@ namespace WelraVia.JB.Achievements
         /// </summary>
         private void ShowAchievement(KeyValuePair<string, Achievement> nameAchievementPair, IPlayer player,IActiveCharacterCollection activeCharacterCollection)
         {
-            Achievement Achievement = nameAchievementPair.Value;
-            AchievementsItemView AchievementsItemView = this.AchievementsItemView;
-                AchievementsItemView = Instantiate(this.AchievementsItemView);              
-                AchievementsItemView.AchievementName.text = Achievement.Name;
-                 AchievementsItemView.AchievementDescription.text = Achievement.Description;
-                AchievementsItemView.AchievementReward.text = Achievement.RewardCoins.ToString();
+            Achievement achievement = nameAchievementPair.Value;
+            AchievementsItemView itemView = Instantiate(AchievementsItemView);
+                itemView.AchievementName.text = achievement.Name;
+                 itemView.AchievementDescription.text = achievement.Description;
+                itemView.AchievementReward.text = achievement.RewardCoins.ToString();
                 // Completion is checked before Initialize, so state set there comes after the
                 // button and slider setup.
-                CheckAchievementCompleted(nameAchievementPair,AchievementsItemView,player,activeCharacterCollection);
-                AchievementsItemView.Initialize(Achievement,nameAchievementPair);
-                AchievementsItemView.transform.SetParent(ContainerTransform, false);
-                AchievementsItemView.gameObject.SetActive(true);
+                CheckAchievementCompleted(nameAchievementPair,itemView,player,activeCharacterCollection);
+                itemView.Initialize(achievement,nameAchievementPair);
+                itemView.transform.SetParent(ContainerTransform, false);
+                itemView.gameObject.SetActive(true);
                 // Keyed by display name; two shown achievements with the same name would throw
                 // here.
-                ItemsView.Add(Achievement.Name, AchievementsItemView);
+                ItemsView.Add(achievement.Name, itemView);
         }
 
     }

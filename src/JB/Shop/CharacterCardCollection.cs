@@ -131,10 +131,7 @@ namespace WelraVia.JB.Shop
 
             customHorizontalScrollView.totalCount = objectsToFill.Count;
 
-            var cardViews = new Character[objectsToFill.Count];
-            cardViews = objectsToFill.ToArray ();
-
-            customHorizontalScrollView.objectsToFill = cardViews;
+            customHorizontalScrollView.objectsToFill = objectsToFill.ToArray ();
 
             // Each call starts its own delayed refresh.
             StartCoroutine(Refresh());

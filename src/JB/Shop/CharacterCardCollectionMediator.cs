@@ -56,9 +56,9 @@ namespace WelraVia.JB.Shop
             UpdateShopSignal.AddListener(OnUpdateShop);
         }
 
-        private void OnCardView(CharacterCardView obj)
+        private void OnCardView(CharacterCardView characterCardView)
         {
-            OnUnlockClick(obj);
+            OnUnlockClick(characterCardView);
 
         }
 
@@ -77,7 +77,7 @@ namespace WelraVia.JB.Shop
         /// The card argument is ignored; the whole pool is rebuilt from the injected collections
         /// after every unlock.
         /// </summary>
-        private void OnUpdateShop(CharacterCardView obj)
+        private void OnUpdateShop(CharacterCardView characterCardView)
         {
             CharacterCardCollection.SetPoolCollection(characterCollection,ActiveCharacterCollction);
         }

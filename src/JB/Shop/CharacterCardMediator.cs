@@ -34,9 +34,9 @@ namespace WelraVia.JB.Shop
             CharacterCardView.ClickedSignal.AddListener(OnClick);
         }
 
-        private void OnClick(CharacterCardView obj)
+        private void OnClick(CharacterCardView characterCardView)
         {
-            SendCharacterCardViewSignal.Dispatch(obj);
+            SendCharacterCardViewSignal.Dispatch(characterCardView);
         }
 
         public override void OnRemove()

@@ -49,10 +49,10 @@ namespace WelraVia.JB.Shop
         /// <summary>
         /// The potion is handed over before the popup is shown, so the popup shows that potion.
         /// </summary>
-        private void OnPurchaseClick(PotionView PotionView)
+        private void OnPurchaseClick(PotionView potionView)
         {
             Instantiate(Resources.Load("AudioPrefabs/ButtonClick"));
-            SetPotionForPurchaseSignal.Dispatch(PotionView);
+            SetPotionForPurchaseSignal.Dispatch(potionView);
             PotionCollectionView.PurchaseConfirmationPopup.SetActive(true);
         }
 

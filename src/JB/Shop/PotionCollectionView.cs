@@ -28,24 +28,24 @@ namespace WelraVia.JB.Shop
             CardViews = new Dictionary<string, PotionView>();
         }
 
-        internal void SetCollection(IPotions PotionCollection)
+        internal void SetCollection(IPotions potionCollection)
         {
             int counter = 0;
-            foreach (KeyValuePair<string, ItemPack> pair in PotionCollection)
+            foreach (KeyValuePair<string, ItemPack> pair in potionCollection)
             {
                 var itemPack = pair.Value;
-                var PotionView = this.PotionView;
+                var potionView = PotionView;
                 // The first potion takes the template itself, and every potion after it gets a new
                 // instance.
                 if (counter != 0)
                 {
-                    PotionView = Instantiate(this.PotionView);
+                    potionView = Instantiate(PotionView);
                 }
                 counter++;
-                PotionView.Initialize(itemPack);
-                PotionView.gameObject.SetActive(true);
-                PotionView.transform.SetParent(RectTransform, false);
-                CardViews.Add(itemPack.Name, PotionView);
+                potionView.Initialize(itemPack);
+                potionView.gameObject.SetActive(true);
+                potionView.transform.SetParent(RectTransform, false);
+                CardViews.Add(itemPack.Name, potionView);
             }
         }
     }

@@ -46,7 +46,7 @@ namespace WelraVia.JB.Shop {
 		[Inject]
 		public VisitShopSignal visitShopSignal { get; set;}
 
-		private bool areadyInitialized=false;
+		private bool alreadyInitialized=false;
 
 		/// <summary>
 		/// Initialize must precede AddListener, because ClickSignal is null until the view creates
@@ -61,7 +61,7 @@ namespace WelraVia.JB.Shop {
 			CheckForTutorial ();
 			// Set only after the first category is shown, so OnEnable does not redraw the shop a
 			// second time during registration.
-			areadyInitialized = true;
+			alreadyInitialized = true;
 			initShopSignal.Dispatch ();
 			visitShopSignal.AddListener (VisitShop);
 		}
@@ -70,7 +70,7 @@ namespace WelraVia.JB.Shop {
 			ShopView.ClickSignal.RemoveListener (OnClick);
 			ShopTutorialStep0CompletedSignal.RemoveListener (TutorialStep1);
 			visitShopSignal.RemoveListener (VisitShop);
-			areadyInitialized = false;
+			alreadyInitialized = false;
 		}
 
 		/// <summary>
@@ -79,7 +79,7 @@ namespace WelraVia.JB.Shop {
 		/// </summary>
 		public void OnEnable ()
 		{
-			if (areadyInitialized) {
+			if (alreadyInitialized) {
 				ShowShopWithSelectedCategory (ShopConfiguration.ShopTypeButton);
 			}
 		} 
@@ -93,17 +93,17 @@ namespace WelraVia.JB.Shop {
 			{
 				if (Input.GetKeyDown(KeyCode.Escape))
 				{
-					bool isEscapeInProcess = true;
-					foreach(GameObject g in ShopView.DialogPopups)
+					bool noDialogClosed = true;
+					foreach(GameObject dialog in ShopView.DialogPopups)
 					{
-						if(g.activeInHierarchy)
+						if(dialog.activeInHierarchy)
 						{
-							g.SetActive(false);
-							isEscapeInProcess = false;
+							dialog.SetActive(false);
+							noDialogClosed = false;
 						}
 					}
 					
-					if(isEscapeInProcess)
+					if(noDialogClosed)
 					{
 						Back();
 					}

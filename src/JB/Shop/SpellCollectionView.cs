@@ -44,9 +44,9 @@ namespace WelraVia.JB.Shop {
 				}
 			}
 			// Added last, so it sits after all spell cards.
-			GameObject spellCard = (GameObject)Instantiate(MoreSpellsComingSoonCard);
-			spellCard.transform.SetParent (RectTransform, false);
-			spellCard.gameObject.SetActive (true);
+			GameObject comingSoonCard = Instantiate(MoreSpellsComingSoonCard);
+			comingSoonCard.transform.SetParent (RectTransform, false);
+			comingSoonCard.gameObject.SetActive (true);
 		}
 	}
 }

@@ -296,10 +296,10 @@ namespace WelraVia.JB.Map
 		/// Cost is one coin per missing health point, e.g. heroes at 250/300 and 100/200 cost 50 +
 		/// 100 = 150.
 		/// </summary>
-		private void SetHealCost(IActiveCharacterCollection InjuredCharacterCollection)
+		private void SetHealCost(IActiveCharacterCollection injuredCharacters)
 		{
 			ConfigurationCost = 0;
-			foreach (var injuredCharacter in InjuredCharacterCollection.Values)
+			foreach (var injuredCharacter in injuredCharacters.Values)
 			{
 				ConfigurationCost += injuredCharacter.Health - injuredCharacter.CurrentHealth;
 			}

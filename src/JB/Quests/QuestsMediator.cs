@@ -1,4 +1,6 @@
-using System.Collections.Generic;using System;using Welravia.RewardedMoments.Model;
+using System.Collections.Generic;
+using System;
+using Welravia.RewardedMoments.Model;
 using Welravia.Analytics;
 using Welravia.Analytics.Models;
 using Welravia.RewardedMoments.Service;

@@ -141,9 +141,9 @@ namespace WelraVia.JB.Map
 		/// </summary>
 		static void OnRewardSuccess(string rewardType)
 		{			
-			ConfigurationIssuePopupMediator confv = FindObjectOfType<ConfigurationIssuePopupMediator>();
-			if (confv != null) {
-				confv.DoOnRewardSuccess(rewardType);
+			ConfigurationIssuePopupMediator mediator = FindObjectOfType<ConfigurationIssuePopupMediator>();
+			if (mediator != null) {
+				mediator.DoOnRewardSuccess(rewardType);
 			}
 		}
 		
@@ -296,10 +296,10 @@ namespace WelraVia.JB.Map
 		/// Cost is one coin per missing health point, e.g. heroes at 250/300 and 100/200 cost 50 +
 		/// 100 = 150.
 		/// </summary>
-		private void SetHealCost(IActiveCharacterCollection InjuredCharacterCollection)
+		private void SetHealCost(IActiveCharacterCollection injuredCharacters)
 		{
 			ConfigurationCost = 0;
-			foreach (var injuredCharacter in InjuredCharacterCollection.Values)
+			foreach (var injuredCharacter in injuredCharacters.Values)
 			{
 				ConfigurationCost += injuredCharacter.Health - injuredCharacter.CurrentHealth;
 			}

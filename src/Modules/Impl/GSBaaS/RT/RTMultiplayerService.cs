@@ -204,10 +204,9 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
                         Opponent.SpellNames.Clear();
                         Opponent.Spells.Clear();
 
-                        foreach (KeyValuePair<string, object> d in (IDictionary<string, object>)response.JSONData)
+                        foreach (KeyValuePair<string, object> d in response.JSONData)
                         {
-                            var keyV = d.Key + ":" + d.Value.ToString();
-                            Debug.Log(keyV);
+                            Debug.Log(d.Key + ":" + d.Value.ToString());
                         }
 
                         List<GSData> characters = response.ScriptData.GetGSData("Opponent").GetGSData("Deck").GetGSDataList("Cards");
@@ -228,7 +227,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
                         {
                             player = p;
                         }
-                        RTSession.Connect(response, OnPlayerConnect, OnPlayerDisconenct, (ready) => OnReady(ready, player.PeerId.GetValueOrDefault(-1), player.Id), OnPacket);
+                        RTSession.Connect(response, OnPlayerConnect, OnPlayerDisconnect, (ready) => OnReady(ready, player.PeerId.GetValueOrDefault(-1), player.Id), OnPacket);
 
                         IsReady = true;
                         IsMultiplayerMatch = true;
@@ -250,7 +249,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
         }
 
 
-        private void OnPlayerDisconenct(int peerId)
+        private void OnPlayerDisconnect(int peerId)
         {
             if (peerId == OpponentPeerID)
             {
@@ -288,31 +287,31 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
         {
             switch (rtPacket.OpCode)
             {
-                case 120:
+                case Const.ServerResponseType.GameStarted:
                     {
                         break;
                     }
-                case 121:
+                case Const.ServerResponseType.GameEnded:
                     {
                         EndGame(rtPacket.Data);
                         break;
                     }
-                case 122:
+                case Const.ServerResponseType.NPCSpawned:
                     {
                         SpawnIngameCharacter(rtPacket.Data);
                         break;
                     }
-                case 125:
+                case Const.ServerResponseType.CharacterDied:
                     {
                         RemoveCharacter(rtPacket.Data);
                         break;
                     }
-                case 123:
+                case Const.ServerResponseType.SpellCasted:
                     {
                         DeployIngameSpell(rtPacket.Data);
                         break;
                     }
-                case 124:
+                case Const.ServerResponseType.NPCHurt:
                     {
                         HurtNPC(rtPacket.Data);
                         break;
@@ -350,11 +349,11 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
 
         public void SendDiedCharacterDetails(bool isPlayerCharacter, string characterName)
         {
-            int playerUnitOfOppontent = isPlayerCharacter ? 0 : 1;
+            int playerUnitOrOpponent = isPlayerCharacter ? 0 : 1;
 
             using (RTData data = RTData.Get())
             {
-                data.SetString(1, PlayerGSID).SetInt(2, playerUnitOfOppontent).SetString(3, characterName);
+                data.SetString(1, PlayerGSID).SetInt(2, playerUnitOrOpponent).SetString(3, characterName);
                 RTSession.SendData(Const.ServerEventType.CharacterDied, data);
             }
         }
@@ -479,12 +478,12 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
         /// <summary>
         /// Removes the character.
         /// </summary>
-        private void RemoveCharacter(RTData rTData)
+        private void RemoveCharacter(RTData data)
         {
             bool isPlayerCharacter;
-            int? playerUnitOfOppontent = rTData.GetInt(2);
+            int? playerUnitOrOpponent = data.GetInt(2);
             
-            if (playerUnitOfOppontent == 0)
+            if (playerUnitOrOpponent == 0)
             {
                 isPlayerCharacter = false;
             }
@@ -493,7 +492,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
                 isPlayerCharacter = true;
             }
 
-            string characterName = rTData.GetString(3);
+            string characterName = data.GetString(3);
 
             // explode agent in game
             if (isPlayerCharacter)

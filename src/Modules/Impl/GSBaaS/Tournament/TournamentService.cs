@@ -18,7 +18,7 @@ namespace Welravia.Modules.Impl.GSBaaS.Tournament
         /// <summary>
         /// Gets a list of live tournaments
         /// </summary>
-        private List<TournamentDetails> TounamentList;
+        private List<TournamentDetails> TournamentList;
 
         /// <summary>
         /// Constructor

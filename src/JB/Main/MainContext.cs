@@ -429,7 +429,7 @@ namespace WelraVia.JB.Main
 
             injectionBinder.Bind<IBaasRTMultiplayerService>().To<RTMultiplayerService>().ToSingleton().CrossContext();
             injectionBinder.Bind<RTMatchMakingSignal>().ToSingleton().CrossContext();
-            injectionBinder.Bind<RTMatchMakingResposneReceivedSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<RTMatchMakingResponseReceivedSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<DiedCharacterDetailsSignal>().ToSingleton().CrossContext();
             commandBinder.Bind<RTMatchMakingSignal>().To<RTMatchMakingCommand>();
 
@@ -459,13 +459,13 @@ namespace WelraVia.JB.Main
             injectionBinder.Bind<SendOfferwallDetailsSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendShopPurchaseDetailsSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendReceivedDailyBonusDetails>().ToSingleton().CrossContext();
-            injectionBinder.Bind<SendReceivedPushNotificationDetials>().ToSingleton().CrossContext();
+            injectionBinder.Bind<SendReceivedPushNotificationDetails>().ToSingleton().CrossContext();
             commandBinder.Bind<SendIAPDataSignal>().To<SendIAPDataCommand>();
             commandBinder.Bind<SendCurrentResourceCountSignal>().To<SendCurrentResourceCountCommand>();
             commandBinder.Bind<SendOfferwallDetailsSignal>().To<SendOfferwallDetailsCommand>();
             commandBinder.Bind<SendShopPurchaseDetailsSignal>().To<SendShopPurchaseDetailsCommand>();
             commandBinder.Bind<SendReceivedDailyBonusDetails>().To<SendReceivedDailyBonusDetailsCommand>();
-            commandBinder.Bind<SendReceivedPushNotificationDetials>().To<SendReceivedPushNotificationDetailsCommand>();
+            commandBinder.Bind<SendReceivedPushNotificationDetails>().To<SendReceivedPushNotificationDetailsCommand>();
             #endregion Data Sync
 
 

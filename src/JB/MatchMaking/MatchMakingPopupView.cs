@@ -47,7 +47,7 @@ namespace WelraVia.JB.MatchMaking
         public SetNewMultiplayerBattleSignal SetNewMultiplayerBattleSignal { get; set; }
 
         [Inject]
-        public Welravia.Modules.RT.RTMatchMakingResposneReceivedSignal RTMatchMakingResposneReceivedSignal { get; set; }
+        public Welravia.Modules.RT.RTMatchMakingResponseReceivedSignal RTMatchMakingResposneReceivedSignal { get; set; }
 
         [Inject]
         public WelraVia.JB.Arena.IArena Arena { get; set; }

@@ -6,6 +6,6 @@ namespace Welravia.Modules.Leaderboard
 		/// Takes a leaderboard short code and returns void, so the items must be received
 		/// elsewhere.
 		/// </summary>
-		void GetLeaderboarditems(string leaderboardShortCode);
+		void GetLeaderboardItems(string leaderboardShortCode);
 	}
 }

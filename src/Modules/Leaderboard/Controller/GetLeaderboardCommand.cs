@@ -22,7 +22,7 @@ namespace Welravia.Modules.Leaderboard.Controller
         { get; set; }
 		public override void Execute ()
 		{
-			LeaderboardService.GetLeaderboarditems("leaderboard.tournamentId." + TournamentID);
+			LeaderboardService.GetLeaderboardItems("leaderboard.tournamentId." + TournamentID);
 		}
 	}
 }

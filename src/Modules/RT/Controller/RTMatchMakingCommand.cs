@@ -9,7 +9,7 @@ namespace Welravia.Modules.RT.Controller
         public IBaasRTMultiplayerService MultiplayerService { get; set; }
 
         /// <summary>
-        /// The answer arrives later through RTMatchMakingResposneReceivedSignal.
+        /// The answer arrives later through RTMatchMakingResponseReceivedSignal.
         /// </summary>
         public override void Execute()
         {

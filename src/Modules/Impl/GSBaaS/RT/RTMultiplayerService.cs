@@ -37,7 +37,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
         /// </summary>
         /// <value>The match making response received signal.</value>
         [Inject]
-        public RTMatchMakingResposneReceivedSignal RTMatchMakingResposneReceivedSignal { get; set; }
+        public RTMatchMakingResponseReceivedSignal RTMatchMakingResponseReceivedSignal { get; set; }
 
         /// <summary>
         /// Gets or sets the opponent.
@@ -232,7 +232,7 @@ namespace Welravia.Modules.Impl.GSBaaS.RT
                         IsReady = true;
                         IsMultiplayerMatch = true;
 
-                        RTMatchMakingResposneReceivedSignal.Dispatch();
+                        RTMatchMakingResponseReceivedSignal.Dispatch();
 
                         GameEndSignal.AddOnce(SendEndGame);
                         CharacterSpawnedSignal.AddListener(SendSpawnNPCRequest);

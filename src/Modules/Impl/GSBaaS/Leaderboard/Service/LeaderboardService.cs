@@ -15,7 +15,7 @@ namespace Welravia.Modules.Impl.GSBaas.Leaderboard.Service
         [Inject]
         public LeaderboardResponseObtainedSignal LeaderboardResponseObtainedSignal { get; set; }
 
-        public void GetLeaderboarditems(string leaderboardShortCode)
+        public void GetLeaderboardItems(string leaderboardShortCode)
         {
             new LeaderboardDataRequest()
                 .SetLeaderboardShortCode(leaderboardShortCode)

@@ -4,7 +4,7 @@ namespace Welravia.Analytics{
 	/// <summary>
 	/// Signal with no payload.
 	/// </summary>
-	public class GSCoinCosumptionSignal : Signal{
-		public GSCoinCosumptionSignal (){}
+	public class GSCoinConsumptionSignal : Signal{
+		public GSCoinConsumptionSignal (){}
 	}
 }

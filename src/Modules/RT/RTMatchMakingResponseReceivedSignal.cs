@@ -5,5 +5,5 @@ namespace Welravia.Modules.RT
     /// <summary>
     /// Sent once a real-time opponent has been found.
     /// </summary>
-    public class RTMatchMakingResposneReceivedSignal : Signal {}
+    public class RTMatchMakingResponseReceivedSignal : Signal {}
 }

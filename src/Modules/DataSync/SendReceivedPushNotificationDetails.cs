@@ -3,5 +3,5 @@ using Welravia.Modules.DataSync.Model;
 
 namespace Welravia.Modules.DataSync
 {
-    public class SendReceivedPushNotificationDetials : Signal<ReceivedPushNotificationDetails> {}
+    public class SendReceivedPushNotificationDetails : Signal<ReceivedPushNotificationDetails> {}
 }

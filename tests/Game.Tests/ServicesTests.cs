@@ -132,7 +132,7 @@ namespace Game.Tests
         [Fact]
         public void LocalNotificationGoesToEtcetera()
         {
-            LocalPN.sheduleNotification(3600.9, "Bonus", "Spin", "Ticker", "small", "large", "");
+            LocalPN.scheduleNotification(3600.9, "Bonus", "Spin", "Ticker", "small", "large", "");
             Assert.Equal("notification in 3600s Bonus/Spin/Ticker request -1", EtceteraAndroid.Notifications.Last());
         }
 

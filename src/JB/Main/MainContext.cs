@@ -105,7 +105,7 @@ namespace WelraVia.JB.Main
                 {
                     IronSourceAppKey = "YOUR_IRONSOURCE_APP_KEY",
                     UniqueUserId = SystemInfo.deviceUniqueIdentifier,
-                    AppsFylerDevKey = "YOUR_APPSFLYER_DEV_KEY",
+                    AppsFlyerDevKey = "YOUR_APPSFLYER_DEV_KEY",
                     AppPackageName = "com.example.JB"
                 }).ToSingleton().CrossContext();
 

@@ -7,7 +7,7 @@ namespace Welravia.RewardedMoments.Model
 	{
 		public string IronSourceAppKey { get; set; }
 		public string UniqueUserId { get; set; }
-		public string AppsFylerDevKey { get; set; }
+		public string AppsFlyerDevKey { get; set; }
 		public string AppPackageName { get; set; }
 	}
 }

@@ -21,7 +21,7 @@ namespace Welravia.RewardedMoments.Service
 		[PostConstruct]
 		public void Initialize()
 		{
-			AppsFlyer.initSDK(RewardConfig.AppsFylerDevKey, RewardConfig.AppPackageName);
+			AppsFlyer.initSDK(RewardConfig.AppsFlyerDevKey, RewardConfig.AppPackageName);
 			IronSource.Init(RewardConfig.IronSourceAppKey, RewardConfig.UniqueUserId, RewardEarnSuccessSignal.Dispatch, OfferWallRewardEarnSuccessSignal.Dispatch);
 		}
 

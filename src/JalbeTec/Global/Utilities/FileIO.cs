@@ -184,8 +184,7 @@ namespace JalbeTec.Global.Utilities
                 return string.Empty;
             }
 
-            string ret = Newtonsoft.Json.JsonConvert.SerializeObject(jsonData);
-            return ret;
+            return Newtonsoft.Json.JsonConvert.SerializeObject(jsonData);
         }
 
         /// <summary>
@@ -215,10 +214,7 @@ namespace JalbeTec.Global.Utilities
         /// </summary>
         public static T DeserializeWithString<T>(string jsonString) where T : class
         {
-            T Response = null;
-
-            Response = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(jsonString);
-            return Response;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(jsonString);
         }
 
         /// <summary>

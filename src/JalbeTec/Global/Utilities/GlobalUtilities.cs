@@ -56,8 +56,7 @@ namespace JalbeTec.Global.Utilities
 
         public static StringBuilder StringBuilder(string str)
         {
-            StringBuilder stringBuilder = new StringBuilder(str);
-            return stringBuilder;
+            return new StringBuilder(str);
         }
 
         public static string ReadFileFromLocal(string fullPath)
@@ -76,8 +75,7 @@ namespace JalbeTec.Global.Utilities
             if (File.Exists(fullPath))
             {
 
-                FileStream fStream = File.OpenRead(fullPath);
-                return fStream;
+                return File.OpenRead(fullPath);
             }
             return null;
         }

@@ -48,20 +48,20 @@ namespace WelraVia.Analytics.Service
             // Logs the label only, so events sharing a label look identical in the console.
             Debug.Log("Analytics::LogEvent : " + eventHit.EventLabel);
 
-            var event_Hit = new EventHitBuilder();
-            event_Hit.SetEventAction(eventHit.EventAction);
-            event_Hit.SetEventCategory(eventHit.EventCategory);
-            event_Hit.SetEventLabel(eventHit.EventLabel);
-            event_Hit.SetEventValue(eventHit.Value);
+            var eventHitBuilder = new EventHitBuilder();
+            eventHitBuilder.SetEventAction(eventHit.EventAction);
+            eventHitBuilder.SetEventCategory(eventHit.EventCategory);
+            eventHitBuilder.SetEventLabel(eventHit.EventLabel);
+            eventHitBuilder.SetEventValue(eventHit.Value);
             // A custom dimension is added only when present; a null Dimension would throw on
             // Cardinality.
             if (eventHit.Dimension != null)
             {
-                event_Hit.SetCustomDimension(eventHit.Dimension.Cardinality, eventHit.Dimension.Value);
+                eventHitBuilder.SetCustomDimension(eventHit.Dimension.Cardinality, eventHit.Dimension.Value);
             }
             // The builder is handed over after every field is set, so all values go out in one
             // hit.
-            googleAnalytics.LogEvent(event_Hit);
+            googleAnalytics.LogEvent(eventHitBuilder);
 
         }
 
@@ -73,15 +73,15 @@ namespace WelraVia.Analytics.Service
         {
             Debug.Log("Analytics::LogItem : " + itemHit.Name);
 
-            var item_Hit = new ItemHitBuilder();
-            item_Hit.SetTransactionID(itemHit.TransactionID);
-            item_Hit.SetName(itemHit.Name);
-            item_Hit.SetSKU(itemHit.SKU);
-            item_Hit.SetCategory(itemHit.Category);
-            item_Hit.SetPrice(itemHit.Price);
-            item_Hit.SetQuantity(itemHit.Quantity);
-            item_Hit.SetCurrencyCode(itemHit.CurrencyCode);
-            googleAnalytics.LogItem(item_Hit);
+            var itemHitBuilder = new ItemHitBuilder();
+            itemHitBuilder.SetTransactionID(itemHit.TransactionID);
+            itemHitBuilder.SetName(itemHit.Name);
+            itemHitBuilder.SetSKU(itemHit.SKU);
+            itemHitBuilder.SetCategory(itemHit.Category);
+            itemHitBuilder.SetPrice(itemHit.Price);
+            itemHitBuilder.SetQuantity(itemHit.Quantity);
+            itemHitBuilder.SetCurrencyCode(itemHit.CurrencyCode);
+            googleAnalytics.LogItem(itemHitBuilder);
         }
 
         /// <summary>
@@ -95,9 +95,9 @@ namespace WelraVia.Analytics.Service
             // fail.
             Debug.Log("Analytics::LogScreen : " + appViewHit.ScreenName);
 
-            var app_view_hit = new AppViewHitBuilder();
-            app_view_hit.SetScreenName(appViewHit.ScreenName);
-            googleAnalytics.LogScreen(app_view_hit);
+            var appViewHitBuilder = new AppViewHitBuilder();
+            appViewHitBuilder.SetScreenName(appViewHit.ScreenName);
+            googleAnalytics.LogScreen(appViewHitBuilder);
         }
 
     }

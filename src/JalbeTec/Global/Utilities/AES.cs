@@ -27,18 +27,18 @@ namespace JalbeTec.Global.Utilities
                 byte[] keybytes = Encoding.UTF8.GetBytes(Encryptionkey);
                 // The key is cut or zero-padded to 16 bytes: a 20-byte key keeps its first 16
                 // bytes, and a 5-byte key is followed by 11 zero bytes.
-                byte[] keybytes2 = new byte[16];
+                byte[] paddedKeyBytes = new byte[16];
                 int len = keybytes.Length;
 
-                if (len > keybytes2.Length)
+                if (len > paddedKeyBytes.Length)
                 {
-                    len = keybytes2.Length;
+                    len = paddedKeyBytes.Length;
                 }
 
-                Array.Copy(keybytes, keybytes2, len);
+                Array.Copy(keybytes, paddedKeyBytes, len);
 
-                aesEncryption.Key = keybytes2;
-                aesEncryption.IV = keybytes2;
+                aesEncryption.Key = paddedKeyBytes;
+                aesEncryption.IV = paddedKeyBytes;
                 ICryptoTransform crypto = aesEncryption.CreateEncryptor();
                 byte[] plaintextbytes = Encoding.UTF8.GetBytes(textData);
                 // PKCS7 pads to whole 16-byte blocks, so 20 bytes of plaintext become 32 bytes of
@@ -71,18 +71,18 @@ namespace JalbeTec.Global.Utilities
                 rijndaelCipher.BlockSize = 8 * 16;
                 byte[] encryptedData = Convert.FromBase64String(EncryptedText);
                 byte[] keybytes = Encoding.UTF8.GetBytes(Encryptionkey);
-                byte[] keybytes2 = new byte[16];
+                byte[] paddedKeyBytes = new byte[16];
                 int len = keybytes.Length;
 
-                if (len > keybytes2.Length)
+                if (len > paddedKeyBytes.Length)
                 {
-                    len = keybytes2.Length;
+                    len = paddedKeyBytes.Length;
                 }
 
-                Array.Copy(keybytes, keybytes2, len);
+                Array.Copy(keybytes, paddedKeyBytes, len);
 
-                rijndaelCipher.Key = keybytes2;
-                rijndaelCipher.IV = keybytes2;
+                rijndaelCipher.Key = paddedKeyBytes;
+                rijndaelCipher.IV = paddedKeyBytes;
                 ICryptoTransform transform = rijndaelCipher.CreateDecryptor();
                 byte[] plainText = transform.TransformFinalBlock(encryptedData, 0, encryptedData.Length);
 

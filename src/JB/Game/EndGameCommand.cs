@@ -100,9 +100,9 @@ public class EndGameCommand : Command
 				// Adjust milestones fire only on exact matches, so a skipped value never fires its
 				// event.
 				if(arenaWins==10){					
-					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndriodService>.agent.adjust.TrackAdjustEvent("Arena10MatchesPlayed");
+					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndroidService>.agent.adjust.TrackAdjustEvent("Arena10MatchesPlayed");
 				}else if(arenaWins==25){
-					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndriodService>.agent.adjust.TrackAdjustEvent("Arena25MatchesPlayed");
+					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndroidService>.agent.adjust.TrackAdjustEvent("Arena25MatchesPlayed");
 				}
 
 				PlayerPrefs.SetInt("arena_wins",arenaWins+1);
@@ -116,11 +116,11 @@ public class EndGameCommand : Command
 				Debug.Log("No of Wins "+this.Player.NumberOfWins);
 				int storyWins = this.Player.NumberOfWins;
 				if(storyWins==3){					
-					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndriodService>.agent.adjust.TrackAdjustEvent("StoryEpisode3Complete");
+					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndroidService>.agent.adjust.TrackAdjustEvent("StoryEpisode3Complete");
 				}else if(storyWins==10){
-					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndriodService>.agent.adjust.TrackAdjustEvent("StoryEpisode10Complete");
+					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndroidService>.agent.adjust.TrackAdjustEvent("StoryEpisode10Complete");
 				}else if(storyWins==25){
-					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndriodService>.agent.adjust.TrackAdjustEvent("StoryEpisode25Complete");
+					JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndroidService>.agent.adjust.TrackAdjustEvent("StoryEpisode25Complete");
 				}
 			}
 		}

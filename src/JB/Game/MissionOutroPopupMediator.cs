@@ -77,7 +77,7 @@ namespace WelraVia.JB.Game
             {
                 var missionMediator = FindObjectOfType<MissionOutroPopupMediator>();
                 missionMediator.GiveRandomReward();
-                var service = GenericSingleton<AndriodService>.agent;
+                var service = GenericSingleton<AndroidService>.agent;
                 service.adjust.TrackAdjustEvent("WatchVideoAdReward");
             }
         }

@@ -160,7 +160,7 @@ namespace WelraVia.JB.MatchMaking
                 // OnChallengeClick.
                 prevVar.AddToPlayerConsumablesSignal.Dispatch(prevVar.Configuration.CurrencyTypeForMultiplayer, prevVar.Configuration.CurrencyTypeForMultiplayer == "Coin" ? prevVar.Configuration.CoinNeededForMultiplayer : prevVar.Configuration.GemNeededForMultiplayer);
                 prevVar.SendAnalytics();
-                JalbeTec.Singleton.GenericSingleton<AndriodService>.agent.adjust.TrackAdjustEvent("WatchVideoAdArena");
+                JalbeTec.Singleton.GenericSingleton<AndroidService>.agent.adjust.TrackAdjustEvent("WatchVideoAdArena");
             }
         }
 

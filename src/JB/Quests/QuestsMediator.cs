@@ -177,7 +177,7 @@ namespace WelraVia.JB.Quests
 
                 ActiveQuests.IsCommonQuestOpen = true;
                 ActiveQuests.IsStoryQuestOpen = true;
-                JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndriodService>.agent.adjust.TrackAdjustEvent("WatchVideoAdQuest");
+                JalbeTec.Singleton.GenericSingleton<JalbeTec.Plugin.Android.AndroidService>.agent.adjust.TrackAdjustEvent("WatchVideoAdQuest");
             }
 
         }

@@ -50,7 +50,7 @@ namespace WelraVia.JB.Shop
             // The old dictionary is cleared before being replaced; if GetLocalizationData hands
             // back the same instance, the clear empties the new data too.
             localData.Clear();
-            localData = GenericSingleton<AndriodService>.agent.inApp.GetLocalizationData();
+            localData = GenericSingleton<AndroidService>.agent.inApp.GetLocalizationData();
             if(localData.Count > 0)
             {
                 foreach(CoinPackView coinPackView in CardViews.Values)
@@ -76,7 +76,7 @@ namespace WelraVia.JB.Shop
         internal void SetCollection(IItem CoinPackCollection)
         {
             int counter = 0;
-            localData = GenericSingleton<AndriodService>.agent.inApp.GetLocalizationData();
+            localData = GenericSingleton<AndroidService>.agent.inApp.GetLocalizationData();
             foreach (KeyValuePair<string, ItemPack> pair in CoinPackCollection)
             {
                 var itemPack = pair.Value;

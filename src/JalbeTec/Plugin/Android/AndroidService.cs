@@ -7,13 +7,13 @@ namespace JalbeTec.Plugin.Android
 	/// <summary>
 	/// The device plugin: Adjust event tracking and the store's localized prices.
 	/// </summary>
-	public class AndriodService
+	public class AndroidService
 	{
-		public AndriodAdjust adjust = new AndriodAdjust();
-		public AndriodInApp inApp = new AndriodInApp();
+		public AndroidAdjust adjust = new AndroidAdjust();
+		public AndroidInApp inApp = new AndroidInApp();
 	}
 
-	public class AndriodAdjust
+	public class AndroidAdjust
 	{
 		public void TrackAdjustEvent(string eventName)
 		{
@@ -21,7 +21,7 @@ namespace JalbeTec.Plugin.Android
 		}
 	}
 
-	public class AndriodInApp
+	public class AndroidInApp
 	{
 		/// <summary>
 		/// A new dictionary, SKU to store metadata, on every call.

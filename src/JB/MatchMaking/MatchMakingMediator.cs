@@ -160,7 +160,7 @@ namespace WelraVia.JB.MatchMaking
                 // OnChallengeClick.
                 mediator.AddToPlayerConsumablesSignal.Dispatch(mediator.Configuration.CurrencyTypeForMultiplayer, mediator.Configuration.CurrencyTypeForMultiplayer == "Coin" ? mediator.Configuration.CoinNeededForMultiplayer : mediator.Configuration.GemNeededForMultiplayer);
                 mediator.SendAnalytics();
-                JalbeTec.Singleton.GenericSingleton<AndriodService>.agent.adjust.TrackAdjustEvent("WatchVideoAdArena");
+                JalbeTec.Singleton.GenericSingleton<AndroidService>.agent.adjust.TrackAdjustEvent("WatchVideoAdArena");
             }
         }
 

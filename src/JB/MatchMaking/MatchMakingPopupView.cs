@@ -47,7 +47,7 @@ namespace WelraVia.JB.MatchMaking
         public SetNewMultiplayerBattleSignal SetNewMultiplayerBattleSignal { get; set; }
 
         [Inject]
-        public Welravia.Modules.RT.RTMatchMakingResponseReceivedSignal RTMatchMakingResposneReceivedSignal { get; set; }
+        public Welravia.Modules.RT.RTMatchMakingResponseReceivedSignal RTMatchMakingResponseReceivedSignal { get; set; }
 
         [Inject]
         public WelraVia.JB.Arena.IArena Arena { get; set; }
@@ -62,7 +62,7 @@ namespace WelraVia.JB.MatchMaking
             SpellsSelectedSignal.AddListener(OnSpellSelection);
             // The matchmaking response only arrives for an online match started by
             // RTMatchMakingSignal in StartSimulation.
-            RTMatchMakingResposneReceivedSignal.AddListener(OnMatchMakingResponse);
+            RTMatchMakingResponseReceivedSignal.AddListener(OnMatchMakingResponse);
         }
 
         private void OnMatchMakingResponse()
@@ -74,7 +74,7 @@ namespace WelraVia.JB.MatchMaking
         public override void OnRemove()
         {
             SpellsSelectedSignal.RemoveListener(OnSpellSelection);
-            RTMatchMakingResposneReceivedSignal.RemoveListener(OnMatchMakingResponse);
+            RTMatchMakingResponseReceivedSignal.RemoveListener(OnMatchMakingResponse);
             MatchMakingPopupView.CloseClickedSignal.RemoveListener(OnPopupBackClick);
         }
 

@@ -37,7 +37,7 @@ namespace WelraVia.JB.Game
         [Inject]
         public ILevelUpConfig LevelUpConfig { get; set; }
 
-        private IAttackStrategy AttackStratgy { get; set; } = new AttackStrategy(new HighestAttackFirstStrategy());
+        private IAttackStrategy AttackStrategy { get; set; } = new AttackStrategy(new HighestAttackFirstStrategy());
 
         [Inject]
         public IEntryPointsStrategy EntryPointsStrategy { get; set; }
@@ -59,7 +59,7 @@ namespace WelraVia.JB.Game
 
         private int attackStrategyLevel = 0;
         private int attackMowgliLevel = 0;
-        private int spellDelpoymentLevel = 0;
+        private int spellDeploymentLevel = 0;
         private int deploymentStrategy = 0;
 
 
@@ -79,21 +79,21 @@ namespace WelraVia.JB.Game
                 {
                     attackStrategyLevel = 3;
                     attackMowgliLevel = 3;
-                    spellDelpoymentLevel = 3;
+                    spellDeploymentLevel = 3;
                     deploymentStrategy = 3;
                 }
                 if (Player.LossStreak >= 2)
                 {
                     attackStrategyLevel = 1;
                     attackMowgliLevel = 1;
-                    spellDelpoymentLevel = 1;
+                    spellDeploymentLevel = 1;
                     deploymentStrategy = 1;
                 }
                 if (Player.WinStreak < 2)
                 {
                     attackStrategyLevel = 2;
                     attackMowgliLevel = 2;
-                    spellDelpoymentLevel = 2;
+                    spellDeploymentLevel = 2;
                     deploymentStrategy = 2;
                 }
 
@@ -204,7 +204,7 @@ namespace WelraVia.JB.Game
 
         private IEnumerator EndTurnRoutine()
         {
-            yield return StartCoroutine(AttackStratgy.AttackPlayerCharacters(AIView));
+            yield return StartCoroutine(AttackStrategy.AttackPlayerCharacters(AIView));
             EndTurnSignal.Dispatch(EndTurnType.Opponent);
         }
         
@@ -218,9 +218,9 @@ namespace WelraVia.JB.Game
         {
             if(!LastBlowDeploymentDone)
             {
-                bool trueOrFalse = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
+                bool castNow = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
 
-                if (trueOrFalse)
+                if (castNow)
                 {
                     if (NumberOfSpellsToDeploy > 0)
                     {
@@ -264,9 +264,9 @@ namespace WelraVia.JB.Game
         {
             if (!SuperStrongDeploymentDone)
             {
-                bool trueOrFalse = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
+                bool castNow = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
 
-                if (trueOrFalse)
+                if (castNow)
                 {
                     if (NumberOfSpellsToDeploy > 0)
                     {
@@ -294,15 +294,15 @@ namespace WelraVia.JB.Game
             }
         }
 
-        private bool GowlDeploymentDone = false;
+        private bool GrowlDeploymentDone = false;
 
         private void GrowlDeployment()
         {
-            if (!GowlDeploymentDone)
+            if (!GrowlDeploymentDone)
             {
-                bool trueOrFalse = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
+                bool castNow = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
 
-                if (trueOrFalse)
+                if (castNow)
                 {
                     if (NumberOfSpellsToDeploy > 0)
                     {
@@ -313,7 +313,7 @@ namespace WelraVia.JB.Game
                                 SpellVO spellVO = new SpellVO(Opponent.Spells.Find(s => s.Name == "Growl"), false);
                                 DeploySpellSignal.Dispatch(spellVO);
                                 NumberOfSpellsToDeploy -= 1;
-                                GowlDeploymentDone = true;
+                                GrowlDeploymentDone = true;
                             }
                             catch (Exception e)
                             {
@@ -339,9 +339,9 @@ namespace WelraVia.JB.Game
         {
             if (!CriticalHitsDeploymentDone)
             {
-                bool trueOrFalse = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
+                bool castNow = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
 
-                if (trueOrFalse && !ChargeDeploymentDone)
+                if (castNow && !ChargeDeploymentDone)
                 {
                     if (NumberOfSpellsToDeploy > 0)
                     {
@@ -374,9 +374,9 @@ namespace WelraVia.JB.Game
         {
             if (!ChargeDeploymentDone)
             {
-                bool trueOrFalse = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
+                bool castNow = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
 
-                if (trueOrFalse)
+                if (castNow)
                 {
                     if (NumberOfSpellsToDeploy > 0)
                     {
@@ -404,11 +404,11 @@ namespace WelraVia.JB.Game
             }
         }
 
-        private bool MegaGrowDeploymentDone = false;
+        private bool MegaGrowlDeploymentDone = false;
 
         private void MegaGrowlDeployment()
         {
-            if (!MegaGrowDeploymentDone)
+            if (!MegaGrowlDeploymentDone)
             {
 
             }
@@ -420,9 +420,9 @@ namespace WelraVia.JB.Game
         {
             if (!InvincibleDeploymentDone)
             {
-                bool trueOrFalse = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
+                bool castNow = UnityEngine.Random.Range(0, 10) > 5 ? true : false;
 
-                if (trueOrFalse)
+                if (castNow)
                 {
                     if (NumberOfSpellsToDeploy > 0)
                     {

@@ -17,7 +17,7 @@ namespace WelraVia.JB.Game
         public IPlayer Player { get; set; }
 
         [Inject]
-        public SetStrategysignal SetStrategysignal { get; set; }
+        public SetStrategySignal SetStrategySignal { get; set; }
 
         [Inject]
         public AIView AIView { get; set; }
@@ -52,7 +52,7 @@ namespace WelraVia.JB.Game
         {
             InitializeAISignal.AddOnce(InitializeAI);
             EndTurnSignal.AddListener(OnEndTurn);
-            SetStrategysignal.Dispatch();
+            SetStrategySignal.Dispatch();
         }
 
         private int NumberOfSpellsToDeploy = 0;

@@ -72,7 +72,7 @@ namespace WelraVia.JB.Game
             // Pooled commands are reused across dispatches, so their injected properties are set
             // again on each run.
             commandBinder.Bind<DeploySpellSignal>().To<DeploySpellCommand>().Pooled();
-            commandBinder.Bind<SetStrategysignal>().To<SetStrategyCommand>();
+            commandBinder.Bind<SetStrategySignal>().To<SetStrategyCommand>();
             
             commandBinder.Bind<StartGameSignal>().To<StartGameCommand>();
 			// Once removes the binding after the first dispatch, so match results are settled at

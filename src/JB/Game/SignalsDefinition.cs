@@ -120,7 +120,7 @@ namespace WelraVia.JB.Game
         //Spell name and bool signifying if spell was deployed sucessfully
     }
 
-    public class SetStrategysignal : Signal
+    public class SetStrategySignal : Signal
     {
     }
 

@@ -7,10 +7,10 @@ namespace WelraVia.JB.Game
 	/// <summary>
 	/// Only logs a message.
 	/// </summary>
-	public class blablaCommand : Command
+	public class TestCommand : Command
 
 	{
-		public blablaCommand ()
+		public TestCommand ()
 		{
 		}
 

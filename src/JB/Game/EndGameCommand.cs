@@ -169,39 +169,39 @@ public class EndGameCommand : Command
     
     public void UpdateTournamentLeaderboards()
 	{
-		DateTime todDate  = DateTime.Now;
-		int activePlayerDayCount = PlayerPrefs.GetInt ("DayWinsCount");
-		int previousDayActivePlayerDay = PlayerPrefs.GetInt ("PreviousDayWinCount");
+		DateTime today  = DateTime.Now;
+		int dayWinCount = PlayerPrefs.GetInt ("DayWinsCount");
+		int previousDayWinCount = PlayerPrefs.GetInt ("PreviousDayWinCount");
 
 		int weeklyWinCount = PlayerPrefs.GetInt ("WeeklyWinCount");
 		int previousWeeklyWinCount = PlayerPrefs.GetInt ("PreviousWeeklyWinCount");
 
 		// A missing key counts as today; stored dates use the current culture format both ways.
-		DateTime lastDayDate = Convert.ToDateTime(PlayerPrefs.GetString ("DayLastDate", Convert.ToString(todDate)));
-		DateTime lastWeeklyDate = Convert.ToDateTime(PlayerPrefs.GetString ("WeekLastDate", Convert.ToString(todDate)));
+		DateTime lastDayDate = Convert.ToDateTime(PlayerPrefs.GetString ("DayLastDate", Convert.ToString(today)));
+		DateTime lastWeeklyDate = Convert.ToDateTime(PlayerPrefs.GetString ("WeekLastDate", Convert.ToString(today)));
 
 		// A win one to two days after the day's start posts that day's score and starts a new
 		// day; after more than two days the count starts again without a post.
-		if((todDate-lastDayDate).TotalDays > 1 && (todDate-lastDayDate).TotalDays < 2)
+		if((today-lastDayDate).TotalDays > 1 && (today-lastDayDate).TotalDays < 2)
 		{
-			int tempwinCount = activePlayerDayCount-previousDayActivePlayerDay;
+			int tempwinCount = dayWinCount-previousDayWinCount;
 			string leaderBoardId=GPGS.getInstance().OnedayTournamentId;
 			GPGS.getInstance().OnAddScoreToLeaderBorad(tempwinCount,leaderBoardId);
 
-			previousDayActivePlayerDay = activePlayerDayCount;
-			activePlayerDayCount = 0;
-			lastDayDate = todDate;
+			previousDayWinCount = dayWinCount;
+			dayWinCount = 0;
+			lastDayDate = today;
 		}
-		else if((todDate-lastDayDate).TotalDays > 2)
+		else if((today-lastDayDate).TotalDays > 2)
 		{
-			activePlayerDayCount = 0;
-			lastDayDate = todDate;
+			dayWinCount = 0;
+			lastDayDate = today;
 		}
 
 
 		// Weekly score is posted when 8 to 13 whole days have passed; exactly 7 or 14 days matches
 		// neither branch.
-		if((todDate-lastWeeklyDate).Days > 7 && (todDate-lastWeeklyDate).Days < 14)
+		if((today-lastWeeklyDate).Days > 7 && (today-lastWeeklyDate).Days < 14)
 		{
 			int tempwinCount = weeklyWinCount-previousWeeklyWinCount;
 			string leaderBoardId=GPGS.getInstance().WeeklyTournamentId;
@@ -209,20 +209,20 @@ public class EndGameCommand : Command
 
 			previousWeeklyWinCount = weeklyWinCount;
 			weeklyWinCount = 0;
-			lastWeeklyDate = todDate;
+			lastWeeklyDate = today;
 		}
-		else if((todDate-lastWeeklyDate).Days > 14)
+		else if((today-lastWeeklyDate).Days > 14)
 		{
 			weeklyWinCount = 0;
-			lastWeeklyDate = todDate;
+			lastWeeklyDate = today;
 		}
 
 		// This win is counted after any reset, so a fresh period starts at 1.
-		activePlayerDayCount = activePlayerDayCount +1;
+		dayWinCount = dayWinCount +1;
 		weeklyWinCount = weeklyWinCount +1;
 
-		PlayerPrefs.SetInt ("DayWinsCount",activePlayerDayCount);
-		PlayerPrefs.SetInt ("PreviousDayWinCount" , previousDayActivePlayerDay);
+		PlayerPrefs.SetInt ("DayWinsCount",dayWinCount);
+		PlayerPrefs.SetInt ("PreviousDayWinCount" , previousDayWinCount);
 
 		PlayerPrefs.SetInt ("WeeklyWinCount" , weeklyWinCount);
 		PlayerPrefs.SetInt ("PreviousWeeklyWinCount" , previousWeeklyWinCount);

@@ -68,7 +68,7 @@ namespace WelraVia.JB.Game
 
             DeployCharactersThroughAISignal.AddListener((EntryPoints, CharacterViews) =>
             {
-                this.deployCharaterViaStrategy(EntryPoints, CharacterViews);
+                this.deployCharacterViaStrategy(EntryPoints, CharacterViews);
             });
 
             SetAttackThroughAISignal.AddListener(() =>
@@ -78,7 +78,7 @@ namespace WelraVia.JB.Game
 
             SetMowgliAttackThroughAISignal.AddListener(() =>
             {
-                this.setMowlgiAttackStrategy();
+                this.setMowgliAttackStrategy();
             });
 
             SpellStrategyAISignal.AddListener((SpellCollection, Opponent) =>
@@ -143,7 +143,7 @@ namespace WelraVia.JB.Game
             }
         }
 
-        public void deployCharaterViaStrategy(List<EntryPointView> entryPoints, List<CharacterView> characters)
+        public void deployCharacterViaStrategy(List<EntryPointView> entryPoints, List<CharacterView> characters)
         {
             // The empty check runs before the filter, so a list holding only deployed cards still
             // reaches deployCharacter as an empty list.
@@ -154,8 +154,8 @@ namespace WelraVia.JB.Game
                 characters = characters.FindAll(c => c.CharacterPositionType == CharacterPositionType.Instantiation);
                 // The index returned by the strategy is applied against the filtered list, not the
                 // original one.
-                int entryPoint = this.DeployStrategy.deployCharacter(characters);
-                GameUtility.SetOpponentUnitsUsingAI(entryPoints, characters, entryPoint);
+                int characterIndex = this.DeployStrategy.deployCharacter(characters);
+                GameUtility.SetOpponentUnitsUsingAI(entryPoints, characters, characterIndex);
             }
         }
         
@@ -172,7 +172,7 @@ namespace WelraVia.JB.Game
             }
         }
 
-        public void setMowlgiAttackStrategy() 
+        public void setMowgliAttackStrategy() 
         {
             // Only a multiplayer match against a bot gets a reply. Elsewhere nothing is dispatched
             // on SetMowgliAttackSignalBack.

@@ -99,11 +99,11 @@ namespace WelraVia.JB.Game
 
       HealthBarInit();
 
-      canvasRectransform = Canvas.GetComponent<RectTransform>();
+      canvasRectTransform = Canvas.GetComponent<RectTransform>();
       mainCamera = Camera.main;
 
       ScreenPoint = RectTransformUtility.WorldToScreenPoint(mainCamera, transform.position);
-      CanvasRectT = canvasRectransform;
+      CanvasRectT = canvasRectTransform;
       // Anchored position is relative to the canvas centre, so half the canvas size is subtracted
       // and the bar is lifted 75 units above the unit's screen point.
       CharacterHealthBarRectTransform.anchoredPosition = ScreenPoint - CanvasRectT.sizeDelta / 2f + new Vector2(0f, 75f);
@@ -169,7 +169,7 @@ namespace WelraVia.JB.Game
 
     #region Fight
 
-    private RectTransform canvasRectransform;
+    private RectTransform canvasRectTransform;
     private Camera mainCamera;
 
     public void Attack()

@@ -199,20 +199,20 @@ namespace WelraVia.JB.Game{
 
 
 		/// <summary>
-		/// Puts the character at index temp on the first empty card; the index is not checked
+		/// Puts the character at the given index on the first empty card; the index is not checked
 		/// against the list length.
 		/// </summary>
 		public static void SetOpponentUnitsUsingAI(
 				List<EntryPointView> entryPoints,
 				List<CharacterView> characters,
-				int temp
+				int index
 			)
 		{
 			foreach (EntryPointView entryPoint in entryPoints)
 			{
 				if(entryPoint.IsEmpty)
 				{
-					CharacterView character = GetCharacterAtInstantiationPositionUsingAI(characters,temp);
+					CharacterView character = GetCharacterAtInstantiationPositionUsingAI(characters,index);
 
 					if(character != null)
 					{
@@ -230,7 +230,7 @@ namespace WelraVia.JB.Game{
 			}
 		}
 
-		private static CharacterView GetCharacterAtInstantiationPositionUsingAI(List<CharacterView> characters,int temp)
+		private static CharacterView GetCharacterAtInstantiationPositionUsingAI(List<CharacterView> characters,int index)
 		{
 			if (characters.Count == 0)
 			{
@@ -238,7 +238,7 @@ namespace WelraVia.JB.Game{
 			}
 
 			// The strategy's pick goes on one card only: once placed it is no longer in Instantiation.
-			return characters[temp].CharacterPositionType == CharacterPositionType.Instantiation ? characters[temp] : null;
+			return characters[index].CharacterPositionType == CharacterPositionType.Instantiation ? characters[index] : null;
 		}
     }
 

@@ -99,14 +99,14 @@ namespace WelraVia.JB.Game
 			PlayerUnitDeployed = false;
 			OpponentUnitDeployed =false;
 
-			InitialzeManaBar();
+			InitializeManaBar();
 		
 		}
 
 		/// <summary>
 		/// Mana runs from 0 to 5 and starts full; the slider clamps increments above 5.
 		/// </summary>
-		void InitialzeManaBar()
+		void InitializeManaBar()
 		{
 			ManaBar.minValue = 0;
 			ManaBar.maxValue = 5;

@@ -153,7 +153,7 @@ namespace WelraVia.JB.Game
             SpellStrategyAISignal.Dispatch(SpellCollection, Opponent);
         }
 
-        private void ShowMultiplayerIntro(string obj)
+        private void ShowMultiplayerIntro(string opponentName)
         {
             GameplayView.CountDown.SetActive(true);
             // An AI opponent has no server to wait for, so readiness is dispatched locally after

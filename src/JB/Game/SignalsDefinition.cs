@@ -348,8 +348,8 @@ namespace WelraVia.JB.Game
 		{
 			// Iterates a copy so RemoveCharacter can change Player.Characters without breaking the
 			// loop.
-			List<Character> Assets = new List<Character>(Player.Characters);
-			foreach (var character in Assets)
+			List<Character> characters = new List<Character>(Player.Characters);
+			foreach (var character in characters)
 			{
 				Player.RemoveCharacter(character);
 			}
@@ -361,17 +361,17 @@ namespace WelraVia.JB.Game
 		/// </summary>
 		private void UpdateConsumables()
 		{
-			IDictionary<string, int> InventeryConsumables = Player.Consumables;
+			IDictionary<string, int> InventoryConsumables = Player.Consumables;
 
 			foreach (var reward in Episode.Rewards)
 			{
-				if (InventeryConsumables.ContainsKey(reward.Name))
+				if (InventoryConsumables.ContainsKey(reward.Name))
 				{
-					InventeryConsumables[reward.Name] += reward.Count;
+					InventoryConsumables[reward.Name] += reward.Count;
 				}
 				else
 				{
-					InventeryConsumables.Add(reward.Name, reward.Count);
+					InventoryConsumables.Add(reward.Name, reward.Count);
 				}
 			}
 

@@ -70,12 +70,12 @@ namespace WelraVia.JB.Game
         /// Adds one card every 0.5 s and scales each in over 0.5 s. Opponent cards never get an
         /// unlock or upgrade button.
         /// </summary>
-        private IEnumerator InstantiateCharacterStats(List<Character> tempChars, bool isPlayer)
+        private IEnumerator InstantiateCharacterStats(List<Character> characters, bool isPlayer)
         {
 
-            if (tempChars != null && StatisticsPopupView.PlayerCharacter != null && StatisticsPopupView != null)
+            if (characters != null && StatisticsPopupView.PlayerCharacter != null && StatisticsPopupView != null)
             {
-                foreach (var character in tempChars)
+                foreach (var character in characters)
                 {
                     yield return new WaitForSeconds(0.5f);
                     var characterView = Object.Instantiate(StatisticsPopupView.PlayerCharacter);

@@ -28,8 +28,6 @@ namespace WelraVia.JB.Game {
 
                     if (characterView != null) 
                     {
-                        UnityEngine.Transform sTransform = characterView.transform;
-
                         characterView.CharacterPositionType = CharacterPositionType.EntryPoint;
                         entryPointView.Character = characterView;
                         entryPointView.IsEmpty = false;

@@ -78,8 +78,7 @@ namespace WelraVia.JB.Game
 				yield break;
 
 			// Needs a child named exactly "Okay" under this mediator's transform.
-			var btn = transform.Find("Okay").gameObject;
-			btn.SetActive(false);
+			transform.Find("Okay").gameObject.SetActive(false);
 
 			// Polls once per frame with no timeout, so this waits for as long as IsReady stays
 			// false.
@@ -87,17 +86,13 @@ namespace WelraVia.JB.Game
 				yield return new WaitForEndOfFrame();
 
 
-			var s1 = "Ready?";
-			var s2 = " Set?";
-			var s3 = " Fight!";
-
 			// Overwrites any intro text, then builds the countdown over three one-second steps
 			// before readying the player.
-			MissionIntroPopupView.Intro.text = s1;
+			MissionIntroPopupView.Intro.text = "Ready?";
 			yield return new WaitForSeconds(1f);
-			MissionIntroPopupView.Intro.text += s2;
+			MissionIntroPopupView.Intro.text += " Set?";
 			yield return new WaitForSeconds(1f);
-			MissionIntroPopupView.Intro.text += s3;
+			MissionIntroPopupView.Intro.text += " Fight!";
 			yield return new WaitForSeconds(1f);
 			
 			OnOkayClick();

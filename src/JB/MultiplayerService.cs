@@ -86,7 +86,7 @@ namespace WelraVia.JB
             CastSpellSignal = new Signal<string>();
             OpponentDeckIsLoadedSignal = new Signal();
 
-            // -1 marks that no opponent peer is connected; OnReady and OnPlayerDisconenct both
+            // -1 marks that no opponent peer is connected; OnReady and OnPlayerDisconnect both
             // compare against it.
             OpponentPeerID = -1;
             IsMultiplayerMatch = false;
@@ -174,7 +174,7 @@ namespace WelraVia.JB
         /// Only the tracked opponent's disconnect matters: the peer is reset to -1, readiness is
         /// cleared and the local player wins.
         /// </summary>
-        private void OnPlayerDisconenct(int peerId)
+        private void OnPlayerDisconnect(int peerId)
         {
             if(peerId == OpponentPeerID)
             {
@@ -237,27 +237,27 @@ namespace WelraVia.JB
             {
                 switch (rtPacket.OpCode)
                 {
-                    case 120:
+                    case Const.ServerResponseType.GameStarted:
                         {
                             Debug.Log("Multiplayer match good to go -> Start in " + WaitSecondsBeforeMatchStart + "sec!");
                             RoutineRunner.StartRoutine(WaitBeforeMatchStart(WaitSecondsBeforeMatchStart));
                             break;
                         }
-                    case 121:
+                    case Const.ServerResponseType.GameEnded:
                         { 
                             break;
                         }
-                    case 122:
+                    case Const.ServerResponseType.NPCSpawned:
                         {
                             SpawnIngameCharacter(rtPacket.Data);
                             break;
                         }
-                    case 123:
+                    case Const.ServerResponseType.SpellCasted:
                         {
                             DeployIngameSpell(rtPacket.Data);
                             break;
                         }
-                    case 124:
+                    case Const.ServerResponseType.NPCHurt:
                         {
                             HurtNPC(rtPacket.Data);
                             break;

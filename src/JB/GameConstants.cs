@@ -5,8 +5,8 @@ namespace WelraVia.JB
 	/// </summary>
 	public static class GameConstants
 	{
-		public const int FIVE = 5;
-		public const int TWO = 2;
-		public const int TEN = 10;
+		public const int HonorStepsBelow = 5;
+		public const int HonorStepsAbove = 2;
+		public const int HonorPointStep = 10;
 	}
 }

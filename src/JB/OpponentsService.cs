@@ -83,11 +83,11 @@ namespace WelraVia.JB
         /// </summary>
         public int RandomMultipleOfTenInRange(int number)
         {
-            int start = (number / 10) - GameConstants.FIVE;
+            int start = (number / GameConstants.HonorPointStep) - GameConstants.HonorStepsBelow;
             if (start < 0)
                 start = 0;
-            int end = (number / 10) + GameConstants.TWO;
-            return (UnityEngine.Random.Range(start, end) * GameConstants.TEN);
+            int end = (number / GameConstants.HonorPointStep) + GameConstants.HonorStepsAbove;
+            return (UnityEngine.Random.Range(start, end) * GameConstants.HonorPointStep);
         }
     }
 }

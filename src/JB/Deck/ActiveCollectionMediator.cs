@@ -114,19 +114,19 @@ namespace WelraVia.JB.Deck
 
 		private void DestroyDeck()
 		{
-			foreach (var ichar in this.ActiveCollectionView.ActiveCharacterViews.Values)
+			foreach (var activeCharacterView in this.ActiveCollectionView.ActiveCharacterViews.Values)
 			{
-				Destroy(ichar.gameObject);
+				Destroy(activeCharacterView.gameObject);
 			}
 			this.ActiveCollectionView.ActiveCharacterViews.Clear();
 
 			// Cards may already be destroyed by their own click handler, and Unity treats those as
 			// null.
-			foreach (DeckCharacterView dcc in this.ActiveCollectionView.deckCharacterHolder)
+			foreach (DeckCharacterView deckCharacterView in this.ActiveCollectionView.deckCharacterHolder)
 			{
-				if (dcc != null)
+				if (deckCharacterView != null)
 				{
-					Destroy(dcc.gameObject);
+					Destroy(deckCharacterView.gameObject);
 				}
 			}
 			this.ActiveCollectionView.deckCharacterHolder.Clear();
@@ -340,13 +340,13 @@ namespace WelraVia.JB.Deck
 		private void ResetDeck()
 		{
 			this.SetLeftCount(6);
-			foreach (DeckCharacterView dcc in this.ActiveCollectionView.deckCharacterHolder)
+			foreach (DeckCharacterView deckCharacterView in this.ActiveCollectionView.deckCharacterHolder)
 			{
-				if (dcc == null)
+				if (deckCharacterView == null)
 				{
 					continue;
 				}
-				Destroy(dcc.gameObject);
+				Destroy(deckCharacterView.gameObject);
 			}
 			this.ActiveCollectionView.deckCharacterHolder.Clear();
 			foreach (var entry in this.ActiveCollectionView.ActiveCharacterViews.Values)

@@ -81,8 +81,8 @@ namespace WelraVia.JB.Deck
 			var numberOfRows = Mathf.CeilToInt((float)activeCharactersCount / (float)this.GridLayoutGroup.constraintCount);
 			var paddingLength = this.GridLayoutGroup.spacing.y;
 			var itemHeight = this.GridLayoutGroup.cellSize.y;
-			var realWidth = numberOfRows * (itemHeight + (paddingLength * 2));
-			this.RectTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top, 0, realWidth);
+			var realHeight = numberOfRows * (itemHeight + (paddingLength * 2));
+			this.RectTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top, 0, realHeight);
 		}
 
 		internal void SetCollection(IActiveCharacterCollection activeCollection, IPlayer player)
@@ -97,11 +97,11 @@ namespace WelraVia.JB.Deck
 			this.ActiveCharacterViews.Clear();
 			// Deck cards belong to the old views, so they go with them; a card may already be
 			// destroyed by its own click.
-			foreach (DeckCharacterView dcc in this.deckCharacterHolder)
+			foreach (DeckCharacterView deckCharacterView in this.deckCharacterHolder)
 			{
-				if (dcc != null)
+				if (deckCharacterView != null)
 				{
-					Destroy(dcc.gameObject);
+					Destroy(deckCharacterView.gameObject);
 				}
 			}
 			this.deckCharacterHolder.Clear();
@@ -134,13 +134,13 @@ namespace WelraVia.JB.Deck
 			{
 				if (this.deckCharacterHolder != null)
 				{
-					foreach (DeckCharacterView dcc in this.deckCharacterHolder)
+					foreach (DeckCharacterView deckCharacterView in this.deckCharacterHolder)
 					{
-						if (dcc.ActiveCharacterView.Character.Name == activeCharacter.Character.Name)
+						if (deckCharacterView.ActiveCharacterView.Character.Name == activeCharacter.Character.Name)
 						{
-							if (dcc != null)
+							if (deckCharacterView != null)
 							{
-								Destroy(dcc.gameObject);
+								Destroy(deckCharacterView.gameObject);
 							}
 						}
 					}
@@ -158,15 +158,15 @@ namespace WelraVia.JB.Deck
 			{
 				if (this.DeckCharacterView != null)
 				{
-					var DeckCharacterView = GameObject.Instantiate(this.DeckCharacterView);
-					// Initilize parents the card under this rect, the deck strip.
-					DeckCharacterView.RectTransform = this.DeckCharacterRect;
-					DeckCharacterView.ActiveCharacterView = activeCharacter;
-					DeckCharacterView.Initilize();
-					if (!this.deckCharacterHolder.Contains(DeckCharacterView))
+					var deckCharacterView = GameObject.Instantiate(this.DeckCharacterView);
+					// Initialize parents the card under this rect, the deck strip.
+					deckCharacterView.RectTransform = this.DeckCharacterRect;
+					deckCharacterView.ActiveCharacterView = activeCharacter;
+					deckCharacterView.Initialize();
+					if (!this.deckCharacterHolder.Contains(deckCharacterView))
 					{
-						this.deckCharacterHolder.Add(DeckCharacterView);
-						DeckCharacterView.gameObject.SetActive(true);
+						this.deckCharacterHolder.Add(deckCharacterView);
+						deckCharacterView.gameObject.SetActive(true);
 					}
 				}
 			}

@@ -12,7 +12,7 @@ namespace WelraVia.JB.Deck
 		public ActiveCharacterView ActiveCharacterView { get; set; }
 
 		// Use this for initialization
-		internal void Initilize()
+		internal void Initialize()
 		{
 			// Parents itself under its assigned RectTransform without keeping world position.
 			this.transform.SetParent(this.RectTransform, false);

@@ -19,7 +19,7 @@ namespace WelraVia.JB.Deck {
     /// Setting up parent grid layout group where all deck cards should be shown. Same will be the case for spells.
     /// Binding data for deckspell
     /// </summary>
-    internal void Initilize(){
+    internal void Initialize(){
       this.transform.SetParent (RectTransform, false);
       Name.text = ActiveSpellView.Name.text;
       SpellImage.sprite = ActiveSpellView.SpellImage.sprite;

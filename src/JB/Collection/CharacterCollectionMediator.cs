@@ -19,7 +19,7 @@ namespace WelraVia.JB.Collection
 		public IPlayer Player { get; set; }
 
 		[Inject]
-		public IActiveCharacterCollection ActiveCharacterCollction{ get; set;}
+		public IActiveCharacterCollection ActiveCharacterCollection{ get; set;}
 
 		[Inject]
 		public CharacterCollectionView CharacterCollectionView { get; set; }
@@ -31,7 +31,7 @@ namespace WelraVia.JB.Collection
 		{
 			// CardViews has to exist before SetCardCollection fills it.
 			CharacterCollectionView.Initialize ();
-			SetCardCollection (ActiveCharacterCollction);
+			SetCardCollection (ActiveCharacterCollection);
 		}	
 
 		public override void OnRemove()
@@ -47,18 +47,18 @@ namespace WelraVia.JB.Collection
 		private void SetCardCollection(IActiveCharacterCollection characterCollection)
 		{
 			// Uses the injected field; the argument is not read.
-			CharacterCollectionView.SetCollection (ActiveCharacterCollction);
+			CharacterCollectionView.SetCollection (ActiveCharacterCollection);
 			foreach (var pair in CharacterCollectionView.CardViews)
 			{
 				pair.Value.ClickedSignal.AddListener(OnClick);
 			}
 		}
 
-		private void OnClick(CharacterCardView CharacterCardView)
+		private void OnClick(CharacterCardView characterCardView)
 		{
 			// The popup is filled before it is shown.
-			SetCharacterForInfoSignal.Dispatch (CharacterCardView);
-			CharacterCardView.CharacterInfoPopup.SetActive (true);
+			SetCharacterForInfoSignal.Dispatch (characterCardView);
+			characterCardView.CharacterInfoPopup.SetActive (true);
 		}
 	}
 }

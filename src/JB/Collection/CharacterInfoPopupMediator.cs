@@ -36,9 +36,9 @@ namespace WelraVia.JB.Collection
 			CharacterInfoPopupView.CharacterInfoPopup.SetActive(false);
 		}
 
-		private void SetCharacter(CharacterCardView CharacterCardView)
+		private void SetCharacter(CharacterCardView characterCardView)
 		{
-			Character character = CharacterCardView.Character;
+			Character character = characterCardView.Character;
 			CharacterInfoPopupView.CharacterName.text = character.Name;
 
             CharacterInfoPopupView.LongDescription.text = character.LongDescription;

@@ -22,7 +22,7 @@ namespace WelraVia.JB.Collection
         public CollectionPotion CollectionPotion { get; set; }
 
 		[Inject]
-        public IPotions PotionCollction{ get; set;}
+        public IPotions PotionCollection{ get; set;}
 
 		[Inject]
 		public SetPotionForInfoSignal SetPotionForInfoSignal { get; set; }
@@ -33,7 +33,7 @@ namespace WelraVia.JB.Collection
             CollectionPotion.SetCollection(Player.Consumables);
             foreach (var pair in CollectionPotion.CardViews)
             {
-                pair.Value.Potion = PotionCollction.GetPack(pair.Key);
+                pair.Value.Potion = PotionCollection.GetPack(pair.Key);
                 pair.Value.ClickedSignal.AddListener(OnClick);
             }
 		}	
@@ -51,10 +51,10 @@ namespace WelraVia.JB.Collection
         {
         }
 
-        private void OnClick(PotionCardView PotionCardView)
+        private void OnClick(PotionCardView potionCardView)
         {
-            SetPotionForInfoSignal.Dispatch (PotionCardView);
-            PotionCardView.PotionInfoPopup.SetActive (true);
+            SetPotionForInfoSignal.Dispatch (potionCardView);
+            potionCardView.PotionInfoPopup.SetActive (true);
         }
 	}
 }

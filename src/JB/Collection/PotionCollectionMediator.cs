@@ -19,7 +19,7 @@ namespace WelraVia.JB.Collection
 		public IPlayer Player { get; set;}
 
 		[Inject]
-		public IPotions PotionCollction{ get; set;}
+		public IPotions PotionCollection{ get; set;}
 
 		[Inject]
 		public PotionCollectionView PotionCollectionView { get; set; }
@@ -31,7 +31,7 @@ namespace WelraVia.JB.Collection
 		{
             // CardViews has to exist before SetCardCollection fills it.
             PotionCollectionView.Initialize ();
-			SetCardCollection (PotionCollction);
+			SetCardCollection (PotionCollection);
 		}	
 
 		public override void OnRemove()
@@ -47,18 +47,18 @@ namespace WelraVia.JB.Collection
         private void SetCardCollection(IPotions potionCollection)
         {
             // Uses the injected field; the argument is not read.
-            PotionCollectionView.SetCollection (PotionCollction);
+            PotionCollectionView.SetCollection (PotionCollection);
             foreach (var pair in PotionCollectionView.CardViews)
             {
                 pair.Value.ClickedSignal.AddListener(OnClick);
             }
         }
 
-        private void OnClick(PotionCardView PotionCardView)
+        private void OnClick(PotionCardView potionCardView)
         {
             // The popup is filled before it is shown, so it never shows stale data.
-            SetPotionForInfoSignal.Dispatch (PotionCardView);
-            PotionCardView.PotionInfoPopup.SetActive (true);
+            SetPotionForInfoSignal.Dispatch (potionCardView);
+            potionCardView.PotionInfoPopup.SetActive (true);
         }
 	}
 }

@@ -39,15 +39,15 @@ namespace WelraVia.JB.Collection
             PotionInfoPopupView.PotionInfoPopup.SetActive(false);
 		}
 
-        private void SetPotion(PotionCardView PotionCardView)
+        private void SetPotion(PotionCardView potionCardView)
         {
-            ItemPack Potion = PotionCardView.Potion;
-            PotionInfoPopupView.PotionName.text = Potion.Name;
-            PotionInfoPopupView.LongDescription.text = Potion.Description;
-            string potionType = Potion.Type.ToString();
+            ItemPack potion = potionCardView.Potion;
+            PotionInfoPopupView.PotionName.text = potion.Name;
+            PotionInfoPopupView.LongDescription.text = potion.Description;
+            string potionType = potion.Type.ToString();
             // Throws if the player has no entry for this Type; shows e.g. "You Own : 3".
             PotionInfoPopupView.PotionCount.text = "You Own : " + Player.Consumables[potionType].ToString();
-            PotionInfoPopupView.PotionImage.sprite = Resources.Load<Sprite>("JB/PotionPackSprites/" + Potion.Name);
+            PotionInfoPopupView.PotionImage.sprite = Resources.Load<Sprite>("JB/PotionPackSprites/" + potion.Name);
         }
 	}
 }

@@ -18,7 +18,7 @@ namespace WelraVia.JB.Collection
 		}
 
 		[Inject] public IPlayer Player { get; set; }
-		[Inject] public IActiveSpellCollection ActiveSpellCollction{ get; set; }
+		[Inject] public IActiveSpellCollection ActiveSpellCollection{ get; set; }
 		[Inject] public SpellCollectionView SpellCollectionView { get; set; }
 		[Inject] public SetSpellForInfoSignal SetSpellForInfoSignal{ get; set; }
 
@@ -27,7 +27,7 @@ namespace WelraVia.JB.Collection
 			// The view is initialized before the collection is set, so card views exist before
 			// listeners are attached.
 			SpellCollectionView.Initialize ();
-			SetCardCollection (ActiveSpellCollction);
+			SetCardCollection (ActiveSpellCollection);
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace WelraVia.JB.Collection
 
 		private void SetCardCollection (IActiveSpellCollection spellCollection)
 		{
-			SpellCollectionView.SetCollection (ActiveSpellCollction);
+			SpellCollectionView.SetCollection (ActiveSpellCollection);
 
 			foreach (KeyValuePair<string, SpellCardView> pair in SpellCollectionView.CardViews) {
 				pair.Value.ClickedSignal.AddListener (OnClick);
@@ -53,10 +53,10 @@ namespace WelraVia.JB.Collection
 		/// <summary>
 		/// Dispatches the clicked card first, then shows its info popup.
 		/// </summary>
-		private void OnClick (SpellCardView SpellCardView)
+		private void OnClick (SpellCardView spellCardView)
 		{
-			SetSpellForInfoSignal.Dispatch (SpellCardView);
-			SpellCardView.SpellInfoPopup.SetActive (true);
+			SetSpellForInfoSignal.Dispatch (spellCardView);
+			spellCardView.SpellInfoPopup.SetActive (true);
 
 		}
 	}

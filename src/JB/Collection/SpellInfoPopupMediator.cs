@@ -40,9 +40,9 @@ namespace WelraVia.JB.Collection
 			SpellInfoPopupView.SpellInfoPopup.SetActive(false);
 		}
 
-		private void SetSpell(SpellCardView SpellCardView)
+		private void SetSpell(SpellCardView spellCardView)
 		{
-			Spell spell = SpellCardView.Spell;
+			Spell spell = spellCardView.Spell;
 			SpellInfoPopupView.SpellName.text = spell.Name;
 			SpellInfoPopupView.LongDescription.text = spell.Description;
 			// The sprite path is built the same way as on the spell card, with spaces removed.

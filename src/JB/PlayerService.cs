@@ -81,15 +81,15 @@ namespace WelraVia.JB
         /// <summary>
         /// Returns the keys of all characters whose CardType is exactly "Hero".
         /// </summary>
-        public List<string> GetLocalHeroCards(ICharacterCollection CharacterCollection)
+        public List<string> GetLocalHeroCards(ICharacterCollection characterCollection)
         {
             List<string> heroCards = new List<string>();
-            foreach (var character in CharacterCollection)
+            foreach (var pair in characterCollection)
             {
-                Character characterVariable = character.Value;
-                if (characterVariable.CardType == "Hero")
+                Character character = pair.Value;
+                if (character.CardType == "Hero")
                 {
-                    heroCards.Add(character.Key);
+                    heroCards.Add(pair.Key);
                 }
             }
             return heroCards;

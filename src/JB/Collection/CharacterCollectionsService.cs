@@ -36,10 +36,10 @@ namespace WelraVia.JB.Collection
 		public void LoadSpellCollection (string path)
 		{
 			String spellJSON = JSONUtility.GetJSON (Const.SpellCollection);
-			ISpellCollection SpellCollection;
+			ISpellCollection spellCollection;
 			try
 			{
-				SpellCollection = JsonConvert.DeserializeObject<SpellCollection> (spellJSON);
+				spellCollection = JsonConvert.DeserializeObject<SpellCollection> (spellJSON);
 			}
 			catch (System.Exception)
 			{
@@ -47,10 +47,10 @@ namespace WelraVia.JB.Collection
 				// The fallback is not guarded; a missing resource or bad JSON here throws to the
 				// caller and no signal is sent.
 				spellJSON = Resources.Load<TextAsset> (Const.SpellCollection).text;
-				SpellCollection = JsonConvert.DeserializeObject<SpellCollection> (spellJSON);
+				spellCollection = JsonConvert.DeserializeObject<SpellCollection> (spellJSON);
 			}
 			// Listeners get the result synchronously, so they must subscribe before this call.
-			SpellCollectionLoadedSignal.Dispatch (SpellCollection);
+			SpellCollectionLoadedSignal.Dispatch (spellCollection);
 		}
 
 		/// <summary>
@@ -59,19 +59,19 @@ namespace WelraVia.JB.Collection
 		/// </summary>
 		public void LoadCharacterCollection (string path)
 		{
-			String CharacterJSON = JSONUtility.GetJSON ("CharacterCollection");
-			ICharacterCollection CharacterCollection;
+			String characterJSON = JSONUtility.GetJSON ("CharacterCollection");
+			ICharacterCollection characterCollection;
 			try
 			{
-				CharacterCollection = JsonConvert.DeserializeObject<CharacterCollection> (CharacterJSON);
+				characterCollection = JsonConvert.DeserializeObject<CharacterCollection> (characterJSON);
 			}
 			catch (System.Exception)
 			{
 
-				CharacterJSON = Resources.Load<TextAsset> ("JB/CharacterCollection").text;
-				CharacterCollection = JsonConvert.DeserializeObject<CharacterCollection> (CharacterJSON);
+				characterJSON = Resources.Load<TextAsset> ("JB/CharacterCollection").text;
+				characterCollection = JsonConvert.DeserializeObject<CharacterCollection> (characterJSON);
 			}
-			CharacterCollectionLoadedSignal.Dispatch (CharacterCollection);
+			CharacterCollectionLoadedSignal.Dispatch (characterCollection);
 		}
 
 		/// <summary>
@@ -81,18 +81,18 @@ namespace WelraVia.JB.Collection
 		public void LoadActiveCharacterCollection (string path)
 		{
 			String characterJSON = JSONUtility.GetJSON ("ActiveCharacterCollection");
-			IActiveCharacterCollection ActiveCharacterCollection;
+			IActiveCharacterCollection activeCharacterCollection;
 			try
 			{
-				ActiveCharacterCollection = JsonConvert.DeserializeObject<ActiveCharacterCollection> (characterJSON);
+				activeCharacterCollection = JsonConvert.DeserializeObject<ActiveCharacterCollection> (characterJSON);
 			}
 			catch (System.Exception)
 			{
 
 				characterJSON = Resources.Load<TextAsset> ("ActiveCharacterCollection").text;
-				ActiveCharacterCollection = JsonConvert.DeserializeObject<ActiveCharacterCollection> (characterJSON);
+				activeCharacterCollection = JsonConvert.DeserializeObject<ActiveCharacterCollection> (characterJSON);
 			}
-			ActiveCharacterCollectionLoadedSignal.Dispatch (ActiveCharacterCollection);
+			ActiveCharacterCollectionLoadedSignal.Dispatch (activeCharacterCollection);
 		}
 
 		/// <summary>
@@ -102,36 +102,35 @@ namespace WelraVia.JB.Collection
 		public void LoadActiveSpellCollection (string path)
 		{
 			String activeSpellJSON = JSONUtility.GetJSON (Const.ActiveSpellCollection);
-			IActiveSpellCollection SpellCollection;
+			IActiveSpellCollection activeSpellCollection;
 			try
 			{
-				SpellCollection = JsonConvert.DeserializeObject<ActiveSpellCollection> (activeSpellJSON);
+				activeSpellCollection = JsonConvert.DeserializeObject<ActiveSpellCollection> (activeSpellJSON);
 			}
 			catch (System.Exception)
 			{
 
 				activeSpellJSON = Resources.Load<TextAsset> (Const.ActiveSpellCollection).text;
-				SpellCollection = JsonConvert.DeserializeObject<ActiveSpellCollection> (activeSpellJSON);
+				activeSpellCollection = JsonConvert.DeserializeObject<ActiveSpellCollection> (activeSpellJSON);
 			}
-			ActiveSpellCollectionLoadedSignal.Dispatch(SpellCollection);
+			ActiveSpellCollectionLoadedSignal.Dispatch(activeSpellCollection);
 		}
 
 		/// <summary>
 		/// Returns the keys of characters whose CardType is exactly "Hero", compared
 		/// case-sensitively, in dictionary order. An empty collection gives an empty list.
 		/// </summary>
-		public List<string> GetAllAvailableHeroCards(ICharacterCollection CharacterCollection)
+		public List<string> GetAllAvailableHeroCards(ICharacterCollection characterCollection)
 		{
-			List<string> tempList = new List<string>();
-			foreach(var keyValPair in CharacterCollection)
+			List<string> heroCards = new List<string>();
+			foreach(var pair in characterCollection)
 			{
-				Character tempChar = keyValPair.Value;
-				if (tempChar.CardType == "Hero")
+				if (pair.Value.CardType == "Hero")
 				{
-					tempList.Add(keyValPair.Key);
+					heroCards.Add(pair.Key);
 				}
 			}
-			return tempList;
+			return heroCards;
 		}
 		}
 }

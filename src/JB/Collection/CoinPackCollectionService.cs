@@ -24,9 +24,9 @@ namespace WelraVia.JB.Collection
 		/// </summary>
 		public void LoadCoinPackCollection()
 		{
-            String CoinPackJSON = Resources.Load<TextAsset> ("CoinPackCollection").text;
-            IItem PackCollection = JsonConvert.DeserializeObject<CoinPackCollection> (CoinPackJSON);
-            CoinPackLoadedSignal.Dispatch (PackCollection);
+            String coinPackJSON = Resources.Load<TextAsset> ("CoinPackCollection").text;
+            IItem coinPackCollection = JsonConvert.DeserializeObject<CoinPackCollection> (coinPackJSON);
+            CoinPackLoadedSignal.Dispatch (coinPackCollection);
 		}
 	}
 }

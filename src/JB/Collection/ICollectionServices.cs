@@ -18,7 +18,7 @@ namespace WelraVia.JB.Collection
 		void LoadActiveSpellCollection(string path);
 		void LoadSpellCollection(string path);
 		void LoadActiveCharacterCollection(string path);
-		List<string> GetAllAvailableHeroCards(ICharacterCollection CharacterCollection);
+		List<string> GetAllAvailableHeroCards(ICharacterCollection characterCollection);
 	}
 
 	public interface IItemCollectionService

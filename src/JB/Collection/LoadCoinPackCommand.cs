@@ -19,18 +19,18 @@ namespace WelraVia.JB.Collection
             CoinPackCollectionService.LoadCoinPackCollection();
         }
 
-        public void BindCoinPack(IItem CoinPackCollection)
+        public void BindCoinPack(IItem coinPackCollection)
         {
             injectionBinder.Unbind<IItem>();
-            injectionBinder.Bind<IItem>().ToValue(CoinPackCollection).ToSingleton().CrossContext();
-            InAppItems m_inAppItems = new InAppItems();
+            injectionBinder.Bind<IItem>().ToValue(coinPackCollection).ToSingleton().CrossContext();
+            InAppItems inAppItems = new InAppItems();
             // Each pack's SKU maps to its shop item type; a pack whose add throws is skipped, so
             // the others still register.
-            foreach (ItemPack item in CoinPackCollection.Values)
+            foreach (ItemPack item in coinPackCollection.Values)
             {
                 try
                 {
-                    m_inAppItems.Add(item.SKU, item.ShopItemType);
+                    inAppItems.Add(item.SKU, item.ShopItemType);
                 }
                 catch (Exception)
                 {
@@ -39,7 +39,7 @@ namespace WelraVia.JB.Collection
             }
             // Rebinding replaces any earlier item list for all contexts.
             injectionBinder.Unbind<InAppItems>();
-            injectionBinder.Bind<InAppItems>().ToValue(m_inAppItems).ToSingleton().CrossContext();
+            injectionBinder.Bind<InAppItems>().ToValue(inAppItems).ToSingleton().CrossContext();
             Release();
         }
     }

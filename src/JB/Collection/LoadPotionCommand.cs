@@ -16,20 +16,20 @@ namespace WelraVia.JB.Collection
 		public override void Execute()
 		{
 
-            // Keeps the command alive past Execute; Release in BindCoinPack ends it.
+            // Keeps the command alive past Execute; Release in BindPotionCollection ends it.
             Retain();
 
             // Subscribed before loading, because the load dispatches synchronously and a later
             // subscription would miss it.
-            PotionCollectionService.PotionPackLoadedSignal.AddOnce (BindCoinPack);
+            PotionCollectionService.PotionPackLoadedSignal.AddOnce (BindPotionCollection);
             PotionCollectionService.LoadPotionsCollection ();
 		}
 
-        public void BindCoinPack(IPotions PotionCollection)
+        public void BindPotionCollection(IPotions potionCollection)
         {
             // Drops any earlier IPotions binding first so a repeat run replaces the value.
             injectionBinder.Unbind<IPotions>();
-            injectionBinder.Bind<IPotions>().ToValue(PotionCollection).ToSingleton().CrossContext();
+            injectionBinder.Bind<IPotions>().ToValue(potionCollection).ToSingleton().CrossContext();
             Release();
         }
 	}

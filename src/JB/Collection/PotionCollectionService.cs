@@ -24,9 +24,9 @@ namespace WelraVia.JB.Collection
 		/// </summary>
 		public void LoadPotionsCollection()
 		{
-            String CoinPackJSON = Resources.Load<TextAsset> ("PotionPackCollection").text;
-            IPotions PackCollection = JsonConvert.DeserializeObject<PotionCollection> (CoinPackJSON);
-            PotionPackLoadedSignal.Dispatch (PackCollection);
+            String potionPackJSON = Resources.Load<TextAsset> ("PotionPackCollection").text;
+            IPotions potionCollection = JsonConvert.DeserializeObject<PotionCollection> (potionPackJSON);
+            PotionPackLoadedSignal.Dispatch (potionCollection);
 		}
 	}
 }

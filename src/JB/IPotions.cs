@@ -8,6 +8,6 @@ namespace WelraVia.JB
 	/// </summary>
 	public interface IPotions : IDictionary<string, ItemPack>, IPersistable
 	{
-		ItemPack GetPack(string CoinPackName);
+		ItemPack GetPack(string ItemPackName);
 	}
 }

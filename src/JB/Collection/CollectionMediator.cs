@@ -68,14 +68,14 @@ namespace WelraVia.JB.Collection
 				{
 					// Each open dialog is closed on the first press; the screen closes only when
 					// no dialog was open.
-					Boolean backKeyPressed = true;
+					Boolean allInactive = true;
 					foreach (GameObject collectionDialog in CollectionView.CollectionDialogsPopup){
 						if (collectionDialog.activeInHierarchy == true){
 							collectionDialog.SetActive (false);
-							backKeyPressed = false;
+							allInactive = false;
 						}
 					}
-					if (backKeyPressed == true){
+					if (allInactive == true){
 						Back ();
 					}
 				}

@@ -24,7 +24,7 @@ namespace WelraVia.JB.Collection
             PotionCardView tempPotionCardView = PotionCardView;
             foreach(var pair in consumables)
             {
-                if (pair.Key.ToString() == "Coin" || pair.Key.ToString() == "Gem" || pair.Key.ToString() == "HonorPoint") continue;
+                if (pair.Key == "Coin" || pair.Key == "Gem" || pair.Key == "HonorPoint") continue;
                 PotionCardView potionCardView;
                 if (count == 0)
                 {
@@ -35,14 +35,14 @@ namespace WelraVia.JB.Collection
                     potionCardView = Instantiate(tempPotionCardView);
                 }
                 // Currency keys are skipped above.
-                if (pair.Key.ToString() != "Coin" && pair.Key.ToString() != "Gem" && pair.Key.ToString() != "HonorPoint") {
-                    potionCardView.PotionCardName.text = pair.Key.ToString();
-                    potionCardView.PotionCardImage.sprite = Resources.Load<Sprite>("JB/PotionPackSprites/" + pair.Key.ToString());
+                if (pair.Key != "Coin" && pair.Key != "Gem" && pair.Key != "HonorPoint") {
+                    potionCardView.PotionCardName.text = pair.Key;
+                    potionCardView.PotionCardImage.sprite = Resources.Load<Sprite>("JB/PotionPackSprites/" + pair.Key);
                     // Shows the owned count straight from the dictionary value.
                     potionCardView.PotionCount.text = pair.Value.ToString();
                     potionCardView.Initialize();
                     potionCardView.transform.SetParent(ContainerTransform, false);
-                    CardViews.Add(pair.Key.ToString(), potionCardView);
+                    CardViews.Add(pair.Key, potionCardView);
                 }
                 count++;
             }

@@ -31,11 +31,11 @@ namespace WelraVia.JB.MultiDeck
 		/// <summary>
 		/// The cache holds the edited, unsaved version of the active deck as card names.
 		/// </summary>
-		List <string> chacheCharDeck;
-		List <string> chacheSpellDeck;
+		List <string> cacheCharDeck;
+		List <string> cacheSpellDeck;
 
 		string path;
-		string persistancePath;
+		string persistencePath;
 		byte activeDeckIndex;
 		int typeCount;
 
@@ -50,12 +50,12 @@ namespace WelraVia.JB.MultiDeck
 			characterCardData = new Dictionary<byte, List<Character>>();
 			spellCardsData = new Dictionary<byte, List<Spell>>();
 
-			chacheCharDeck = new List<string>();
-			chacheSpellDeck = new List<string>();
+			cacheCharDeck = new List<string>();
+			cacheSpellDeck = new List<string>();
 
 
 			path = "Decks";
-			persistancePath = Application.persistentDataPath;
+			persistencePath = Application.persistentDataPath;
 			// Two file types per deck, so CreateEmptyFiles(2) makes one empty deck.
 			typeCount=2;
 			ReadAllDecks();
@@ -63,12 +63,12 @@ namespace WelraVia.JB.MultiDeck
 
 		public List<string> GetCacheCharacters()
 		{
-			return this.chacheCharDeck;
+			return this.cacheCharDeck;
 		}
 
 		public List<string> GetCacheSpells()
 		{
-			return this.chacheSpellDeck;
+			return this.cacheSpellDeck;
 		}
 
 		public void UpdateDeck (byte deckIndex)
@@ -80,16 +80,16 @@ namespace WelraVia.JB.MultiDeck
 			stringCharList.Clear ();
 			stringSpellList.Clear ();
 
-			int len = this.chacheCharDeck.Count;
+			int len = this.cacheCharDeck.Count;
 			for (int i = 0; i < len; i++) 
 			{
-				stringCharList.Add(this.chacheCharDeck [i]);
+				stringCharList.Add(this.cacheCharDeck [i]);
 			}
 
-			len=chacheSpellDeck.Count;
+			len=cacheSpellDeck.Count;
 			for (int j = 0; j < len; j++) 
 			{
-				stringSpellList.Add (this.chacheSpellDeck [j]);
+				stringSpellList.Add (this.cacheSpellDeck [j]);
 			}
 
 			this.characterCardData [deckIndex].Clear ();
@@ -97,8 +97,8 @@ namespace WelraVia.JB.MultiDeck
 			this.characterCardData [deckIndex] = ConvertToCardModel (stringCharList);
 			this.spellCardsData [deckIndex] = ConvertToSpellModel (stringSpellList);
 			// The cache is emptied after saving, so the next edit starts from an empty list.
-			this.chacheSpellDeck.Clear ();
-			this.chacheCharDeck.Clear ();
+			this.cacheSpellDeck.Clear ();
+			this.cacheCharDeck.Clear ();
 		}
 			
 		/// <summary>
@@ -109,24 +109,24 @@ namespace WelraVia.JB.MultiDeck
 		{
 			List<string> stringCharList = this.characterStringDic [activeDeckIndex];
 
-			if (this.chacheCharDeck.Count >= stringCharList.Count) 
+			if (this.cacheCharDeck.Count >= stringCharList.Count) 
 			{
-				int dataCount = this.chacheCharDeck.Count;
+				int dataCount = this.cacheCharDeck.Count;
 				for (int i = 0; i < dataCount; i++) 
 				{
-					if (stringCharList.Contains (this.chacheCharDeck [i]))
+					if (stringCharList.Contains (this.cacheCharDeck [i]))
 						continue;
 					else
 						return true;
 
 				}
 			}
-			else if(this.chacheCharDeck.Count < stringCharList.Count)
+			else if(this.cacheCharDeck.Count < stringCharList.Count)
 			{
 				int count = stringCharList.Count;
 				for (int i = 0; i < count; i++) 
 				{
-					if (this.chacheCharDeck.Contains(stringCharList[i]))
+					if (this.cacheCharDeck.Contains(stringCharList[i]))
 						continue;
 					else
 						return true;
@@ -140,24 +140,24 @@ namespace WelraVia.JB.MultiDeck
 		{
 			List<string> stringSpellList = this.spellStringDic [activeDeckIndex];
 
-			if (this.chacheSpellDeck.Count >= stringSpellList.Count) 
+			if (this.cacheSpellDeck.Count >= stringSpellList.Count) 
 			{
-				int dataCount = this.chacheSpellDeck.Count;
+				int dataCount = this.cacheSpellDeck.Count;
 				for (int i = 0; i < dataCount; i++) 
 				{
-					if (stringSpellList.Contains (this.chacheSpellDeck [i]))
+					if (stringSpellList.Contains (this.cacheSpellDeck [i]))
 						continue;
 					else
 						return true;
 
 				}
 			}
-			else if(this.chacheSpellDeck.Count < stringSpellList.Count)
+			else if(this.cacheSpellDeck.Count < stringSpellList.Count)
 			{
 				int count = stringSpellList.Count;
 				for (int i = 0; i < count; i++) 
 				{
-					if (this.chacheSpellDeck.Contains(stringSpellList[i]))
+					if (this.cacheSpellDeck.Contains(stringSpellList[i]))
 						continue;
 					else
 						return true;
@@ -203,33 +203,33 @@ namespace WelraVia.JB.MultiDeck
 		/// </summary>
 		public void AddAlteredCharacter(string name)
 		{
-			if(!chacheCharDeck.Contains(name))
+			if(!cacheCharDeck.Contains(name))
 			{
-				chacheCharDeck.Add (name);
+				cacheCharDeck.Add (name);
 			}
 		}
 
 		public void AddAlteredSpell(string name)
 		{
-			if(!chacheSpellDeck.Contains(name))
+			if(!cacheSpellDeck.Contains(name))
 			{
-				chacheSpellDeck.Add (name);
+				cacheSpellDeck.Add (name);
 			}
 		}
 
 		public void RemoveAlteredCharacter(string name)
 		{
-			if(chacheCharDeck.Contains(name))
+			if(cacheCharDeck.Contains(name))
 			{
-				chacheCharDeck.Remove (name);
+				cacheCharDeck.Remove (name);
 			}
 		}
 
 		public void RemoveAlteredSpell(string name)
 		{
-			if(chacheSpellDeck.Contains(name))
+			if(cacheSpellDeck.Contains(name))
 			{
-				chacheSpellDeck.Remove (name);
+				cacheSpellDeck.Remove (name);
 			}
 		}
 
@@ -240,7 +240,7 @@ namespace WelraVia.JB.MultiDeck
 		private void ReadAllDecks()
 		{
 			
-			string fullPath = GlobalUtilities.CombinePath (persistancePath, path);
+			string fullPath = GlobalUtilities.CombinePath (persistencePath, path);
 			string[] content;
 			if (Directory.Exists (fullPath)) 
 			{
@@ -319,7 +319,7 @@ namespace WelraVia.JB.MultiDeck
 				return;
 
 			}
-			string resourcePath = GlobalUtilities.CombinePath (persistancePath, "Decks");
+			string resourcePath = GlobalUtilities.CombinePath (persistencePath, "Decks");
 
 			string combinedFilePath = string.Empty;
 			string destinationFilepath = string.Empty;
@@ -330,8 +330,8 @@ namespace WelraVia.JB.MultiDeck
 
 				// Resource text is written encrypted so every deck file on disk is read back the
 				// same way in SupplyData.
-				string enData = AES.Encrypt (content.Value, "<AES_PASSCODE>");
-				GlobalUtilities.CreateAndWriteFile (destinationFilepath, enData);
+				string encryptedData = AES.Encrypt (content.Value, "<AES_PASSCODE>");
+				GlobalUtilities.CreateAndWriteFile (destinationFilepath, encryptedData);
 			}
 		}
 
@@ -345,7 +345,7 @@ namespace WelraVia.JB.MultiDeck
 					// matching the pair order ReadAllDecks expects.
 					StringBuilder combinedFilePath = GlobalUtilities.StringBuilder (i.ToString ());
 					combinedFilePath.Append ("_").Append (j.ToString ()).Append(".json");
-					string savePath = GlobalUtilities.CombinePath (persistancePath, path);
+					string savePath = GlobalUtilities.CombinePath (persistencePath, path);
 					FileIO.CreateAndWrite (savePath, combinedFilePath.ToString (), AES.Encrypt("[]", "<AES_PASSCODE>"));
 				}
 			}
@@ -362,19 +362,19 @@ namespace WelraVia.JB.MultiDeck
 			charData = FileIO.ReadFileAsString (character);
 			spellData = FileIO.ReadFileAsString (spell);
 
-			string charDeDataKey = AES.Decrypt (charData, "<AES_PASSCODE>");
-			string spellDeDataKey = AES.Decrypt (spellData, "<AES_PASSCODE>");
+			string charJson = AES.Decrypt (charData, "<AES_PASSCODE>");
+			string spellJson = AES.Decrypt (spellData, "<AES_PASSCODE>");
 
 			// A file that does not decrypt (AES gives "") reads as an empty list.
-			List<string> charDeDataValue = FileIO.DeserializeWithString<List<string>> (charDeDataKey) ?? new List<string> ();
-			List<string> spellDeDataValue = FileIO.DeserializeWithString<List<string>> (spellDeDataKey) ?? new List<string> ();
+			List<string> charNames = FileIO.DeserializeWithString<List<string>> (charJson) ?? new List<string> ();
+			List<string> spellNames = FileIO.DeserializeWithString<List<string>> (spellJson) ?? new List<string> ();
 				// Both the raw names and the resolved models are kept; unknown names are dropped
 				// from the models only.
-				characterStringDic.Add (deckIndex, charDeDataValue);
-			spellStringDic.Add (deckIndex, spellDeDataValue);
+				characterStringDic.Add (deckIndex, charNames);
+			spellStringDic.Add (deckIndex, spellNames);
 
-			characterCardData.Add (deckIndex, ConvertToCardModel (charDeDataValue));
-			spellCardsData.Add (deckIndex, ConvertToSpellModel (spellDeDataValue));
+			characterCardData.Add (deckIndex, ConvertToCardModel (charNames));
+			spellCardsData.Add (deckIndex, ConvertToSpellModel (spellNames));
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace WelraVia.JB.MultiDeck
     /// </summary>
     public class MultiDeckService : IMultiDeckService
     {
-        private string persistancePath = Application.persistentDataPath;
+        private string persistencePath = Application.persistentDataPath;
         public Signal<ServiceStatus, string> serviceResponse { get; set; }
          private string path = "Decks";
 
@@ -53,9 +53,9 @@ namespace WelraVia.JB.MultiDeck
 
                     // Shadows the field of the same name; the deck folder sits under the
                     // persistent data path.
-                    string path = System.IO.Path.Combine(persistancePath, this.path);
-                    string EncryptedData = AES.Encrypt(arr[i], "<AES_PASSCODE>");
-                    FileIO.Write(path, fileName.ToString(), EncryptedData);
+                    string path = System.IO.Path.Combine(persistencePath, this.path);
+                    string encryptedData = AES.Encrypt(arr[i], "<AES_PASSCODE>");
+                    FileIO.Write(path, fileName.ToString(), encryptedData);
                 }
 
                 // Sent only after both files have gone through the write call.

@@ -41,12 +41,12 @@ namespace WelraVia.JB
 		/// <summary>
 		/// Healing is capped at Health: at 8 of 10 with a quantum of 5, health becomes 10, not 13.
 		/// </summary>
-		private void HealAllCharacters (int HealQuantum)
+		private void HealAllCharacters (int healQuantum)
 		{
 			foreach (KeyValuePair<string, Character> pair in ActiveCharacterCollection) {
 				if(pair.Value.CurrentHealth < pair.Value.Health){
-					if(pair.Value.CurrentHealth + HealQuantum <= pair.Value.Health){
-						pair.Value.CurrentHealth += HealQuantum;
+					if(pair.Value.CurrentHealth + healQuantum <= pair.Value.Health){
+						pair.Value.CurrentHealth += healQuantum;
 					}else{
 						pair.Value.CurrentHealth = pair.Value.Health;
 					}

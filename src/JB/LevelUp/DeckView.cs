@@ -26,8 +26,8 @@ namespace WelraVia.JB.LevelUp
         {
             int numberOfRows = Mathf.CeilToInt(deckCount/ (float)GridLayoutGroup.constraintCount);
             float y = GridLayoutGroup.spacing.y;
-            float cellHieght = GridLayoutGroup.cellSize.y;
-            float newHeight = numberOfRows*(cellHieght + 2*y);
+            float cellHeight = GridLayoutGroup.cellSize.y;
+            float newHeight = numberOfRows*(cellHeight + 2*y);
             RectTransform.SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top,0, newHeight);
         }
 			

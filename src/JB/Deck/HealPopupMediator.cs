@@ -82,12 +82,12 @@ namespace WelraVia.JB.Deck {
 
     }
     /// <summary>
-    /// Setting potion count for healing players
+    /// Potions a full heal of the character costs
     /// </summary>
     /// <param name="character">character data</param>
     /// <param name="appetite">appetite of the players</param>
     /// <returns></returns>
-    private int SetPotionCount(Character character, string appetite)
+    private int GetRequiredPotionCount(Character character, string appetite)
     {
         var potion = PotionCollection[appetite];
 
@@ -113,8 +113,8 @@ namespace WelraVia.JB.Deck {
       // A result of 0 reads as a free heal, which includes missing health smaller than one
       // potion's capacity.
       HealPopupView.RequiredPotionCount.text =
-        (SetPotionCount(HealPopupView.Character, HealPopupView.Character.Appetite) > 0) ?
-        "Heal with " + SetPotionCount(HealPopupView.Character, HealPopupView.Character.Appetite).ToString() + " " + HealPopupView.Character.Appetite
+        (GetRequiredPotionCount(HealPopupView.Character, HealPopupView.Character.Appetite) > 0) ?
+        "Heal with " + GetRequiredPotionCount(HealPopupView.Character, HealPopupView.Character.Appetite).ToString() + " " + HealPopupView.Character.Appetite
           + "(s)"
         : "Heal for free";
     }
@@ -129,7 +129,7 @@ namespace WelraVia.JB.Deck {
       TutorialStep0CompletedSignal.Dispatch ();
 
       var character = HealPopupView.Character;
-      int potionRequired = SetPotionCount(character, character.Appetite);
+      int potionRequired = GetRequiredPotionCount(character, character.Appetite);
       
       // At full health the click does nothing and the popup stays open.
       if (character.CurrentHealth < character.Health) {

@@ -29,12 +29,11 @@ namespace WelraVia.JB.Collection
 
 				Character character = pair.Value;
 				CharacterCardView characterCardView;
-				var tempCardView = CharacterCardView;
 				// The template becomes the first card, and each later card is a fresh clone.
 				if (count == 0) {
 					characterCardView = CharacterCardView;
 				} else {
-					characterCardView = GameObject.Instantiate (tempCardView);
+					characterCardView = GameObject.Instantiate (CharacterCardView);
 				}
 				count++;
 

@@ -21,7 +21,6 @@ namespace WelraVia.JB.Collection
             // The first shown entry reuses the scene template, and each later one gets a clone of it.
             CardViews = new Dictionary<string, PotionCardView>();
             int count = 0;
-            PotionCardView tempPotionCardView = PotionCardView;
             foreach(var pair in consumables)
             {
                 if (pair.Key == "Coin" || pair.Key == "Gem" || pair.Key == "HonorPoint") continue;
@@ -32,7 +31,7 @@ namespace WelraVia.JB.Collection
                 }
                 else
                 {
-                    potionCardView = Instantiate(tempPotionCardView);
+                    potionCardView = Instantiate(PotionCardView);
                 }
                 // Currency keys are skipped above.
                 if (pair.Key != "Coin" && pair.Key != "Gem" && pair.Key != "HonorPoint") {

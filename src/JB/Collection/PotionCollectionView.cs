@@ -36,7 +36,6 @@ namespace WelraVia.JB.Collection
 
                 ItemPack consumable = pair.Value;
                 PotionCardView potionCardView;
-                var tempCardView = PotionCardView;
                 // The template itself becomes the first card, and later cards are clones of it.
                 if (count == 0)
                 {
@@ -44,7 +43,7 @@ namespace WelraVia.JB.Collection
                 }
                 else
                 {
-                    potionCardView = Instantiate(tempCardView);
+                    potionCardView = Instantiate(PotionCardView);
                 }
                 count++;
 

@@ -29,11 +29,10 @@ namespace WelraVia.JB.Collection
 
 				Spell spell = pair.Value;
 				SpellCardView spellCardView;
-				var tempCardView = SpellCardView;
 				if (count == 0) {
 					spellCardView = SpellCardView;
 				} else {
-					spellCardView = GameObject.Instantiate (tempCardView);
+					spellCardView = GameObject.Instantiate (SpellCardView);
 				}
 				count++;
 

@@ -20,7 +20,7 @@ namespace WelraVia.JB.Shop
         public IPlayer Player { get; set; }
 
         [Inject]
-        public IActiveCharacterCollection ActiveCharacterCollction { get; set; }
+        public IActiveCharacterCollection ActiveCharacterCollection { get; set; }
 
         [Inject]
         public ICharacterCollection characterCollection { get; set; }
@@ -79,12 +79,12 @@ namespace WelraVia.JB.Shop
         /// </summary>
         private void OnUpdateShop(CharacterCardView characterCardView)
         {
-            CharacterCardCollection.SetPoolCollection(characterCollection,ActiveCharacterCollction);
+            CharacterCardCollection.SetPoolCollection(characterCollection,ActiveCharacterCollection);
         }
 
         private void SetCardCollection(ICharacterCollection characterCollection)
         {
-            CharacterCardCollection.SetPoolCollection(characterCollection,ActiveCharacterCollction);
+            CharacterCardCollection.SetPoolCollection(characterCollection,ActiveCharacterCollection);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace WelraVia.JB.Shop
         public IPlayer Player { get; set; }
 
         [Inject]
-        public IActiveCharacterCollection ActiveCharacterCollction { get; set; }
+        public IActiveCharacterCollection ActiveCharacterCollection { get; set; }
 
         [Inject]
         public CharacterCardView CharacterCardView { get; set; }

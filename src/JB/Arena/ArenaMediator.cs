@@ -179,16 +179,16 @@ namespace WelraVia.JB.Arena
             {
                 if (Input.GetKeyDown(KeyCode.Escape))
                 {
-                    bool noDialogClosed = true;
+                    bool allInactive = true;
                     foreach (var item in ArenaView.DialogPopups)
                     {
                         if (item.activeInHierarchy)
                         {
                             item.SetActive(false);
-                            noDialogClosed = false;
+                            allInactive = false;
                         }
                     }
-                    if (noDialogClosed)
+                    if (allInactive)
                     {
                         Application.LoadLevelAsync("MainMenu");
                     }

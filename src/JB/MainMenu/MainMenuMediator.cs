@@ -294,16 +294,16 @@ var canvasInstance = UnityEngine.Object.FindObjectOfType<MainMenuView>();
 			{
 				if (Input.GetKeyDown(KeyCode.Escape))
 				{
-					bool isAnyPopupActive = true;
+					bool allInactive = true;
 					foreach (GameObject gameObject in MainMenuView.MainMenuDialogsPopup)
 					{
 						if(gameObject.activeInHierarchy)
 						{
 							gameObject.SetActive(false);
-							isAnyPopupActive = false;
+							allInactive = false;
 						}
 					}
-					if(isAnyPopupActive)
+					if(allInactive)
 					{
 						MainMenuView.ExitPopup.SetActive(true);
 					}	

@@ -93,17 +93,17 @@ namespace WelraVia.JB.Shop {
 			{
 				if (Input.GetKeyDown(KeyCode.Escape))
 				{
-					bool noDialogClosed = true;
+					bool allInactive = true;
 					foreach(GameObject dialog in ShopView.DialogPopups)
 					{
 						if(dialog.activeInHierarchy)
 						{
 							dialog.SetActive(false);
-							noDialogClosed = false;
+							allInactive = false;
 						}
 					}
 					
-					if(noDialogClosed)
+					if(allInactive)
 					{
 						Back();
 					}
